@@ -1,0 +1,6 @@
+public class ApiError
+{
+	public int status;
+	public string code;
+	public string message;
+}

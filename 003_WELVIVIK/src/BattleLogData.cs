@@ -1,0 +1,5 @@
+public class BattleLogData
+{
+	public string type;
+	public int param;
+}

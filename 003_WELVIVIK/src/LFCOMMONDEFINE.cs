@@ -1,0 +1,4 @@
+public enum LFCOMMONDEFINE
+{
+    MAX_COSTUME = 7
+}

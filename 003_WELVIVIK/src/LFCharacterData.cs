@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LFCharacterData : LFBaseData
+{
+    public string type;
+    public float speed;
+    public int hp;
+    public int damage;
+    public int attackrange;
+    public float attackcooltime;
+    public int attacktype = 1;
+}

@@ -1,0 +1,9 @@
+public enum LFEFFECT_CREATEPARAMDEFINE
+{
+	OWNERVIEWID		= 0,
+	COMBOCOUNT		= 1,
+	STARTPOSITION	= 2,
+	ANGLE			= 3,
+	TARGETVIEWID	= 4,
+	BULLETPARAM		= 5,	// 8byte 여유분 (double로 plain)
+};

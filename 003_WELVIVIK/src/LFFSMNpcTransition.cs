@@ -1,0 +1,9 @@
+public enum LFFSMNpcTransition
+{
+    Null,
+    FireIdle,
+    FireMove,
+    FireChase,
+    FireAttack,
+    FireDie,
+}

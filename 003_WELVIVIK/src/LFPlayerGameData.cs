@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Per-player data holder with no fields yet.
+/// </summary>
+public class LFPlayerGameData
+{
+    public LFPlayerGameData()
+    {
+        
+    }
+}

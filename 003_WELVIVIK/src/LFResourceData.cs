@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class LFResourceData : LFBaseData
+{
+	public string type;
+
+	public string aniPath;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using G = LFGlobalFunctions;
+using DG.Tweening;
+
+/// <summary>
+/// Inherits all match behaviour from LFGameScene. The empty Start is still called by Unity.
+/// </summary>
+public class LFSoccerGameScene : LFGameScene
+{
+	void Start() {
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty base type for the response passed to the LFAPIRequest callbacks.
+/// </summary>
+public class ResBase
+{
+}

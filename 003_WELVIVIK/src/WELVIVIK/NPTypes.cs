@@ -1,0 +1,339 @@
+namespace WELVIVIK {
+	/// <summary>
+	/// Every member has an explicit value, and the declaration order does not follow numeric order.
+	/// Read each value from its literal, not its position. A new member written without a value
+	/// takes the previous member's value plus one.
+	/// </summary>
+	public enum NPErrorCode {
+		/// <summary>
+		/// Zero is the type's default, so an unassigned NPErrorCode field reads as Success.
+		/// </summary>
+		Success = 0,
+
+		/// NPSN 계정의 정식 회원 전환이 필요한 경우
+		CODE_USING_NPSN_USER_NEED_RESOLVE = 1202,
+
+		/// 회원 탈퇴가 진행중인 유저의 경우
+		CODE_WITHDRAWAL_PROCESSING_BY_THE_USER = 1301,
+
+		/// 이메일 로그인 비번 실패
+		CODE_EMAIL_LOGIN_PASSWORD_INVAILD = 1405,
+		CODE_NEED_AUTH = 2012,
+
+		CODE_PARSE_ERR1 = 10001,
+		CODE_PARSE_ERR2 = 10002,
+		CODE_PARSE_ERR3 = 10003,
+		CODE_INVALID_NETWORK = 10004,
+		CODE_INVALID_ARGS = 10005,
+
+		CODE_LOGIN_USER_CANCELED = 10006,
+
+		CODE_NETWORK_CANCELED = 10007,
+		CODE_NETWORK_TIMEOUT = 10008,
+		CODE_NETWORK_UNAVAILABLE = 10009,
+		CODE_NETWORK_CONNECTION_LOST = 10010,
+
+		CODE_ALREADY_LOGIN = 10011,
+		CODE_RECOVERY_USER_WRONG_ID_PW_ERROR = 10012,
+		CODE_RECOVERY_USER_CANCELED = 10013,
+
+		CODE_PUT_COUPON_USER_CANCELED = 10101,
+
+		CODE_SETTLEMENT_FUND_USER_CANCELED = 10102,
+		CODE_SETTLEMENT_FUND_DISAGREE = 10103,
+
+
+		CODE_NAVERCHN_LOGIN_READ_CLIENT_INFO_ERR = 32001,
+		CODE_NAVERCHN_NOT_EXIST_CLIENT_INFO_ERR = 32002,
+		CODE_NAVERCHN_LOGIN_FAILED = 32003,
+		CODE_NAVERCHN_REFRESH_TOKEN_FAILED = 32004,
+
+		CODE_NOT_REGISTERED_BANNER = 90001,
+		CODE_HAVENT_SHOW_BANNER = 90002,
+
+
+		CODE_FAILED_GET_GOOGLE_ACCOUNT = 90010,
+		CODE_USER_CANCEL_LINK_GOOGLE_ACCOUNT = 90011,
+		CODE_NOT_LOGINED_CYLETIX_COM = 90012,
+		CODE_GOOGLE_PLAY_SERVICE_UNAVAILABLE = 90013,
+		CODE_UNAUTHORIZED_LOGIN_TYPE = 90014,
+
+		CODE_NOT_FOUND_LOGIN_INFO = 90015,
+		CODE_TEMP_SNS_NOT_CONNECTED = 90016,
+
+
+		CODE_NOT_USED_SHOWTODAY = 90030,
+
+
+
+		CODE_ALREADY_USING_EMAIL = 90100,
+		CODE_BACKUP_NOT_GUEST_USER = 90101,
+
+		CODE_RESTORE_NOT_SIGNUP = 90102,
+		CODE_RESTORE_CODE_INVALID= 90103,
+
+		CODE_BACKUP_CANCEL = 90104,
+		CODE_RESTORE_CANCEL = 90105,
+
+		CODE_RESTORE_FAIL_EMAIL_MIGRATION = 90106,
+		CODE_BACKUP_FAIL_EMAIL_USING = 90107,
+
+
+		CODE_VKONTAKTE_NOT_CONNECT = 90301,
+		CODE_VKONTAKTE_USER_CANCEL = 90302,
+		CODE_VKONTAKTE_GET_ACCESSTOKEN_FAILED = 90303,
+		CODE_VKONTAKTE_UNKNOWN_ERR = 90304,
+
+		CODE_VKONTAKTE_WITHDRAWAL_OR_BANNED_USER = 90305,
+		CODE_VKONTAKTE_TOO_MANY_REQUEST_PER_SECOND = 90306,
+
+
+		CODE_FBLOGIN_FAIL = 90501,
+		CODE_FBGRAPHAPI_FAIL = 90502,
+		CODE_FB_INVALID_APPID_OR_HASHKEY = 90503,
+		CODE_FB_UNKNOWN_ERR = 90504,
+		CODE_FB_ME_FAILED = 90505,
+		CODE_FB_LOAD_FBSESSION_FAILED_IN_ON_ACT_RESULT = 90506,
+		CODE_FB_GET_WRITE_PERM_FAILED = 90507,
+		CODE_FB_SESSION_CLOSED_DURING_FEED = 90508,
+		//연결되어 있지 않음
+		CODE_FB_NOT_CONNECT = 90509,
+		//엑세스 토큰을 얻을 수 없음
+		CODE_FB_GET_ACCESSTOKEN_FAILED = 90510,
+
+
+		CODE_GPLUS_GET_PERSON_FAILED = 90601,
+		//구글 플러스 토큰을 얻을 수 없음
+		CODE_GPLUS_GET_TOKEN_FAILED = 90602,
+		//구글 플러스 친구를 얻기 위한 API 호출 실패
+		CODE_GPLUS_GET_USERINFO_CONNECT_FAILED = 90603,
+		CODE_GPLUS_GET_FRIENDS_CONNECT_FAILED = 90604,
+		CODE_GPLUS_GAME_LOAD_ACHEIVE_FAIL = 90605,
+		CODE_GPLUS_GET_FRIENDS_LOAD_DATA_FAILED = 90606,
+
+		CODE_EXPIRE_GPLUS_TOKEN = 90607,
+		CODE_GPLUSLOGIN_GET_USERINFO_FAIL = 90608,
+		CODE_GPLUS_GET_USERINFO_FAIL = 90609,
+		CODE_GPLUSLOGIN_FAIL = 90610,
+
+
+		CODE_DAUMCHN_NOT_EXIST_CLIENT_INFO_ERR = 90701,
+		CODE_DAUMCHN_INVALID_AUTH_REQUEST = 90702,
+		CODE_DAUMCHN_UNAUTH_CLIENT = 90703,
+		CODE_DAUMCHN_ACCESS_DENIED = 90704,
+		CODE_DAUMCHN_UNSUPPORTED_RESPONSE_TYPE = 90705,
+		CODE_DAUMCHN_INVALID_SCOPE = 90706,
+		CODE_DAUMCHN_TOKEN_EXPIRED = 90707,
+
+
+		/// 구글 플레이 서비스 도전과제 조회 에러
+		CODE_GGAME_LOAD_ACHEIVE_FAIL = 90801,
+
+		CODE_TWITTER_AUTH_FAIL=90801,
+		CODE_TWITTER_ALREADY_AUTH_FAIL = 90802,
+		CODE_TWITTER_NOT_ENABLED = 90803,
+		CODE_TWITTER_GET_REQUEST_TOKEN_FAIL = 90804,
+		CODE_TWITTER_SHOW_USER_FAILED = 90805,
+
+		CODE_NEED_CHECK_TWITTER_SETTING = 90806,
+
+		CODE_TWITTER_TOKEN_SETUP_FAIL = 90807,
+		CODE_TWITTER_GET_TOKEN_FAIL= 90808,
+
+		CODE_TWITTER_GET_FRIENDS_FAIL = 90809,
+
+
+		CODE_GET_FRIENDS_FAILED = 91001,
+
+		CODE_SNS_NOT_CONNECTED = 91002,
+		CODE_SNS_ALREADY_LOGIN = 91003,
+		CODE_SNS_DONT_DISCONNECT_LOGINED_SNS = 91004,
+		CODE_SNS_DONT_CONNECT_WITH_GUEST = 91005,
+		CODE_SNS_GET_USERINFO_FAILED = 91006,
+		CODE_SNS_INVITE_FAILED = 91007,
+
+
+		CODE_PERMISSION_DENIED = 92000,
+
+
+		CODE_PROMOTION_DATA_EMPTY = 95001,
+		CODE_PROMOTION_IMAGE_LOAD_FAIL = 95002,
+
+
+		CODE_SAVE_TERMS_OF_AGREE_FAIL = 99001,
+
+		/// <summary>
+		/// Declared before the 96000 block but larger than it. Declaration order has no effect on
+		/// the values.
+		/// </summary>
+		CODE_USER_CANCEL = 99999,
+
+		//2차 비밀번호
+		CODE_SECOND_PASSWORD_NOT_RELEASED = 96000,
+		CODE_SECOND_PASSWORD_USER_NOT_FOUND = 96001,
+		CODE_SECOND_PASSWORD_VERIFY_CANCELLED = 96002,
+		CODE_SECOND_PASSWORD_VERIFY_REGISTER_CANCELLLED = 96003,
+		CODE_SECOND_PASSWORD_VERIFY_PROCESSING_CANCELLED = 96004,
+		CODE_SECOND_PASSWORD_VERIFY_RESET_CANCELLED = 96005,
+		CODE_SECOND_PASSWORD_VERIFY_SET_CANCELLED = 96006,
+		CODE_SECOND_PASSWORD_VERIFY_LOCKED_CANCELLED = 96007,
+
+		// 공통 에러 코드
+		CODE_BILLING_UNKNOWN_ERR = 100010,
+		CODE_BILLING_NETWORK_ERR = 100011,
+		CODE_BILLING_INTERNAL_PARSE_ERR = 100012,
+		CODE_PARAMETER_INVALID_ERR = 100013,
+		CODE_SERVER_RESPONSE_INVALID_ERR = 100014,
+
+		// 스토어 종속 공통 에러
+		CODE_BILLING_STORE_INITIALIZE_FAIL = 100050,
+		CODE_BILLING_STORE_USER_SETTING_ERR = 100051,
+		CODE_BILLING_STORE_LIBRARY_NOT_FOUND = 100052,
+		CODE_BILLING_STORE_NEED_TO_UPDATE_ERR = 100053,
+		CODE_BILLING_STORE_NEED_TO_LOGIN = 100054,
+
+		// NPSDK 에러 코드
+		CODE_BILLING_INVALID_TRANSACTION_STATE_ERR = 100100,
+		CODE_BILLING_PARAMETER_INVALID_ERR= 100101,
+
+		// Vendor 연동 에러 코드
+		CODE_BILLING_VENDOR_PURCHASE_USER_CANCEL = 100200,
+		CODE_BILLING_ITEM_NOT_VENDOR_CONSUMED_ERR = 100201,
+
+		// Vendor 통합 에러 코드
+		CODE_BILLING_VENDOR_ERR = 100300,
+		CODE_BILLING_VENDOR_SERVICE_UNAVAILABLE_ERR = 100301,
+		CODE_BILLING_VENDOR_UNAVAILABLE_ERR = 100302,
+		CODE_BILLING_VENDOR_ITEM_UNAVAILABLE_ERR = 100303,
+		CODE_BILLING_VENDOR_DEVELOPER_ERR = 100304,
+		CODE_BILLING_VENDOR_ITEM_NOT_OWNED = 100305,
+		CODE_BILLING_VENDOR_ACCOUNT_INVALID_ERR = 100306,
+		CODE_BILLING_VENDOR_PAYMENT_METHOD_ERR = 100307,
+		CODE_BILLING_SECURITY_ERR = 100308,
+		CODE_BILLING_VENDOR_UNDEFINED_ERR = 100309,
+		CODE_BILLING_IAB_NOT_INITIALIZED_ERR = 100310,
+		CODE_BILLING_IAB_IN_PROGRESS_ERR = 100311,
+
+
+		// Vendor 연동 에러 코드
+		CODE_BILLING_VENDOR_ERR_UNKNOWN = 100400,
+		CODE_BILLING_VENDOR_ERR_CLIENT_INVALID = 100401,
+		CODE_BILLING_VENDOR_ERR_PAYMENT_INVALID = 100402,
+		CODE_BILLING_VENDOR_ERR_PAYMENT_NOT_ALLOWED = 100403,
+
+		CODE_BILLING_VENDOR_ERR_PRODUCT_NOT_AVAILABLE = 100404,
+		CODE_BILLING_VENDOR_ERR_INVALID_TRANSACTION_STATE = 100405,
+		CODE_BILLING_VENDOR_NOT_FOUND_VENDOR_TRANSACTION = 100406,
+		CODE_BILLING_VENDOR_TRANSACTION_FINISH_FAILED = 100407,
+		CODE_BILLING_VENDOR_FAILED_REFRESH_RECEIPT = 100408,
+		CODE_BILLING_VENDOR_FAILED_VALIDATE_PRODUCT_ERR = 100409,
+
+		CODE_BILLING_LOCAL_INVENTORY_SAVE_FAILED = 100420,
+		CODE_BILLING_LOCAL_INVENTORY_FETCH_FAILED = 100421,
+		CODE_BILLING_LOCAL_INVENTORY_NOT_FOUND_TRANSACTION = 100422,
+		CODE_BILLING_LOCAL_INVENTORY_DELETE_FAILED = 100423,
+
+		/// <summary>
+		/// Far below the 100xxx codes declared before it. Members here are grouped by topic, not by
+		/// number.
+		/// </summary>
+		CODE_BILLING_NEED_TO_RESTORE_ERR = 24001,
+
+		CODE_BILLING_ALREADY_CONSUMED_RECEIPT = 24702, // 이미 receipt를 통한 결제 승인 완료함.
+		CODE_BILLING_PURCHASE_CANCELED = 24703, // 구매창 취소. 단말->서버로 노티.
+		CODE_BILLING_EXCEED_LIMIT_PURCHASE = 24705, // 최대 결제 가능 초과
+		CODE_BILLING_NOT_FOUND_STAMP_ID = 24706,  // 상품과 일치하는 day pass
+		CODE_BILLING_NOT_FOUND_LIMIT_CONDITION = 24708, // 지급하기 위한 조건이 없음
+		CODE_BILLING_INVALID_TRANSACTION_FLOW = 29013, // Invalid Request Flow - 서버→단말 updated transaction state demand
+		/// <summary>
+		/// This is the largest code. An int cast to NPErrorCode converts even when it is not listed
+		/// here, but then it matches no name.
+		/// </summary>
+		CODE_SNS_POST_FAILED = 90909090,
+
+	}
+
+
+	/// <summary>
+	/// Values rise in the order the states are listed, with gaps between them (20 to 30, for
+	/// example). Give a new state a value inside the matching gap so numeric order keeps matching
+	/// listed order. Initialized is the type's default.
+	/// </summary>
+	public enum NPBillingTransactionState
+	{
+		Initialized = 0,
+		PromotionInitialized = 2,
+		VendorChecked = 5,
+		Issued = 10,
+		VendorPurchased = 15,
+		PromotionPurchased = 17,
+		Purchased = 20,
+		Consumed = 30,
+		PaymentCompleted = 35,
+		Verified = 40,
+		Finished = 50,
+		Canceled = 93,
+		Failed = 99
+	}
+
+
+	public interface INPListener : INPListenerType {
+		void OnResult(NPResult npResult);
+	}
+
+
+
+	public interface INPOnCloseListener : INPListenerType {
+		void OnClose(NPCloseResult npResult);
+	}
+
+	public interface INPBannerListener : INPListenerType {
+		void OnBannerClick(string landInfo);
+		void OnBannerFailed(NPResult npResult);
+		void OnBannerDismiss();
+	}
+
+	public interface INPEndingBannerListener : INPListenerType {
+		void OnEndingBannerClick(string landInfo);
+		void OnEndingBannerFailed(NPResult npResult);
+		void OnEndingBannerDismiss();
+		void OnEndingBannerExit();
+	}
+
+	public interface INPPlateListener : INPListenerType {
+		void OnActionPerformedResult(NPResult npResult);
+	}
+
+	public interface INPRecvNotificationListener : INPListenerType {
+		void OnRecvNotification(SimpleJSON.JSONNode recvNotification);
+	}
+
+	public interface INPRuntimePermissionListener : INPListenerType
+	{
+		/// <summary>
+		/// As in Android, grantResults[i] holds the result for permissions[i], so both arrays are
+		/// read with the same index.
+		/// </summary>
+		void OnRequestPermissionsResult(int requestCode, string[] permissions, int[] grantResults);
+	}
+
+	public interface INPGCMListener : INPListenerType {
+		void OnGCMResult(int errorCode);
+	}
+	/// <summary>
+	/// These are plain int constants, not enums. Both sets reuse 0 and 1, so the compiler accepts a
+	/// time-span value where a collection value is expected.
+	/// </summary>
+	public static class NPLeaderboardVariant
+	{
+		/// <summary>
+		/// Declared from largest to smallest: ALL_TIME is 2 and DAILY is 0.
+		/// </summary>
+		public const int TIME_SPAN_ALL_TIME = 2;
+		public const int TIME_SPAN_WEEKLY = 1;
+		public const int TIME_SPAN_DAILY = 0;
+
+		public const int COLLECTION_PUBLIC = 0;
+		public const int COLLECTION_SOCIAL = 1;
+	}
+}

@@ -1,0 +1,77 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace IO.Swagger.Model
+{
+    /// <summary>
+    /// ResLevelUpCharacter
+    /// </summary>
+    [Serializable]
+    [JsonObjectAttribute]
+    public class ResLevelUpCharacter {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResLevelUpCharacter" /> class.
+        /// </summary>
+        [JsonConstructorAttribute]
+        public ResLevelUpCharacter() { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResLevelUpCharacter" /> class.
+        /// </summary>
+        /// <param name="Status">Status.</param>
+        /// <param name="Code">Code.</param>
+        /// <param name="Message">Message.</param>
+        /// <param name="Data">Data.</param>
+        public ResLevelUpCharacter(int Status = 200, int Code = 10000, string Message = null, ResLevelUpCharacterData Data = null) {
+            // A Status of -1 becomes 200, and other values are unchanged.
+            if (Status == -1) {
+                Status = 200;
+            }
+            // A Code of -1 becomes 10000, and other values are unchanged.
+            this.Status = Status;if (Code == -1) {
+                Code = 10000;
+            }
+            // Message and Data are stored without checks, and either may be null.
+            this.Code = Code;            this.Message = Message;
+            this.Data = Data;
+        }
+
+
+        /// <summary>
+        /// Gets or Sets Status
+        /// </summary>
+        [JsonProperty(PropertyName = "status")]
+        public int Status { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Code
+        /// </summary>
+        [JsonProperty(PropertyName = "code")]
+        public int Code { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Message
+        /// </summary>
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Data
+        /// </summary>
+        [JsonProperty(PropertyName = "data")]
+        public ResLevelUpCharacterData Data { get; set; }
+
+        /// <summary>
+        /// Returns the JSON string presentation of the object
+        /// </summary>
+        /// <returns>JSON string presentation of the object</returns>
+        public string ToJson() {
+            // Indented JSON with ISO dates. Null members are emitted.
+            return JsonConvert.SerializeObject(this, Formatting.Indented, new JsonSerializerSettings {
+                DateFormatHandling = DateFormatHandling.IsoDateFormat
+            });
+        }
+    }
+
+}

@@ -1,0 +1,77 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace IO.Swagger.Model
+{
+    /// <summary>
+    /// ResLoginGuest
+    /// </summary>
+    [Serializable]
+    [JsonObjectAttribute]
+    public class ResLoginGuest {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResLoginGuest" /> class.
+        /// </summary>
+        [JsonConstructorAttribute]
+        public ResLoginGuest() { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResLoginGuest" /> class.
+        /// </summary>
+        /// <param name="Status">Status.</param>
+        /// <param name="Code">Code.</param>
+        /// <param name="Message">Message.</param>
+        /// <param name="Data">Data.</param>
+        public ResLoginGuest(int Status = 200, int Code = 10000, string Message = null, ResultLoginGuest Data = null) {
+            // A Status of -1 falls back to 200, and other values pass through.
+            if (Status == -1) {
+                Status = 200;
+            }
+            // A Code of -1 falls back to 10000, and other values pass through.
+            this.Status = Status;if (Code == -1) {
+                Code = 10000;
+            }
+            // Message and Data are stored as given, and either may be null.
+            this.Code = Code;            this.Message = Message;
+            this.Data = Data;
+        }
+
+
+        /// <summary>
+        /// Gets or Sets Status
+        /// </summary>
+        [JsonProperty(PropertyName = "status")]
+        public int Status { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Code
+        /// </summary>
+        [JsonProperty(PropertyName = "code")]
+        public int Code { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Message
+        /// </summary>
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Data
+        /// </summary>
+        [JsonProperty(PropertyName = "data")]
+        public ResultLoginGuest Data { get; set; }
+
+        /// <summary>
+        /// Returns the JSON string presentation of the object
+        /// </summary>
+        /// <returns>JSON string presentation of the object</returns>
+        public string ToJson() {
+            // Indented JSON with ISO dates. Null fields are still emitted.
+            return JsonConvert.SerializeObject(this, Formatting.Indented, new JsonSerializerSettings {
+                DateFormatHandling = DateFormatHandling.IsoDateFormat
+            });
+        }
+    }
+
+}

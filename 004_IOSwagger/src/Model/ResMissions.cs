@@ -1,0 +1,77 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace IO.Swagger.Model
+{
+    /// <summary>
+    /// ResMissions
+    /// </summary>
+    [Serializable]
+    [JsonObjectAttribute]
+    public class ResMissions {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResMissions" /> class.
+        /// </summary>
+        [JsonConstructorAttribute]
+        public ResMissions() { }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResMissions" /> class.
+        /// </summary>
+        /// <param name="Status">Status.</param>
+        /// <param name="Code">Code.</param>
+        /// <param name="Message">Message.</param>
+        /// <param name="Data">Data.</param>
+        public ResMissions(int Status = 200, int Code = 10000, string Message = null, ResMissionsData Data = null) {
+            // A Status of -1 becomes 200, and any other value is kept.
+            if (Status == -1) {
+                Status = 200;
+            }
+            // A Code of -1 becomes 10000, and any other value is kept.
+            this.Status = Status;if (Code == -1) {
+                Code = 10000;
+            }
+            // Message and Data are stored unchanged, and null is accepted.
+            this.Code = Code;            this.Message = Message;
+            this.Data = Data;
+        }
+
+
+        /// <summary>
+        /// Gets or Sets Status
+        /// </summary>
+        [JsonProperty(PropertyName = "status")]
+        public int Status { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Code
+        /// </summary>
+        [JsonProperty(PropertyName = "code")]
+        public int Code { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Message
+        /// </summary>
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Data
+        /// </summary>
+        [JsonProperty(PropertyName = "data")]
+        public ResMissionsData Data { get; set; }
+
+        /// <summary>
+        /// Returns the JSON string presentation of the object
+        /// </summary>
+        /// <returns>JSON string presentation of the object</returns>
+        public string ToJson() {
+            // Indented JSON with ISO dates. Null members are written out.
+            return JsonConvert.SerializeObject(this, Formatting.Indented, new JsonSerializerSettings {
+                DateFormatHandling = DateFormatHandling.IsoDateFormat
+            });
+        }
+    }
+
+}

@@ -1,0 +1,94 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System.ComponentModel.DataAnnotations;
+using SwaggerDateConverter = IO.Swagger.Client.SwaggerDateConverter;
+namespace IO.Swagger.V2.Models
+{ 
+    /// <summary>
+    /// Reply envelope for guest login. Data carries a ResultLoginGuest.
+    /// </summary>
+    [JsonObject]
+    public class ResLoginGuest
+    { 
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResLoginGuest" /> class.
+        /// Initializes a new instance of the <see cref="ResLoginGuest" />class.
+        /// </summary>
+        /// <param name="Status">Status (default to 200).</param>
+        /// <param name="Code">Code (default to 10000).</param>
+        /// <param name="Message">Message.</param>
+        /// <param name="Data">Data.</param>
+        [JsonConstructorAttribute]
+        public ResLoginGuest() { }
+        /// <summary>
+        /// Parsing uses the parameterless constructor above, so these defaults apply only when
+        /// called directly. A parsed reply without "status" or "code" holds 0.
+        /// </summary>
+        public ResLoginGuest(int Status = 200, int Code = 10000, string Message = null, ResultLoginGuest Data = null)
+        {
+            // use default value if no "Status" provided
+            if (Status == -1)
+            {
+                // -1 stands for "not provided": Status -1 becomes 200. -1 cannot be stored.
+                this.Status = 200;
+            }
+            else
+            {
+                this.Status = Status;
+            }
+            
+            // use default value if no "Code" provided
+            if (Code == -1)
+            {
+                this.Code = 10000;
+            }
+            else
+            {
+                this.Code = Code;
+            }
+            
+            this.Message = Message;
+            
+            this.Data = Data;
+            
+        }
+
+        /// <summary>
+        /// Gets or Sets Status
+        /// </summary>
+        [JsonProperty(PropertyName = "status")]
+        public int Status { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Code
+        /// </summary>
+        [JsonProperty(PropertyName = "code")]
+        public int Code { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Message
+        /// </summary>
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Data
+        /// </summary>
+        [JsonProperty(PropertyName = "data")]
+        public ResultLoginGuest Data { get; set; }
+
+        /// <summary>
+        /// Gets the string presentation of the object
+        /// </summary>
+        /// <returns>String presentation of the object</returns>
+        public string ToJson()
+        {
+            // Indented output with /Date(ms)/ dates. A null Data is written as "data": null.
+            return JsonConvert.SerializeObject(this, Formatting.Indented, new JsonSerializerSettings() { DateFormatHandling = DateFormatHandling.MicrosoftDateFormat });
+        }
+
+
+    }
+}
