@@ -1,8 +1,10 @@
 using UnityEngine;
 
+#if false // built from LFKUMATESTDEFINE.cs
 public enum LFKUMATESTDEFINE
 {
 }
+#endif
 
 
 public class LFKUMATestFlag
@@ -10,7 +12,7 @@ public class LFKUMATestFlag
     public static LFKUMATESTDEFINE eGlobgetestDefine = 0;
 
     /// <summary>
-    /// The enum has no members, and this always returns false.
+    /// This always returns false.
     /// </summary>
     public static bool GetFlag(LFKUMATESTDEFINE key)
     {

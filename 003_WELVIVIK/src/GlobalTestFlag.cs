@@ -1,5 +1,6 @@
 using UnityEngine;
 
+#if false // built from LFGLOGETESTDEFINE.cs
 /// <summary>
 /// Values are powers of two so several test switches can share one mask.
 /// </summary>
@@ -13,6 +14,7 @@ public enum LFGLOGETESTDEFINE
     GLOBALTEST_USE_PVP_PRIZE_MUTIPLE_FORPOINT = 32,
     GLOBALTEST_USE_PVP_GETTICKET_FREE = 64,
 }
+#endif
 
 public class LFGLOBETestFlag
 {

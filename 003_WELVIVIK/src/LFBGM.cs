@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using System.Collections;
 using System.Collections.Generic;
-using LFResourceManager;
+using static LFResourceManager;
 using DG.Tweening;
 
 /// <summary>

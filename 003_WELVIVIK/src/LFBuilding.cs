@@ -568,7 +568,7 @@ public class LFBuilding : MonoBehaviour
 				}
 				SingletonMonoBehaviour<LFPopupManager>.Instance.PopupDetail(string.Empty, "badge", buildingData.construction_cost_count, delegate
 				{
-					LFPanelBlock.setActive(isActice: true, isIndicator: true);
+					LFPanelBlock.setActive(active: true, showIndicator: true);
 					Singleton<LFUserData>.Instance.UnlockBuilding(buildingData.building_code, delegate(ResBuilding res)
 					{
 						Debug.Log("mission complete flag : " + res.Data.MissionComplete);
@@ -579,7 +579,7 @@ public class LFBuilding : MonoBehaviour
 						Singleton<LFUserData>.Instance.GetWallet();
 						Singleton<LFUserData>.Instance.GetBuildingList(delegate
 						{
-							LFPanelBlock.setActive(isActice: false, isIndicator: true);
+							LFPanelBlock.setActive(active: false, showIndicator: true);
 							// createBuilding is false: the existing gray mesh is reused, and
 							// refresh clears the gray once the level is above 0.
 							refresh(createBuilding: false);
@@ -619,7 +619,7 @@ public class LFBuilding : MonoBehaviour
 			LFSoundManager.Instance.Play(SoundName.TapPalasRoom);
 			break;
 		}
-		LFMainUIScene.instance.ShowMainUIPanel(bOn: false);
+		LFMainUIScene.instance.ShowMainUIPanel(isActive: false);
 		// Decided before the zoom starts. A level-up that is in progress or finished opens the
 		// upgrade popup after the zoom instead of the building panel before it.
 		bool isUpgradingPopup = isUpgrading(buildingInfo) || isUpgradComplete(buildingInfo);

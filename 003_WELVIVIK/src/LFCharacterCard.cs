@@ -1,5 +1,5 @@
 using IO.Swagger.Model;
-using IO.Swagger.V2.Model;
+using IO.Swagger.V2.Models;
 using UnityEngine;
 
 /// <summary>

@@ -33,13 +33,13 @@ public class LFDBDataLoader
 	public const string masterDataPlayerPrefKey = "MDB_";
 
 	public ServerFileList serverFileList;
-	public LoadingStatus loadingStatus = LoadingStatus.none;
+	public LoadingStatus loadingStatus = LoadingStatus.notStart;
 	//서버에없고 로컬이면 true
 	public bool usingLocalDB = false;
 
 	public IEnumerator Init()
 	{
-		if (loadingStatus != LoadingStatus.none)
+		if (loadingStatus != LoadingStatus.notStart)
 			yield break;
 		
 		yield return StartLoad();

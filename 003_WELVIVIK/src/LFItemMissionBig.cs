@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using IO.Swagger.Api;
 using IO.Swagger.Client;
 using IO.Swagger.Model;
-using IO.Swagger.V2.Api;
-using IO.Swagger.V2.Client;
-using IO.Swagger.V2.Model;
+using IO.Swagger.V2.APIs;
+using IO.Swagger.Client;
+using IO.Swagger.V2.Models;
 using IO.Swagger.V2.Models;
 
 /// <summary>

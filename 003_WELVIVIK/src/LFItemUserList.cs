@@ -1,7 +1,7 @@
 using LitJson;
 using System.Collections.Generic;
 using IO.Swagger.Client;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 using IO.Swagger.V2.Models;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.cyletix.sac.zlzq;
 
 public class LFLoadingPanel : MonoBehaviour {
 

@@ -54,6 +54,6 @@ public class LFLobbyNetworkCallback : Photon.PunBehaviour
 		// remove the popup.
 		LFGameManager.Instance.LoadingManager.LoadMainUIScene();
 		LFUIController.CreateCommonPopup(true).SetDescription("앗, 접속끊김.")
-		  .SetButtonType(LFUICommonPopup.ButtonType.OK);
+		  .SetButtonType(LFCommonPopup.TYPE.OK);
 	}
 }

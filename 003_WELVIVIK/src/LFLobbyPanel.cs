@@ -219,7 +219,7 @@ public class LFLobbyPanel : MonoBehaviour
 				case LFGameManager.GameMode.TeamBattle:
 				case LFGameManager.GameMode.Squad:
 					{
-						if(TeamExtensions.GetTeam(player) != Team.none && 
+						if(TeamExtensions.GetTeam(player) != PunTeams.Team.none && 
 							TeamExtensions.GetTeam(player) == TeamExtensions.GetTeam(PhotonNetwork.player))
 						{
 							type = InGameCharSlot.SlotType.OURTEAM;
@@ -383,11 +383,11 @@ public class LFLobbyPanel : MonoBehaviour
 	public void OnClickReady()
 	{
 		var readyStatus = LFLobbyPlayerData.UserLobbyStatus.READY;
-		// Ready toggles between READY and OUT_LOBBY; with no status received yet, the first press
+		// Ready toggles between READY and SELECT; with no status received yet, the first press
 		// sends READY.
 		if(myStatus != null)
 			readyStatus = (myStatus.playerStatus == (int)LFLobbyPlayerData.UserLobbyStatus.READY)
-			? LFLobbyPlayerData.UserLobbyStatus.OUT_LOBBY : LFLobbyPlayerData.UserLobbyStatus.READY;
+			? LFLobbyPlayerData.UserLobbyStatus.SELECT : LFLobbyPlayerData.UserLobbyStatus.READY;
 		
 		Singleton<LFNetworkManager>.Instance.SendLobbyUserStatus(PhotonNetwork.player.ID, (int)readyStatus);
 	}

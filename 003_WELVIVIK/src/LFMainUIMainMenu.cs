@@ -46,7 +46,7 @@ public class LFMainUIMainMenu : MonoBehaviour
     public void ShowPopupStartBattle(bool isSurvivalMode)
     {
 		var popup = LFMainUIScene.OpenPanel<LFPopupStartBattle>(true); 
-		popup.ShowPopup(isSurvivalMode ? LFGameManager.GameMode.Survival : LFGameManager.GameMode.staging);
+		popup.ShowPopup(isSurvivalMode ? LFGameManager.GameMode.Survival : LFGameManager.GameMode.Squad);
     }
     
     public void ShowPopupSelectChapterStoryMode()

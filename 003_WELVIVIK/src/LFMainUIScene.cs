@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using LitJson;
-using G = LFGlobalFunctions;
+using G;
 using IO.Swagger.V2.Models;
-using SGS;
-using Tapjoy;
 
 /// <summary>
 /// Lobby root. Keeps the list of child panels under "popup" and tracks which are open; the static

@@ -1,8 +1,7 @@
 using UnityEngine;
-using IO.Swagger.V2.Model;
+using IO.Swagger.V2.Models;
 using IO.Swagger.V2.Models;
 
-using WS = AssetBundles.WebServices;
 
 
 /// <summary>

@@ -603,7 +603,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	public void SendDirectEndReady(int    photonplayerid) {
 		RaiseEventOptions a = new RaiseEventOptions();
 		a.Receivers = ReceiverGroup.All;
-		SendRaiseEvent(LFGAMEPROTOCOLID.DIRECT_END_READY,
+		SendRaiseEvent(LFGAMEPROTOCOLID.DIRECTEND_READY,
 		               new LFGame_Story_DirectEndReady() {playerID = photonplayerid}.SerializeToStr(), true, a);
 	}
 
@@ -630,7 +630,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	public void SendSleepModeActive(int photonplayerid, int playerviewid, bool isactive) {
 		RaiseEventOptions a = new RaiseEventOptions();
 		a.Receivers = ReceiverGroup.All;
-		SendRaiseEvent(LFGAMEPROTOCOLID.SLEEP_MODE_ACTIVE,
+		SendRaiseEvent(LFGAMEPROTOCOLID.SLEEPMODE_ACTIVE,
 		               new LFGame_SleepModeActive()
 			               {playerID = photonplayerid, playerViewID = playerviewid, isActive = isactive}.SerializeToStr(),
 		               true, a);

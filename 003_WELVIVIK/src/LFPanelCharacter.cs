@@ -590,8 +590,7 @@ public class LFPanelCharacter : LFPanelBase
         PhotonNetwork.player.SetProperty("costumecode", currentCostume.CostumeCode);
         LFGameManager.selectCostumeCode = currentCostume.CostumeCode;
 
-        // The race code is saved under "LobbySelectCostume", while Init reads "LobbySelectChar".
-        PlayerPrefs.SetString("LobbySelectCostume", mSelectedRaceCode);
+        PlayerPrefs.SetString("LobbySelectChar", mSelectedRaceCode);
         PlayerPrefs.Save();
 
         Singleton<LFNetworkManager>.Instance.SendLobbyUserChangeCharacter(PhotonNetwork.player.ID, currentCostume.CostumeCode);

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Coroutines;
-using G.UI;
 using G;
-using Message;
 using IO.Swagger.Client;
 using IO.Swagger.V2.Models;
 

@@ -1,10 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using IO.Swagger.V2.Api;
-using IO.Swagger.V2.Model;
+using IO.Swagger.V2.APIs;
+using IO.Swagger.V2.Models;
 using IO.Swagger.V2.Models;
 using Random = UnityEngine.Random;
-using WS = AssetBundles.WebServices;
 
 /// <summary>
 /// Shop panel with gacha, ticket, materion and badge tabs; also relays purchase results to the

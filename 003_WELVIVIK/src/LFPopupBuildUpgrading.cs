@@ -1,8 +1,7 @@
 using UnityEngine;
 using G;
-using TeldaLin;
 using IO.Swagger.Client;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 using IO.Swagger.V2.Models;
 using System;
 using Coroutines;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 using IO.Swagger.V2.Models;
 
 public class LFPopupChangeUserIcon : MonoBehaviour 

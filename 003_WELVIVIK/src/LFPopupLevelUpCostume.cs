@@ -1,8 +1,7 @@
 using UnityEngine;
 using IO.Swagger.V2.Models;
 using G;
-using TeldaLin;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 using IO.Swagger.Model;
 using IO.Swagger.Client;
 using DG.Tweening;
@@ -22,7 +21,7 @@ public class LFPopupLevelUpCostume : MonoBehaviour {
 	LFCostumePopup charPopup;
 	UILabel mCostumeName;
 	UILabel mCostumeLevel;
-	CostumeInfo mSelectedCostume;
+	IO.Swagger.V2.Models.CostumeInfo mSelectedCostume;
 	Animator animPop;
 	UILabel mPriceLevelUp;
 

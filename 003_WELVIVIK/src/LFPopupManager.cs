@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using IO.Swagger.Model;
-using G = LFGlobalFunctions;
+using G;
 
 /// <summary>
 /// Holds one instance of each popup prefab, created in Awake, and reuses it for every request
@@ -39,7 +39,6 @@ public class LFPopupManager : SingletonMonoBehaviour<LFPopupManager>
 
     public List<LFPopupManager> listPopup = new List<LFPopupManager>();
 
-	[RuntimeInitializeOnLoadMethod]
 	void Awake() 
 	{
 		this.popupOK = Resources.Load ("Prefabs/UI/Popup/popup_ok") as GameObject;
@@ -59,6 +58,7 @@ public class LFPopupManager : SingletonMonoBehaviour<LFPopupManager>
 		popupYesNoDetail.transform.SetParent( transformParent, false );
 	}
 
+    [RuntimeInitializeOnLoadMethod]
     static void Init()
     {
         // Guarded so MakeInstance runs at most once per play session.

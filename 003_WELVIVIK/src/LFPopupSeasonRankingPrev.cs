@@ -1,6 +1,6 @@
 using IO.Swagger.V2.Models;
 using UnityEngine;
-using G = GameCommon.Legacy;
+using G;
 
 /// <summary>
 /// Popup listing the previous season's ranking, with the player's own rank, score and tier shown

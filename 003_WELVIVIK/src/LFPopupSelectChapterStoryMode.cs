@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using G = GameCommon.Legacy;
+using G;
 using System.Linq;
 using IO.Swagger.V2.Models;
 using DG.Tweening;

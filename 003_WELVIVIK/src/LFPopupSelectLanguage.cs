@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using G = GameCommon.Legacy;
+using G;
 
 /// <summary>
 /// Language picker; confirming saves the choice and reloads StartScene.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using G = GameCommon.Legacy;
+using G;
 
 /// <summary>
 /// Popup that does nothing but hide itself when the close button is pressed.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using G = GameCommon.Legacy;
+using G;
 using IO.Swagger.V2.Models;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using IO.Swagger.V2.Models;
-using G = GameCommon.Legacy;
+using G;
 using System;
 
 /// <summary>
@@ -79,7 +79,7 @@ public class LFPopupStructureLevelup : LFPanelBase
         setupSpendTimeText();
         setupOkayBtnText();
 
-        if (buildingType == BuildingType.Dragon)
+        if (buildingType == BuildingType.building_ab)
         {
             LFTutorialManager.Instance.BuildingLevelUp2(null);
         }

@@ -91,15 +91,15 @@ public class LFScrollViewFriend : MonoBehaviour {
     }
 
     /// <summary>
-    /// Scrolls back to the top and sizes the clip rect per tab: the Managing tab uses a taller,
-    /// full-width area.
+    /// Scrolls back to the top and sizes the clip rect per tab: the friends tab, which has no
+    /// detail tabs, uses a taller, full-width area.
     /// </summary>
     void ReFreshPosition(LFPanelFriends.Type_Tab type)
     {
         scrollView.transform.localPosition = Vector3.zero;
         scrollView.panel.clipOffset = Vector2.zero;
 
-        if (type == LFPanelFriends.Type_Tab.Managing)
+        if (type == LFPanelFriends.Type_Tab.Frineds)
         {
             scrollView.panel.SetRect(0, -107, 1920, 660);
         }

@@ -1,8 +1,7 @@
 using UnityEngine;
 using G;
-using TeldaLin;
 using System.Collections.Generic;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 using IO.Swagger.Model;
 using CharacterInfo = IO.Swagger.Model.CharacterInfo;
 

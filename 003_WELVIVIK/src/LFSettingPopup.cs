@@ -1,9 +1,7 @@
 using UnityEngine;
 using G;
-using TeldaLin;
-using TeldaLin.BaseClasses;
 using System;
-using IO.Swagger.V2.Api;
+using IO.Swagger.V2.APIs;
 
 /// <summary>
 /// Settings popup; closing it tells the popup manager before hiding.

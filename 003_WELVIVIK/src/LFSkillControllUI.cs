@@ -1,6 +1,6 @@
 using UnityEngine;
 using LFExtensionMethods;
-using G = LFGlobalFunctions;
+using G;
 
 /// <summary>
 /// Updated every frame. Shows the local player's skill charge, readiness and gray-out, or the

@@ -1,5 +1,5 @@
 using UnityEngine;
-using G = LFGlobalFunctions;
+using G;
 using DG.Tweening;
 
 /// <summary>

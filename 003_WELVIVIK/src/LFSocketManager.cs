@@ -292,7 +292,7 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
         var packet = CS_PacketBase.Create<CS_Packet_GetUsersState>();
         packet.users = new List<string>();
 
-        Dictionary<int, LFRecentUser> recentUser = LFUserData.Instance.recentUsers;
+        Dictionary<int, UserInfo> recentUser = LFUserData.Instance.recentUsers;
         // Recent users are keyed by int ids but the server expects string ids, so each key is
         // converted.
         foreach (int uuid in recentUser.Keys)

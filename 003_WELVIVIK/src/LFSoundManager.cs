@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LFResourceManager;
+using static LFResourceManager;
 
 public class LFSoundManager : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Photon;
-using SSCS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

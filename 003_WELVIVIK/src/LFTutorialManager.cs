@@ -82,7 +82,7 @@ public class LFTutorialManager : MonoBehaviour {
 	/// <summary>
 	/// Marks the step finished and saves the whole mask, then starts the next step in the chain.
 	/// </summary>
-	public void DoneStep(TutorialStep step) {
+	public TutorialStep DoneStep(TutorialStep step) {
 		tutorialStep |= step;
         // Saving runs before the follow-up step is shown, so a follow-up that finishes at once
         // saves the updated mask again.
@@ -141,6 +141,7 @@ public class LFTutorialManager : MonoBehaviour {
 				}
                 break;
 		}
+		return tutorialStep;
 	}
 	#endregion
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DigitalOpus.MB.Core;
 /// <summary>
 /// Lobby Scene
 /// Assigned Component (Button (Start Scene), Button (Lobby Scene))

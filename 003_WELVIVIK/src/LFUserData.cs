@@ -278,13 +278,13 @@ public class LFUserData : Singleton<LFUserData> {
 		body.Meta = cyletixMeta;
 		LFGameManager.Instance.StartCoroutine (accountApiV2.CyletixAccountLoginAsync (body, OnReceiveCyletixLoginV2, OnReceiveError));
 	}
-	public void GetMyUserListV2(OnComplete onComplete, OnError onError) {
+	public void GetMyUserListV2(OnComplete onComplete, OnError onError = null) {
 		this.onCompleteGetUserList = onComplete;
 		this.onErrorGetUserList = onError;
 		Debug.Log ("GetMyUserList : " + this.accountIdx);
 		LFGameManager.Instance.StartCoroutine (accountApiV2.GetUserListAsync (this.accountIdx, OnReceiveGetUserListV2, OnReceiveError));
 	}
-	public void GetMyUserInfoV2(OnComplete onComplete, OnError onError) {
+	public void GetMyUserInfoV2(OnComplete onComplete, OnError onError = null) {
 		this.onCompleteGetMyUserInfo = onComplete;
 		this.onErrorGetMyInfo = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetUserInfoAsync (this.userIdx, OnReceiveGetMyUserInfoV2, OnReceiveError));
@@ -299,18 +299,18 @@ public class LFUserData : Singleton<LFUserData> {
 		Bodynickname _nickname = new Bodynickname (nickName, this.accountIdx);
 		LFGameManager.Instance.StartCoroutine (userApiV2.RegisterUserAsync (_nickname, OnReceiveGetMyUserInfoV2, OnReceiveError));
 	}
-	public void GetInventory(OnComplete onComplete, OnError onError) {
+	public void GetInventory(OnComplete onComplete = null, OnError onError = null) {
 		this.onCompleteGetInventory = onComplete;
 		this.onErrorGetInventory = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetInventoryAsync (this.userIdx, OnReceiveGetInventory, OnReceiveError));
 	}
-	public void GetWallet(OnComplete onComplete, OnError onError) {
+	public void GetWallet(OnComplete onComplete = null, OnError onError = null) {
 		this.onCompleteGetWallet = onComplete;
 		this.onErrorGetWallet = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetWalletAsync (this.userIdx, OnReceiveGetWallet, OnReceiveError));
 	}
 
-	public void GetCostumes(OnComplete onComplete, OnError onError) {
+	public void GetCostumes(OnComplete onComplete = null, OnError onError = null) {
 		this.onCompleteGetCostumes = onComplete;
 		this.onErrorGetCostumes = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetAllCostumesAsync (this.userIdx, OnReceiveGetCostumes, OnReceiveError));
@@ -320,12 +320,12 @@ public class LFUserData : Singleton<LFUserData> {
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetAllCostumesAsync (requestUserIdx, onComplete, OnReceiveError));
 	}
 
-	public void GetFriends(OnComplete onComplete, OnError onError) {
+	public void GetFriends(OnComplete onComplete = null, OnError onError = null) {
 		this.onCompleteGetFriends = onComplete;
 		this.onErrorGetFriends = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetFriendsAsync (this.userIdx, OnReceiveGetFriends, OnReceiveError));
 	}
-	public void GetMissionList(OnComplete onComplete, OnError onError) {
+	public void GetMissionList(OnComplete onComplete, OnError onError = null) {
 		this.onCompleteGetMissionList = onComplete;
 		this.onErrorGetMissionList = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetMissionListAsync (this.userIdx, OnReceiveGetMissionList, OnReceiveError));
@@ -431,7 +431,7 @@ public class LFUserData : Singleton<LFUserData> {
 		LFGameManager.Instance.StartCoroutine (friendApiV2.FindFriendByNameAsync (nickname, onReceive, OnReceiveError));
 	}
 
-	public void GetGiftBox(OnComplete onComplete, OnError onError) {
+	public void GetGiftBox(OnComplete onComplete = null, OnError onError = null) {
 		this.onCompleteGetGiftBox = onComplete;
 		this.onErrorGetGiftBox = onError;
 		LFGameManager.Instance.StartCoroutine (userApiV2.GetGiftboxAsync (this.userIdx, OnReceiveGetGiftBox, OnReceiveError));
@@ -521,12 +521,12 @@ public class LFUserData : Singleton<LFUserData> {
 		LFGameManager.Instance.StartCoroutine (buildingApiV2.GetProducedItemAsync(buildingIdx, itemCode, onReceive, OnReceiveError));
 	}
 
-	public void GetBuildingList(OnComplete onComplete, OnError onError) {
+	public void GetBuildingList(OnComplete onComplete, OnError onError = null) {
 		this.onCompleteGetBuildingList = onComplete;
 		LFGameManager.Instance.StartCoroutine (buildingApiV3.GetBuildingListAsync (this.userIdx, OnReceiveBuildingList, OnReceiveError));
 	}
 
-	public void GetMainSceneData(OnComplete onComplete, OnError onError) {
+	public void GetMainSceneData(OnComplete onComplete, OnError onError = null) {
 		this.onCompleteGetMainSceneData = onComplete;
 		LFGameManager.Instance.StartCoroutine (sceneApiV3.GetMainSceneDataAsync(this.userIdx, OnReceiveMainSceneData, OnReceiveError));
 	}
@@ -583,7 +583,7 @@ public class LFUserData : Singleton<LFUserData> {
 	/// This clears the stored uuid and the login flag only. The token stays on the API
 	/// configurations.
 	/// </summary>
-	public void Logout(OnComplete onComplete) {
+	public void Logout(OnComplete onComplete = null) {
 		SecurityPlayerPrefs.DeleteKey ("uuid");
 
 		this.DidLogin = false;

@@ -243,7 +243,7 @@ public class SecurityPlayerPrefs
 		return result;
 	}
 	
-	public static string GetString( string key , string defaultValue )
+	public static string GetString( string key , string defaultValue = "" )
 	{
 		string str = GetSecurityValue( key );
 		// A stored empty string cannot be told apart from a missing key and returns the default.

@@ -218,7 +218,7 @@ public static class Util
     /// <summary>
     /// Serializes the object to string
     /// </summary>
-    public static string SerializeToStr<T>(T obj) where T : class
+    public static string SerializeToStr<T>(this T obj) where T : class
     {
         string serializedValue = JsonUtility.ToJson(obj);
         return serializedValue;

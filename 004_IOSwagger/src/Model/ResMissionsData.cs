@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IO.Swagger.Client;
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IO.Swagger.Client;
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
 namespace IO.Swagger.Model

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using RestSharp;
-using UniRx;
 using IO.Swagger.Client;
 using IO.Swagger.V2.Models;
 

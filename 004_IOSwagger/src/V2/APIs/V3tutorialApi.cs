@@ -5,31 +5,11 @@ using RestSharp;
 using IO.Swagger.Client; 
 using IO.Swagger.V2.Models;
 using UnityEngine;
+using Object = System.Object;
 using Newtonsoft.Json;
 
 namespace IO.Swagger.V2.APIs {
     
-    public interface IV3tutorialApi {
-        Configuration Configuration {get; set;}
-        
-        ResTutorialV3 LoadTutorial (int userIdx);
-
-        IEnumerator<ResTutorialV3> LoadTutorialAsync (int userIdx, onCompleted<ResTutorialV3> callback = null, onError error = null);
-
-        RestRequestAsyncHandle LoadTutorialWithHttpInfoAsync (int userIdx, Action<IRestResponse, RestRequestAsyncHandle> callback = null);
-
-        ApiResponse<ResTutorialV3> LoadTutorialWithHttpInfo (int userIdx);
-
-        ResTutorialV3 SaveTutorial (int userIdx, int value);
-
-        IEnumerator<ResTutorialV3> SaveTutorialAsync (int userIdx, int value, onCompleted<ResTutorialV3> callback = null, onError error = null);
-
-        RestRequestAsyncHandle SaveTutorialWithHttpInfoAsync (int userIdx, int value, Action<IRestResponse, RestRequestAsyncHandle> callback = null);
-
-        ApiResponse<ResTutorialV3> SaveTutorialWithHttpInfo (int userIdx, int value);
-
-    }
-
     public class V3tutorialApi : IV3tutorialApi, IApiAccessor
     {
         /// <summary>

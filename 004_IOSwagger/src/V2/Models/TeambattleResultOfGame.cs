@@ -10,6 +10,7 @@
 using System.IO;
 using System.Collections.Generic;
 using IO.Swagger.Client;
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
 namespace IO.Swagger.V2.Models

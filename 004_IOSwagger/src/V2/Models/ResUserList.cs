@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace IO.Swagger.V2.Models {
+    /// <summary>
+    /// Reply envelope for the users under an account.
+    /// </summary>
+    [JsonObject]
+    public class ResUserList {
+        
+        [JsonConstructorAttribute]
+        public ResUserList() {}
+        public ResUserList(int Status = (int) 200, int Code = (int) 10000, string Message = null, ResUserListData Data = null) {
+            this.Status = Status;
+            this.Code = Code;
+            this.Message = Message;
+            this.Data = Data;
+        }
+        
+        [JsonProperty(PropertyName = "status")]
+        public int Status { get; set; }
+
+        [JsonProperty(PropertyName = "code")]
+        public int Code { get; set; }
+
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+
+        [JsonProperty(PropertyName = "data")]
+        public ResUserListData Data { get; set; }
+
+        public string ToJson()
+        {
+            return JsonConvert.SerializeObject(this, Formatting.Indented, new JsonSerializerSettings {
+                DateFormatHandling = Newtonsoft.Json.DateFormatHandling.IsoDateFormat
+            });
+        }
+    }
+}
