@@ -240,12 +240,12 @@ public class LFLoadingManager : MonoBehaviour
          AsyncOperation sync;
         if (LFDataManager.systemInfo.useAssetBundles)
         {
-            yield return StartCoroutine(LoadSceneAssetBundleCo("lobbyScene"));
+            yield return StartCoroutine(LoadSceneAssetBundleCo("LobbyScene"));
             sync = SceneManager.LoadSceneAsync(scenePath);
         }
         else
         {
-            sync = SceneManager.LoadSceneAsync("lobbyScene");
+            sync = SceneManager.LoadSceneAsync("LobbyScene");
 
 
         }

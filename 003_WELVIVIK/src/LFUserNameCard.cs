@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Photon;
 using UnityEngine.SceneManagement;
 
-public class LFUserNameCard : MonoBehaviour {
+public class LFUserNameCard : UnityEngine.MonoBehaviour {
 
     IO.Swagger.Model.UserInfo mUserInfo;
 

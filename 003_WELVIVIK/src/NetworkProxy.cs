@@ -6,10 +6,11 @@ public class NetworkProxy
 {
 	public static NetworkProxy instance = new NetworkProxy();
 
+	/// <summary>
+	/// PUN calls OnConnectedToMaster only when it does not join the lobby by itself.
+	/// </summary>
 	public void OnConnectedToMaster()
 	{
-		// PUN joins the lobby by itself while autoJoinLobby is set.
-		if (!PhotonNetwork.autoJoinLobby)
-			PhotonNetwork.JoinLobby();
+		PhotonNetwork.JoinLobby();
 	}
 }

@@ -10,16 +10,12 @@ namespace Mono.Data.Sqlite
 	/// </summary>
 	public class SqliteConnection : Microsoft.Data.Sqlite.SqliteConnection
 	{
-		public SqliteConnection()
-		{
-		}
-
 		public SqliteConnection(string connectionString)
 			: base(ToMicrosoft(connectionString))
 		{
 		}
 
-		public static string ToMicrosoft(string connectionString)
+		private static string ToMicrosoft(string connectionString)
 		{
 			var builder = new Microsoft.Data.Sqlite.SqliteConnectionStringBuilder();
 			builder.Pooling = false;

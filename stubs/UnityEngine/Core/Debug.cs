@@ -86,7 +86,8 @@ namespace UnityEngine
 		Android = 11,
 		LinuxPlayer = 13,
 		LinuxEditor = 16,
-		WebGLPlayer = 17
+		WebGLPlayer = 17,
+		WSAPlayerARM = 20
 	}
 
 	public enum SystemLanguage
@@ -141,28 +142,17 @@ namespace UnityEngine
 		public static bool isPlaying => true;
 		public static bool isEditor => false;
 		public static bool isMobilePlatform => true;
-		public static bool isConsolePlatform => false;
-		public static bool isFocused => true;
 		public static string version { get; set; } = "1.0.0";
 		public static string identifier => "com.welvivik.game";
 		public static string bundleIdentifier => identifier;
-		public static string productName => "WELVIVIK";
-		public static string companyName => "WELVIVIK";
-		public static string unityVersion => "2018.4.0f1";
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
-		public static bool isQuitting { get; private set; }
 
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		public static event LogCallback logMessageReceived;
-
-		public static void RegisterLogCallback(LogCallback handler)
-		{
-			logMessageReceived += handler;
-		}
 
 		internal static void Report(string condition, string stackTrace, LogType type)
 		{
@@ -171,7 +161,6 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			isQuitting = true;
 			foreach (var b in EngineLoop.s_behaviours.ToArray())
 				b.CallIfPresent("OnApplicationQuit");
 			PlayerPrefs.Save();

@@ -221,9 +221,7 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime => time;
 		public static float smoothDeltaTime => deltaTime;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup => unscaledTime;
 		public static float timeSinceLevelLoad => time - s_levelLoadTime;

@@ -86,8 +86,8 @@ namespace UnityEngine
 			var element = ElementType(t);
 			if (element != null)
 				return depth == 0 && Supported(element, 1);
-			if (t.IsGenericType && !t.IsValueType)
-				return t.IsSerializable;
+			if (t.IsGenericType)
+				return false;
 			return t.IsSerializable || (t.IsValueType && t.Namespace == "UnityEngine");
 		}
 

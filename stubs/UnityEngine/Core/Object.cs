@@ -59,7 +59,7 @@ namespace UnityEngine
 		{
 			if (other == null)
 				return !Alive(this);
-			return other is Object o && this == o;
+			return ReferenceEquals(this, other);
 		}
 
 		static bool Alive(Object o)

@@ -64,6 +64,7 @@ namespace UnityEngine.SceneManagement
 		{
 			s_pending.Clear();
 			s_pendingOps.Clear();
+			s_asyncScenes.Clear();
 			s_active = default(Scene);
 		}
 

@@ -121,6 +121,11 @@ namespace UnityEngine
 
 		public int childCount => m_children.Count;
 
+		public int GetChildCount()
+		{
+			return m_children.Count;
+		}
+
 		public Transform GetChild(int index)
 		{
 			if (index < 0 || index >= m_children.Count)

@@ -25,6 +25,8 @@ namespace UnityEngine
 
         public int shortNameHash { get { return Animator.StringToHash(m_Name ?? ""); } }
         public int fullPathHash { get { return Animator.StringToHash("Base Layer." + m_Name); } }
+        // No clip is evaluated, so a state lasts no time.
+        public float length { get { return 0f; } }
 
         public bool IsName(string name)
         {

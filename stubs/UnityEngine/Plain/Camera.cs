@@ -8,6 +8,11 @@ namespace UnityEngine
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
+    // Draws nothing.
+    public class GUILayer : Behaviour
+    {
+    }
+
     public class Camera : Behaviour
     {
         internal static readonly List<Camera> s_Cameras = new List<Camera>();

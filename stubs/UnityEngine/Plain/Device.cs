@@ -122,6 +122,38 @@ namespace UnityEngine
         public static bool supportsVibration { get { return false; } }
     }
 
+    public struct NetworkPlayer
+    {
+        public string ipAddress { get; internal set; }
+    }
+
+    public static class Network
+    {
+        // This machine, by its first IPv4 address.
+        public static NetworkPlayer player
+        {
+            get
+            {
+                string ip = "127.0.0.1";
+                try
+                {
+                    foreach (System.Net.IPAddress a in System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName()))
+                    {
+                        if (a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && !System.Net.IPAddress.IsLoopback(a))
+                        {
+                            ip = a.ToString();
+                            break;
+                        }
+                    }
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                }
+                return new NetworkPlayer { ipAddress = ip };
+            }
+        }
+    }
+
     public static class Handheld
     {
         public static void Vibrate() { }
@@ -142,6 +174,12 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
 
         public static void DrawCube(Vector3 center, Vector3 size) { }
+    }
+
+    public static class GUIUtility
+    {
+        // The clipboard of this process.
+        public static string systemCopyBuffer { get; set; } = "";
     }
 
     public class GUIStyle
@@ -184,6 +222,7 @@ namespace UnityEngine
             set { s_Skin = value; }
         }
 
+        public static void Label(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
         public static string TextArea(Rect position, string text) { return text; }

@@ -5,6 +5,7 @@ using System;
 namespace UnityEngine.AI
 {
     public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
+    public enum NavMeshObstacleShape { Capsule, Box }
     public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
 
     public struct NavMeshHit
@@ -148,6 +149,10 @@ namespace UnityEngine.AI
         public Vector3 size { get; set; } = Vector3.one;
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 1f;
+        public NavMeshObstacleShape shape { get; set; } = NavMeshObstacleShape.Box;
         public bool carving { get; set; }
+        public bool carveOnlyStationary { get; set; } = true;
+        public float carvingMoveThreshold { get; set; } = 0.1f;
+        public float carvingTimeToStationary { get; set; } = 0.5f;
     }
 }

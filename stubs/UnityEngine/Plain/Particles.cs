@@ -14,6 +14,7 @@ namespace UnityEngine
         bool m_Loop = true;
         bool m_PlayOnAwake = true;
         MinMaxCurve m_RateOverTime = new MinMaxCurve(10f);
+        MinMaxGradient m_ColorOverLifetime = new MinMaxGradient(Color.white);
         Burst[] m_Bursts = new Burst[0];
         bool m_EmissionEnabled = true;
         bool m_Playing;
@@ -21,6 +22,9 @@ namespace UnityEngine
 
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
+        public ColorOverLifetimeModule colorOverLifetime { get { return new ColorOverLifetimeModule(this); } }
+        public float startSpeed { get; set; } = 5f;
+        public float startLifetime { get; set; } = 5f;
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
         public bool isPaused { get { return m_Paused; } }
@@ -93,6 +97,25 @@ namespace UnityEngine
                 Array.Copy(m_System.m_Bursts, bursts, n);
                 return n;
             }
+        }
+
+        public struct ColorOverLifetimeModule
+        {
+            readonly ParticleSystem m_System;
+
+            internal ColorOverLifetimeModule(ParticleSystem system) { m_System = system; }
+
+            public MinMaxGradient color { get { return m_System.m_ColorOverLifetime; } set { m_System.m_ColorOverLifetime = value; } }
+        }
+
+        [Serializable]
+        public struct MinMaxGradient
+        {
+            public MinMaxGradient(Color color) { this.color = color; }
+
+            public Color color { get; set; }
+
+            public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
         }
 
         [Serializable]

@@ -400,6 +400,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < colors.Length && i < m_Pixels.Length; i++) m_Pixels[i] = colors[i];
         }
+        public void SetPixels(Color[] colors, int miplevel) { if (miplevel == 0) SetPixels(colors); }
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
             for (int j = 0; j < blockHeight; j++)
