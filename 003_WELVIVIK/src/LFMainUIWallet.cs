@@ -1,6 +1,5 @@
 using UnityEngine;
 using IO.Swagger.V2.Models;
-using IO.Swagger.V2.Models;
 
 
 

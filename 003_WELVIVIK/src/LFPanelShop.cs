@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using IO.Swagger.V2.APIs;
 using IO.Swagger.V2.Models;
-using IO.Swagger.V2.Models;
 using Random = UnityEngine.Random;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using IO.Swagger.V2.Models;
-using IO.Swagger.V2.Models;
 
 /// <summary>
 /// Result card shown after a gacha animation, with a retry button and cost display.

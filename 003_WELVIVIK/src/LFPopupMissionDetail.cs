@@ -6,8 +6,6 @@ using IO.Swagger.Api;
 using IO.Swagger.Client;
 using IO.Swagger.Model;
 using IO.Swagger.V2.APIs;
-using IO.Swagger.Client;
-using IO.Swagger.V2.Models;
 using IO.Swagger.V2.Models;
 using System;
 

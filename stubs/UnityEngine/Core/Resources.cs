@@ -169,8 +169,10 @@ namespace UnityEngine
 					return null;
 			}
 			var blank = Blank(type, name);
+			if (blank is Component c)
+				blank = c.gameObject;
 			s_assets[path] = blank;
-			return blank is Component c ? c.gameObject : blank;
+			return blank;
 		}
 
 		public static Object Load(string path)
