@@ -7,7 +7,7 @@ using DG.Tweening;
 /// Shows the shield and life item icons from the player's custom properties. Update polls them
 /// every frame, so there is no need to wait for property-change events.
 /// </summary>
-public class LFInGameCharSlotBuff : MonoBehaviour {
+public class LFInGameCharSlotBuff : UnityEngine.MonoBehaviour {
 
     protected PhotonPlayer photonPlayer;
     protected GameObject buffImage;

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.dll): LayerMask with the built-in layers; a layer name the project asks for
 // gets the next free user layer, as the project's layer settings would define it.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -43,23 +42,6 @@ namespace UnityEngine
                 }
                 return -1;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= 32) return "";
-            lock (s_Lock) return s_Names[layer] ?? "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1) mask |= 1 << layer;
-            }
-            return mask;
         }
     }
 }
