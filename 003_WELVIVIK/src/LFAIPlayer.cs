@@ -62,7 +62,7 @@ public class LFAIPlayer : LFPlayer
 
         LFGameManager.Instance.Rule.SetTeam(this, true);
 
-        InitCommon(costumeCode);
+        InitCommon(costumeCode, true);
 
         if (this.navMeshAgent == null)
         {
@@ -145,7 +145,7 @@ public class LFAIPlayer : LFPlayer
 
         LFGameManager.Instance.Rule.SetTeam(this, true);
 
-        InitCommon(costumeCode);
+        InitCommon(costumeCode, true);
 
         if (this.navMeshAgent == null)
         {

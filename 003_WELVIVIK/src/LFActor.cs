@@ -1020,7 +1020,7 @@ public class LFActor : PunBehaviour
         float elapsed = 0.0f;
 
         // The curve maps time 0..duration to the start and goal angles with ease-in-out.
-        AnimationCurve cu = AnimationCurve.EaseInOut(this.CurrentRotation, 0f, duration, goalAngle);
+        AnimationCurve cu = AnimationCurve.EaseInOut(0f, this.CurrentRotation, duration, goalAngle);
 
         // The last frame can overshoot duration. Evaluate clamps to the curve's end, so the final
         // angle lands on goalAngle.

@@ -519,7 +519,7 @@ public class LFActor3DView : LFActorView, IPunObservable
 
                 path += "Boss/";
 
-                if (boss.customLogic.bossPhase > LFBossPlayer.BossPhase.PHASE1)
+                if (boss.customLogic.bossPhase > BossPhaseMode.FirstPhase)
 
                 {
 

@@ -16,7 +16,7 @@ public class LFDirectActor : LFActor
 
 	public void Init(string filePathName, Vector3 pos, float angle, float scale = 1)
 	{
-		type = LFActor.ActorType.Direct;
+		type = ActorType.Direct;
 		// Consumes two ids from the shared global counter: one assigned, one skipped.
 		playerID = LFActor.curglobalid++;
 		curglobalid++;

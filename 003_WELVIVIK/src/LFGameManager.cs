@@ -1074,9 +1074,8 @@ public class LFGameManager : MonoBehaviour {
         string inKeyCode = "gi_train";
 
 		string[] traincode = new string[]{"lu_train", "gi_train", "kg_train", "pl_train", "pp_train", "my_train", "lk_train"};
-		// Random.Range with int bounds excludes the upper bound, so with Length - 1 as the bound
-		// the last code in the array is never picked.
-		int idx = UnityEngine.Random.Range(0, (traincode.Length - 1));
+		// Random.Range with int bounds excludes the upper bound, so every code can be picked.
+		int idx = UnityEngine.Random.Range(0, traincode.Length);
 		inKeyCode = traincode[idx];
 
         GameObject playerObj;

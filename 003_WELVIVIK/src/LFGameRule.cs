@@ -532,9 +532,9 @@ public class LFGameRule : MonoBehaviour
     /// skipped.
     /// </summary>
     public LFActor GetEnemyListRandom(LFPlayer myplayer) {
-        // With Count 5, Range(0,4) gives 0 to 3, then minus 1 gives -1 to 2. The first idx++ makes
-        // it 0 to 3, so the first walk never starts on the last entry.
-        int idx = UnityEngine.Random.Range(0,OtherTeamList.Count-1)-1;
+        // With Count 5, Range(0,5) gives 0 to 4, then minus 1 gives -1 to 3. The first idx++ makes
+        // it 0 to 4, so the walk may start on any entry.
+        int idx = UnityEngine.Random.Range(0,OtherTeamList.Count)-1;
         LFActor actor = null;
         float senterm = 10000;
         for (int j = 0; j < OtherTeamList.Count; j++) {
@@ -569,7 +569,7 @@ public class LFGameRule : MonoBehaviour
         phaseType = phase;
     }
 
-    public float GetElapseTime(float afterTime) {
+    public float GetElapseTime(float afterTime = 0f) {
         return RealElapseTime + afterTime;
     }
 
@@ -659,12 +659,12 @@ public class LFGameRule : MonoBehaviour
     {
         switch (result)
         {
-            case RESULT.WIN: return GameResultData.ResultEnum.WIN;
-            case RESULT.LOSE: return GameResultData.ResultEnum.LOSE;
-            case RESULT.DRAW: return GameResultData.ResultEnum.DRAW;
-            case RESULT.TIMEOVER: return GameResultData.ResultEnum.TIMEOVER;
+            case RESULT.WIN: return GameResultData.ResultEnum.Win;
+            case RESULT.LOSE: return GameResultData.ResultEnum.Lose;
+            case RESULT.DRAW: return GameResultData.ResultEnum.Draw;
+            case RESULT.TIMEOVER: return GameResultData.ResultEnum.Timeout;
             default:
-                return GameResultData.ResultEnum.NONE;
+                return GameResultData.ResultEnum.None;
         }
     }
 

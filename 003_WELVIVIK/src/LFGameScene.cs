@@ -621,6 +621,38 @@ public class LFGameScene : LFScene
         return resultPos;
     }
 
+    /// <summary>
+    /// Where segment a1-a2 crosses segment b1-b2 on the screen plane (x, y), with z set to 0.
+    /// Parallel segments never cross.
+    /// </summary>
+    protected bool GetIntersectPoint(Vector3 a1, Vector3 a2, Vector3 b1, Vector3 b2, out Vector3 intersectPos)
+    {
+        intersectPos = Vector3.zero;
+
+        float adx = a2.x - a1.x;
+        float ady = a2.y - a1.y;
+        float bdx = b2.x - b1.x;
+        float bdy = b2.y - b1.y;
+
+        float denom = adx * bdy - ady * bdx;
+        if (denom == 0f)
+        {
+            return false;
+        }
+
+        float cx = b1.x - a1.x;
+        float cy = b1.y - a1.y;
+        float t = (cx * bdy - cy * bdx) / denom;
+        float u = (cx * ady - cy * adx) / denom;
+        if (t < 0f || t > 1f || u < 0f || u > 1f)
+        {
+            return false;
+        }
+
+        intersectPos = new Vector3(a1.x + adx * t, a1.y + ady * t, 0f);
+        return true;
+    }
+
     public virtual void OnDamagedMine(int damage)
     {
         if (damageUIMine)

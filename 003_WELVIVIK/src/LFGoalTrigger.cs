@@ -48,7 +48,7 @@ public class LFGoalTrigger : LFTrigger
 			
 			if(PhotonNetwork.inRoom)
 			{
-				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.eLFTriggerMode.OnTriggerEnter, GetTriggerKey(), player.photonView.viewID, string.Empty, string.Empty);
+				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.EVENTID.GOAL_ENTERPLAYER, GetTriggerKey(), player.photonView.viewID, string.Empty, string.Empty);
 			}
 			else
 				SendGoalFinish(player.photonView.viewID);
@@ -84,7 +84,7 @@ public class LFGoalTrigger : LFTrigger
 			
 			if(PhotonNetwork.inRoom)
 			{
-				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.eLFTriggerMode.OnTriggerEnter, GetTriggerKey(), player.photonView.viewID, string.Empty, string.Empty);
+				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.EVENTID.GOAL_ENTERPLAYER, GetTriggerKey(), player.photonView.viewID, string.Empty, string.Empty);
 			}
 			else
 				SendGoalFinish(player.photonView.viewID);
@@ -115,7 +115,7 @@ public class LFGoalTrigger : LFTrigger
 			
 			if(PhotonNetwork.inRoom)
 			{
-				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.eLFTriggerMode.OnGoalComplete, GetTriggerKey(), 0, string.Empty, string.Empty);
+				Singleton<LFNetworkManager>.Instance.SendTriggerEvent((int)LFTrigger.EVENTID.GOAL_FINISH, GetTriggerKey(), 0, string.Empty, string.Empty);
 			}
 			else
 			{

@@ -33,7 +33,7 @@ public class LFIngameWaitingPanel : MonoBehaviour
 
 		float yPos;
 
-		if (LFGameManager.Instance.currentOrientation == UIOrientation.Portrait)
+		if (LFGameManager.Instance.currentOrientation == LFGameManager.Orientation.Portrait)
 		{
 			// Portrait uses a smaller orthographic size and lower model position so the preview
 			// fits.

@@ -89,7 +89,7 @@ public class LFInvokeTrigger : LFTrigger
 				LFMonsterSpawnTrigger spawntrigger = t as LFMonsterSpawnTrigger;
 				if(spawntrigger != null && spawntrigger.type == LFMonsterSpawnTrigger.MonsterSpawnType.Event)
 				{			
-					if(spawntrigger.difficulty == EPISODEDIFFICULTY.NONE || 
+					if(spawntrigger.difficulty == EPISODEDIFFICULTY.none || 
 					   spawntrigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty)
 					{
 						LFGameManager.Instance.CreateNpc(spawntrigger);

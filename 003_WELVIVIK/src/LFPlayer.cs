@@ -874,7 +874,7 @@ public class LFPlayer : LFActor
                 foreach (RaycastHit hit in hitList)
                 {
                     LFTileSet tileComp = hit.collider.GetComponent<LFTileSet>();
-                    if (tileComp && tileComp.blockType == LFTileSet.TYPE.WALL)
+                    if (tileComp && tileComp.blockType == LFTileSet.Type.DEFAULT)
                     {
                         if (collosionDist > hit.distance)
                         {

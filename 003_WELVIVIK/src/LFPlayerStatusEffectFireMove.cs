@@ -118,7 +118,7 @@ public class LFPlayerStatusEffectFireMove : LFPlayerStatusEffectBase
         base.DeactiveStatusEffect();
 
         // Hides the owner's gauge whenever the effect ends.
-        mOwner.GetView<LFActor3DView>().SetGauge(0.0f, false);
+        mOwner.GetView<LFActor3DView>().SetGauge(0.0f);
         
         if(fireMoveEffect != null)
         {

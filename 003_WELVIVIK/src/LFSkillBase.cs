@@ -141,7 +141,7 @@ public class LFSkillBase : MonoBehaviour
 
     }
 
-    public void SkillIncByHit(float count)
+    public void SkillIncByHit(float count = 1f)
     {
         if (mOwner == null || mOwner.statusEffectManager.CurrentDie())
             return;

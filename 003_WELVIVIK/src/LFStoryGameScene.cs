@@ -779,7 +779,7 @@ public partial class LFStoryGameScene : LFGameScene
 
         if (storyRule.curChapterData.bgm_sound.Length > 1)
         {
-            LFBGM.Play(storyRule.curChapterData.bgm_sound, fadeIn: true, fadeInFirst: true);
+            LFBGM.Play(storyRule.curChapterData.bgm_sound, true, true);
         }
 
         // video play
@@ -903,7 +903,7 @@ public partial class LFStoryGameScene : LFGameScene
         {
             playerEnum.MoveNext();
             LFPlayer playerTalk = playerEnum.Current.Value.player;
-            StartCoroutine(playerTalk.SetRotationCo(angle[playerTalk.SlotIndex], return_time: 0.15f));
+            StartCoroutine(playerTalk.SetRotationCo(angle[playerTalk.SlotIndex], 0.15f));
         }
 
         startdim.Init();
@@ -926,7 +926,7 @@ public partial class LFStoryGameScene : LFGameScene
         {
             playerEnum.MoveNext();
             LFPlayer playerTalk = playerEnum.Current.Value.player;
-            StartCoroutine(playerTalk.SetRotationCo(0, return_time: 0.15f));
+            StartCoroutine(playerTalk.SetRotationCo(0, 0.15f));
         }
 
         yield return new WaitForSeconds(0.2f);
@@ -1021,7 +1021,7 @@ public partial class LFStoryGameScene : LFGameScene
 
         if (storyRule.curChapterData.bgm_sound.Length > 1)
         {
-            LFBGM.Play(storyRule.curChapterData.bgm_sound, fadeIn: true, fadeInFirst: true);
+            LFBGM.Play(storyRule.curChapterData.bgm_sound, true, true);
         }
 
         // video play
@@ -1109,7 +1109,7 @@ public partial class LFStoryGameScene : LFGameScene
 
         if (storyRule.curChapterData.bgm_sound.Length > 1)
         {
-            LFBGM.Play(storyRule.curChapterData.bgm_sound, fadeIn: true, fadeInFirst: true);
+            LFBGM.Play(storyRule.curChapterData.bgm_sound, true, true);
         }
 
         // video play
@@ -1282,7 +1282,7 @@ public partial class LFStoryGameScene : LFGameScene
         dir.y = 0;
         dir.Normalize();
         float angle = Util.Vector2ToDegree(new Vector2(dir.x, dir.z));
-        StartCoroutine(player.SetRotationCo(angle, return_time: 0.15f));
+        StartCoroutine(player.SetRotationCo(angle, 0.15f));
         yield return new WaitForSeconds(1);
 
         startdim.Init();

@@ -195,9 +195,9 @@ public class LFStoryRule : LFGameRule
                 LFMonsterSpawnTrigger m_trigger = trigger as LFMonsterSpawnTrigger;
                 // Only Start-type spawners fire here. A spawner with difficulty None fires at
                 // every difficulty; any other fires only when it matches the chosen difficulty.
-                if( m_trigger.type == eSpawnType.Start )
+                if( m_trigger.type == LFMonsterSpawnTrigger.MonsterSpawnType.Start )
                 {
-                    if( m_trigger.difficulty == eSpawnDifficulty.None || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
+                    if( m_trigger.difficulty == EPISODEDIFFICULTY.none || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
                         LFGameManager.Instance.CreateNpc(m_trigger);
                 }
         }
@@ -348,7 +348,7 @@ public class LFStoryRule : LFGameRule
     
     public override void SetTeam(LFActor actor, bool isai){
         // Every player goes to team A, and every other actor, NPC or boss, to team B.
-        if(actor.type == eActorType.PLAYER)     actor.team = PunTeams.Team.A;
+        if(actor.type == ActorType.Player)     actor.team = PunTeams.Team.A;
         else                                    actor.team = PunTeams.Team.B;
         SetTeamActorList();
     }
@@ -755,7 +755,7 @@ public class LFStoryRule : LFGameRule
         foreach(LFTrigger trigger in bossTriggerList)
         {
                 LFBossSpawnTrigger m_trigger = trigger as LFBossSpawnTrigger;
-                if( m_trigger.difficulty == eSpawnDifficulty.None || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
+                if( m_trigger.difficulty == EPISODEDIFFICULTY.none || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
                 m_trigger.SpawnBoss();
         }
 
@@ -1064,7 +1064,7 @@ public class LFStoryRule : LFGameRule
         foreach(LFTrigger trigger in bossTriggerList)
         {
                 LFBossSpawnTrigger m_trigger = trigger as LFBossSpawnTrigger;
-                if( m_trigger.difficulty == eSpawnDifficulty.None || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
+                if( m_trigger.difficulty == EPISODEDIFFICULTY.none || m_trigger.difficulty == Singleton<LFMatchMakingManager>.Instance.episodeDifficulty )
                 m_trigger.SpawnBoss();
         }
 

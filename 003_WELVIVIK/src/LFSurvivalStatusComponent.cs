@@ -59,12 +59,12 @@ public class LFSurvivalStatusComponent : MonoBehaviour
 
         if (remainLife <= 0)
         {
-            LFGUtil.SetGray(mIcon);
+            G.LFGUtil.SetGray(mIcon);
             mDead.SetActive(true);
         }
         else
         {
-            LFGUtil.UnsetGray(mIcon);
+            G.LFGUtil.UnsetGray(mIcon);
             mDead.SetActive(false);
         }
 

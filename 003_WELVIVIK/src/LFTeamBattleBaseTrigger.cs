@@ -81,8 +81,8 @@ public class LFTeamBattleBaseTrigger : LFTrigger
             {
                 var score = LFTeamBattleRule.INC_POINT_VALUE;
 
-                // Outside the ENTER phase each period is worth double, e.g. 2 x INC_POINT_VALUE.
-                if (rule.curPhase != BG_Status.ENTER)
+                // Outside the Normal phase each period is worth double, e.g. 2 x INC_POINT_VALUE.
+                if (rule.curPhase != LFTeamBattleRule.PHASE.Normal)
                 {
                     score = LFTeamBattleRule.INC_POINT_VALUE * 2;
                 }

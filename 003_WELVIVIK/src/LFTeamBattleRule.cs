@@ -880,7 +880,7 @@ public class LFTeamBattleRule : LFGameRule {
 
             if(onPlayerKill != null)
             {
-                onPlayerKill((RaceCode)owner.raceData.racecode, (int)owner.costumeData.borngrade, (RaceCode)target.raceData.racecode, (int)target.costumeData.borngrade);
+                onPlayerKill(owner.raceData.racecode, owner.costumeData.borngrade, target.raceData.racecode, target.costumeData.borngrade);
             }
 
             if (!PhotonNetwork.inRoom && owner.IsProcessIsMine())

@@ -93,7 +93,7 @@ public class LFTutorialRule : LFGameRule {
         if (other.statusEffectManager.totalEffectData.invinclibleAndNonTarget)
             return false;
 
-        LFPlayerEffectInvisible enableInvisible = other.statusEffectManager.HasEffect<LFPlayerEffectInvisible>();
+        LFPlayerEffectInvisible enableInvisible = other.statusEffectManager.HasEffect<LFPlayerEffectInvisible>() as LFPlayerEffectInvisible;
         if (enableInvisible != null)
             return false;
 
@@ -106,7 +106,7 @@ public class LFTutorialRule : LFGameRule {
         if (other.statusEffectManager.CurrentDie())
             return false;
 
-        LFPlayerEffectInvisible enableInvisible = other.statusEffectManager.HasEffect<LFPlayerEffectInvisible>();
+        LFPlayerEffectInvisible enableInvisible = other.statusEffectManager.HasEffect<LFPlayerEffectInvisible>() as LFPlayerEffectInvisible;
         if (enableInvisible != null)
             return false;
 
@@ -119,7 +119,7 @@ public class LFTutorialRule : LFGameRule {
     /// </summary>
     public override void SetTeam(LFActor actor, bool isai)
 	{
-		if (actor.type == eActorType.PLAYER)
+		if (actor.type == ActorType.Player)
 		{
 			actor.team = PunTeams.Team.A;
 		}

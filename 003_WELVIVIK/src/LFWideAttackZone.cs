@@ -323,6 +323,20 @@ public class LFWideAttackZone : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Keeps the radius and centre of the capsule the effect prefab already has.
+    /// </summary>
+    public void AddCapsuleCollider()
+    {
+        CapsuleCollider coll = transform.GetOrAddComponent<CapsuleCollider>();
+        AddCapsuleCollider(coll.radius, coll.center);
+    }
+
+    public void AddCapsuleCollider(float radius)
+    {
+        AddCapsuleCollider(radius, Vector3.zero);
+    }
+
     public void AddCapsuleCollider(float radius, Vector3 center)
     {
         CapsuleCollider coll =  transform.GetOrAddComponent<CapsuleCollider>();

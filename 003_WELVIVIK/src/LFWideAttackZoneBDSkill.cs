@@ -40,8 +40,8 @@ public class LFWideAttackZoneBDSkill : LFWideAttackZone
         // Damage is applied only on the owning process, but the hit effect below shows everywhere.
         if (mOwner.IsProcessIsMine())
         {
-            // The base OnHitActor is skipped so the hit can be marked conquerable.
-            target.OnHit(mOwner, actorDamage, ccStatus, ccDuration, bConquerable: true);
+            // Same hit as the base OnHitActor, but only on the owning process.
+            target.OnHit(mOwner, actorDamage, ccStatus, ccDuration);
         }
 
         CreateHitEffect(mOwner, target);

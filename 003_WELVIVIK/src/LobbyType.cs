@@ -144,7 +144,7 @@ public enum PropertyTypeFlag : byte
 public enum PlayerEffect : byte
 {
 	/// <summary>
-	/// Explicit values 0 to 23 on a byte base, so anything up to 255 fits. Keep values unique,
+	/// Explicit values 0 to 26 on a byte base, so anything up to 255 fits. Keep values unique,
 	/// because members sharing a number can't both be cases in one switch.
 	/// </summary>
 	Refection = 0,
@@ -171,6 +171,10 @@ public enum PlayerEffect : byte
 	Hacking = 21,
 	Charging = 22,
 	ChargeOn = 23,
+	// Named by the code but granted by no effect class, so removing or finding them finds none.
+	FireMove = 24,
+	PopoSkill1 = 25,
+	BossEarthCrackDebuff = 26,
 }
 
 /// <summary>
@@ -204,6 +208,18 @@ public enum PlayerStatus : byte
 	/// to keep that true.
 	/// </summary>
 	Max,
+
+	// Other names the code uses for the statuses above; they add no value of their own.
+	/// <summary>
+	/// Stiffening can interrupt every status up to and including Stiffening itself.
+	/// </summary>
+	Charge = Stiffening,
+	Coma = Aya,
+	Dead = Die,
+	/// <summary>
+	/// The count of real statuses, as Max.
+	/// </summary>
+	CountStatus = Max,
 }
 
 /// <summary>

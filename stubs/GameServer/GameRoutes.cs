@@ -313,7 +313,7 @@ public partial class GameServer
 		else
 			Spend(u, p[1], price, PURCHASE_ERROR_DOES_NOT_HAVE_ENOUGH_RUBY);
 		string code = p[4], place = p[6];
-		if (p[3] == "costume")
+		if (p[3] == "COSTUME")
 		{
 			code = MasterValues.GachaCostumes[random.Next(MasterValues.GachaCostumes.Length)];
 			if (!u.Costumes.Contains(code))

@@ -57,7 +57,7 @@ public partial class GameServer
 		public List<Building> Buildings = new List<Building>();
 		public List<string> Episodes = new List<string>();
 		public List<object> TierRewards = new List<object>();
-		public string Tier { get { return "tier_" + (MasterValues.TierPoints.Count(p => Point >= p)); } }
+		public string Tier { get { return string.Format(MasterValues.TierKey, MasterValues.TierPoints.Count(p => Point >= p)); } }
 	}
 
 	class Season

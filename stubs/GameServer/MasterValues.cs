@@ -11,10 +11,11 @@ public static class MasterValues
 	public const int StartKeyPremium = 0;
 
 	// The one costume a new user owns, equipped (costume code of the costume master table).
-	public const string StartCostume = "lu_costume_01";
+	public const string StartCostume = "lu_101";
 
-	// Tier names ("tier_N", see LFMasterData.GetTierNumberByKey) by the points that reach them, lowest first.
-	public static readonly int[] TierPoints = { 0, 100, 300, 600, 1000 };
+	// Tier keys ("ptier_NN", see LFMasterData.GetTierKeyByNumber) by the points that reach them, lowest first: tier N starts at TierPoints[N - 1].
+	public const string TierKey = "ptier_{0:D2}";
+	public static readonly int[] TierPoints = { 0, 100, 200, 300, 400, 500, 600, 700, 800, 900, 1000, 1100, 1200, 1300, 1400 };
 	public const int WinPoint = 20;
 	public const int LosePoint = -10;
 	public const int WinBadge = 10;
@@ -24,7 +25,7 @@ public static class MasterValues
 	public const int LevelUpSeconds = 60;
 	public const int ProduceSeconds = 60;
 
-	// Missions by group (attend, battle, build): code and the count that completes it; the reward goes to the wallet.
+	// Missions by group (attend, battle, build): code (LFDBcbtmission) and the count that completes it; the reward goes to the wallet.
 	public static readonly string[][] Missions = {
 		new[] { "attend", "mission_attend_01", "1" },
 		new[] { "battle", "mission_battle_01", "3" },
@@ -36,15 +37,20 @@ public static class MasterValues
 	// Gifts in the box of a new user: item code and amount.
 	public static readonly string[][] StartGifts = { new[] { "materion", "500" } };
 
-	// Shop products: product id, currency spent ("time" for the free draw), price, reward type, reward code, amount, where the reward goes.
+	// Shop products (LFDBproductlist): product id, currency spent ("time" for the free draw), price, reward type, reward code, amount, where the reward goes.
+	// A "COSTUME" reward is drawn from GachaCostumes. The tutorial draw costs nothing.
 	public static readonly string[][] Products = {
-		new[] { "shop_badge_01", "materion", "100", "badge", "badge", "10", "wallet" },
-		new[] { "shop_ticket_01", "badge", "10", "ticket", "ticket", "1", "wallet" },
-		new[] { "shop_gacha_free", "time", "0", "costume", "", "1", "costume" },
-		new[] { "shop_gacha_normal", "key_normal", "1", "costume", "", "1", "costume" },
+		new[] { "freegacha_01", "time", "0", "COSTUME", "", "1", "costume" },
+		new[] { "badgegacha_01", "badge", "10", "COSTUME", "", "1", "costume" },
+		new[] { "materiongacha_01", "materion", "100", "COSTUME", "", "1", "costume" },
+		new[] { "ibt_materiongacha_01", "materion", "0", "COSTUME", "", "1", "costume" },
+		new[] { "ticket_01", "badge", "10", "ticket", "ticket", "1", "wallet" },
+		new[] { "ticket_02", "badge", "50", "ticket", "ticket", "6", "wallet" },
+		new[] { "badge_p_01", "materion", "100", "badge", "badge", "10", "wallet" },
+		new[] { "badge_p_02", "materion", "500", "badge", "badge", "60", "wallet" },
 	};
-	// Costumes a gacha draws from.
-	public static readonly string[] GachaCostumes = { "lu_costume_01", "kg_costume_01", "pl_costume_01", "pp_costume_01" };
+	// Costumes a gacha draws from (the goods of LFDBfreegacha, LFDBbadgegacha and LFDBmateriongacha).
+	public static readonly string[] GachaCostumes = { "kg_101", "pl_101", "pp_101", "my_101", "gi_101", "lk_101" };
 
 	// Reward of a finished season, by gift.
 	public const string SeasonRewardCode = "badge";

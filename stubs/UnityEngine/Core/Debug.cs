@@ -87,6 +87,8 @@ namespace UnityEngine
 		LinuxPlayer = 13,
 		LinuxEditor = 16,
 		WebGLPlayer = 17,
+		WSAPlayerX86 = 18,
+		WSAPlayerX64 = 19,
 		WSAPlayerARM = 20
 	}
 

@@ -140,6 +140,26 @@ namespace UnityEngine
 
 		// ---- components ----
 
+		// A script without a parameterless constructor is made too (NXPatcheriOS's result handlers): its own
+		// fields start blank and the nearest base class's constructor runs.
+		static Component NewComponent(Type type)
+		{
+			const BindingFlags ctorFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			if (type.GetConstructor(ctorFlags, null, Type.EmptyTypes, null) != null)
+				return (Component)Activator.CreateInstance(type, true);
+			var c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			for (var b = type.BaseType; b != null; b = b.BaseType)
+			{
+				var ctor = b.GetConstructor(ctorFlags, null, Type.EmptyTypes, null);
+				if (ctor != null)
+				{
+					ctor.Invoke(c, null);
+					break;
+				}
+			}
+			return c;
+		}
+
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -161,7 +181,7 @@ namespace UnityEngine
 				foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
 					if (rt != null && GetComponent(rt) == null)
 						AddComponent(rt);
-			var c = (Component)Activator.CreateInstance(componentType, true);
+			var c = NewComponent(componentType);
 			c.m_gameObject = this;
 			m_components.Add(c);
 			if (c is MonoBehaviour mb)

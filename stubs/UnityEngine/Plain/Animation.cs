@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.dll): Animator and animation assets.
+// Stand-in for the Unity engine (UnityEngine.dll): Animator and AnimationCurve.
 // Plain: the animator holds its parameters and the state last played; no clip is evaluated.
 using System;
 using System.Collections.Generic;
@@ -6,25 +6,21 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 
     [Serializable]
     public class AnimatorControllerParameter
     {
+        internal float m_Float;
+        internal bool m_Bool;
+
         public string name { get; set; } = "";
-        public int nameHash { get { return Animator.StringToHash(name); } }
         public AnimatorControllerParameterType type { get; set; }
-        public float defaultFloat { get; set; }
-        public int defaultInt { get; set; }
-        public bool defaultBool { get; set; }
     }
 
     public struct AnimatorStateInfo
     {
         internal string m_Name;
 
-        public int shortNameHash { get { return Animator.StringToHash(m_Name ?? ""); } }
-        public int fullPathHash { get { return Animator.StringToHash("Base Layer." + m_Name); } }
         // No clip is evaluated, so a state lasts no time.
         public float length { get { return 0f; } }
 
@@ -35,16 +31,6 @@ namespace UnityEngine
         }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
-    }
-
-    public class AnimatorOverrideController : RuntimeAnimatorController
-    {
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-    }
-
     public class Animator : Behaviour
     {
         static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
@@ -53,8 +39,6 @@ namespace UnityEngine
         string m_State;
 
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool applyRootMotion { get; set; }
 
         // The parameters the animator has been given so far.
         public AnimatorControllerParameter[] parameters { get { return m_Parameters.ToArray(); } }
@@ -80,40 +64,27 @@ namespace UnityEngine
 
         AnimatorControllerParameter Param(string name, AnimatorControllerParameterType type)
         {
-            foreach (AnimatorControllerParameter p in m_Parameters)
-                if (p.name == name) return p;
-            AnimatorControllerParameter added = new AnimatorControllerParameter { name = name, type = type };
-            m_Parameters.Add(added);
-            return added;
+            AnimatorControllerParameter p = m_Parameters.Find(q => q.name == name);
+            if (p == null)
+            {
+                p = new AnimatorControllerParameter { name = name, type = type };
+                m_Parameters.Add(p);
+            }
+            return p;
         }
 
-        AnimatorControllerParameter Find(string name)
-        {
-            foreach (AnimatorControllerParameter p in m_Parameters)
-                if (p.name == name) return p;
-            return null;
-        }
-
-        public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool).defaultBool = value; }
+        public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool).m_Bool = value; }
         public void SetBool(int id, bool value) { SetBool(NameOf(id), value); }
-        public bool GetBool(string name) { AnimatorControllerParameter p = Find(name); return p != null && p.defaultBool; }
+        public bool GetBool(string name) { AnimatorControllerParameter p = m_Parameters.Find(q => q.name == name); return p != null && p.m_Bool; }
         public bool GetBool(int id) { return GetBool(NameOf(id)); }
-        public void SetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).defaultBool = true; }
+        public void SetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).m_Bool = true; }
         public void SetTrigger(int id) { SetTrigger(NameOf(id)); }
-        public void ResetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).defaultBool = false; }
+        public void ResetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).m_Bool = false; }
         public void ResetTrigger(int id) { ResetTrigger(NameOf(id)); }
-        public void SetFloat(string name, float value) { Param(name, AnimatorControllerParameterType.Float).defaultFloat = value; }
+        public void SetFloat(string name, float value) { Param(name, AnimatorControllerParameterType.Float).m_Float = value; }
         public void SetFloat(int id, float value) { SetFloat(NameOf(id), value); }
-        public float GetFloat(string name) { AnimatorControllerParameter p = Find(name); return p != null ? p.defaultFloat : 0f; }
-        public void SetInteger(string name, int value) { Param(name, AnimatorControllerParameterType.Int).defaultInt = value; }
-        public int GetInteger(string name) { AnimatorControllerParameter p = Find(name); return p != null ? p.defaultInt : 0; }
 
         public void Play(string stateName) { m_State = stateName; }
-        public void Play(string stateName, int layer) { m_State = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName; }
-        public void Play(int stateNameHash) { m_State = NameOf(stateNameHash); }
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { m_State = stateName; }
-        public void Rebind() { m_State = null; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -121,70 +92,27 @@ namespace UnityEngine
         }
     }
 
-    public class AnimationClip : Object
-    {
-        public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
-    }
-
-    [Serializable]
-    public struct Keyframe
-    {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
-
-        public float time { get; set; }
-        public float value { get; set; }
-        public float inTangent { get; set; }
-        public float outTangent { get; set; }
-    }
-
-    // A curve of keys evaluated with cubic Hermite interpolation between them, clamped at both ends.
+    // Two or more keys joined by cubic Hermite segments with the keys' tangents, clamped at both ends.
     [Serializable]
     public class AnimationCurve
     {
-        List<Keyframe> m_Keys = new List<Keyframe>();
-
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        [Serializable]
+        struct Key
         {
-            get { return m_Keys.ToArray(); }
-            set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
+            public float time, value, inTangent, outTangent;
         }
-        public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
 
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-            m_Keys.Insert(i, key);
-            return i;
-        }
+        Key[] m_Keys = new Key[0];
 
         public float Evaluate(float time)
         {
-            if (m_Keys.Count == 0) return 0f;
+            if (m_Keys.Length == 0) return 0f;
             if (time <= m_Keys[0].time) return m_Keys[0].value;
-            Keyframe last = m_Keys[m_Keys.Count - 1];
+            Key last = m_Keys[m_Keys.Length - 1];
             if (time >= last.time) return last.value;
             int i = 1;
             while (m_Keys[i].time < time) i++;
-            Keyframe a = m_Keys[i - 1], b = m_Keys[i];
+            Key a = m_Keys[i - 1], b = m_Keys[i];
             float dt = b.time - a.time;
             float t = (time - a.time) / dt;
             float t2 = t * t, t3 = t2 * t;
@@ -192,15 +120,13 @@ namespace UnityEngine
             return h00 * a.value + h10 * dt * a.outTangent + h01 * b.value + h11 * dt * b.inTangent;
         }
 
+        // Flat tangents at both keys: the value eases in and out.
         public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
+            AnimationCurve curve = new AnimationCurve();
+            Key a = new Key { time = timeStart, value = valueStart }, b = new Key { time = timeEnd, value = valueEnd };
+            curve.m_Keys = timeStart <= timeEnd ? new Key[] { a, b } : new Key[] { b, a };
+            return curve;
         }
     }
 }

@@ -4,8 +4,8 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, Landscape = 3 }
+    public enum DeviceOrientation { Portrait = 1, LandscapeLeft = 3 }
 
     public static class SleepTimeout
     {
@@ -50,7 +50,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Return = 13,
         Escape = 27,
         Space = 32,
@@ -59,9 +58,8 @@ namespace UnityEngine
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         UpArrow = 273, DownArrow, RightArrow, LeftArrow,
         Home = 278, End, PageUp, PageDown,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl,
-        Mouse0 = 323, Mouse1, Mouse2
+        F9 = 290,
+        RightShift = 303, LeftShift = 304, LeftControl = 306
     }
 
     public static class SystemInfo
@@ -129,17 +127,15 @@ namespace UnityEngine
         {
             if (other == null) return;
             fontSize = other.fontSize;
-            name = other.name;
         }
 
-        public string name { get; set; } = "";
         public int fontSize { get; set; }
     }
 
     public class GUISkin : Object
     {
-        public GUIStyle button { get; set; } = new GUIStyle { name = "button" };
-        public GUIStyle textArea { get; set; } = new GUIStyle { name = "textarea" };
+        public GUIStyle button { get; set; } = new GUIStyle();
+        public GUIStyle textArea { get; set; } = new GUIStyle();
     }
 
     // The immediate GUI draws nothing and is never clicked.

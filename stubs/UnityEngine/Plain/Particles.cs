@@ -11,63 +11,35 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         float m_Duration = 5f;
-        bool m_Loop = true;
-        bool m_PlayOnAwake = true;
         MinMaxCurve m_RateOverTime = new MinMaxCurve(10f);
-        MinMaxGradient m_ColorOverLifetime = new MinMaxGradient(Color.white);
         Burst[] m_Bursts = new Burst[0];
-        bool m_EmissionEnabled = true;
+        MinMaxGradient m_ColorOverLifetime = new MinMaxGradient(Color.white);
         bool m_Playing;
-        bool m_Paused;
 
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public ColorOverLifetimeModule colorOverLifetime { get { return new ColorOverLifetimeModule(this); } }
         public float startSpeed { get; set; } = 5f;
         public float startLifetime { get; set; } = 5f;
-
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
+        public bool isPlaying { get { return m_Playing; } }
         public bool isStopped { get { return !m_Playing; } }
-        public bool isEmitting { get { return isPlaying; } }
-        public int particleCount { get { return 0; } }
-        public float time { get; set; }
 
-        public void Play() { Play(true); }
-        public void Play(bool withChildren)
+        // Play and Stop reach the systems below this one too, as the engine's default does.
+        public void Play()
         {
-            m_Playing = true;
-            m_Paused = false;
-            if (withChildren) foreach (ParticleSystem child in Children()) child.Play(false);
+            foreach (ParticleSystem p in Tree()) p.m_Playing = true;
         }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren)
-        {
-            m_Playing = false;
-            m_Paused = false;
-            if (withChildren) foreach (ParticleSystem child in Children()) child.Stop(false);
-        }
-        public void Pause() { Pause(true); }
-        public void Pause(bool withChildren)
-        {
-            if (m_Playing) m_Paused = true;
-            if (withChildren) foreach (ParticleSystem child in Children()) child.Pause(false);
-        }
-        public void Clear() { Clear(true); }
-        public void Clear(bool withChildren)
-        {
-            time = 0f;
-            if (withChildren) foreach (ParticleSystem child in Children()) child.Clear(false);
-        }
-        public bool IsAlive() { return isPlaying; }
-        public bool IsAlive(bool withChildren) { return isPlaying; }
-        public void Emit(int count) { }
-        public void Simulate(float t) { time += t; }
 
-        ParticleSystem[] Children()
+        public void Stop()
         {
-            if (gameObject == null) return new ParticleSystem[0];
-            return Array.FindAll(GetComponentsInChildren<ParticleSystem>(true), p => p != this);
+            foreach (ParticleSystem p in Tree()) p.m_Playing = false;
+        }
+
+        public void Clear() { }
+
+        ParticleSystem[] Tree()
+        {
+            return gameObject != null ? GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
         }
 
         public struct MainModule
@@ -77,8 +49,6 @@ namespace UnityEngine
             internal MainModule(ParticleSystem system) { m_System = system; }
 
             public float duration { get { return m_System.m_Duration; } set { m_System.m_Duration = value; } }
-            public bool loop { get { return m_System.m_Loop; } set { m_System.m_Loop = value; } }
-            public bool playOnAwake { get { return m_System.m_PlayOnAwake; } set { m_System.m_PlayOnAwake = value; } }
         }
 
         public struct EmissionModule
@@ -87,16 +57,8 @@ namespace UnityEngine
 
             internal EmissionModule(ParticleSystem system) { m_System = system; }
 
-            public bool enabled { get { return m_System.m_EmissionEnabled; } set { m_System.m_EmissionEnabled = value; } }
             public MinMaxCurve rateOverTime { get { return m_System.m_RateOverTime; } set { m_System.m_RateOverTime = value; } }
-            public int burstCount { get { return m_System.m_Bursts.Length; } }
             public void SetBursts(Burst[] bursts) { m_System.m_Bursts = bursts != null ? (Burst[])bursts.Clone() : new Burst[0]; }
-            public int GetBursts(Burst[] bursts)
-            {
-                int n = Math.Min(bursts.Length, m_System.m_Bursts.Length);
-                Array.Copy(m_System.m_Bursts, bursts, n);
-                return n;
-            }
         }
 
         public struct ColorOverLifetimeModule
@@ -121,14 +83,9 @@ namespace UnityEngine
         [Serializable]
         public struct MinMaxCurve
         {
-            public MinMaxCurve(float constant)
-            {
-                this.constant = constant;
-            }
+            public MinMaxCurve(float constant) { this.constant = constant; }
 
             public float constant { get; set; }
-
-            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
         }
 
         [Serializable]
@@ -138,14 +95,10 @@ namespace UnityEngine
             {
                 this.time = time;
                 this.count = count;
-                this.cycleCount = cycleCount;
-                this.repeatInterval = repeatInterval;
             }
 
             public float time { get; set; }
             public MinMaxCurve count { get; set; }
-            public int cycleCount { get; set; }
-            public float repeatInterval { get; set; }
         }
     }
 }

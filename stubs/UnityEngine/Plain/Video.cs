@@ -4,21 +4,15 @@ using System;
 
 namespace UnityEngine.Video
 {
-    public enum VideoAudioOutputMode { None, AudioSource, Direct, APIOnly }
-
     public class VideoClip : Object
     {
         internal VideoClip() { }
 
         public double length { get; internal set; }
-        public uint width { get; internal set; }
-        public uint height { get; internal set; }
     }
 
     public class VideoPlayer : Behaviour
     {
-        public delegate void EventHandler(VideoPlayer source);
-
         bool m_Playing;
         bool m_AutoPlayArmed = true;
         float m_Start;
@@ -27,14 +21,9 @@ namespace UnityEngine.Video
         public VideoClip clip { get; set; }
         public RenderTexture targetTexture { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public bool isLooping { get; set; }
-        public float playbackSpeed { get; set; } = 1f;
-        public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.Direct;
-        public double length { get { return clip != null ? clip.length : 0.0; } }
-        public event EventHandler loopPointReached;
+        float length { get { return clip != null ? (float)clip.length : 0f; } }
 
-        public double time { get { return m_Playing ? (Time.time - m_Start) * playbackSpeed : 0.0; } }
-
+        // Playing from activation (play on awake) or Play until the clip's length has passed.
         public bool isPlaying
         {
             get
@@ -49,11 +38,8 @@ namespace UnityEngine.Video
                 }
                 if (m_AutoPlayArmed && playOnAwake && clip != null)
                     Play();
-                if (m_Playing && !isLooping && Time.time > m_Start && time >= length)
-                {
+                if (m_Playing && Time.time > m_Start && Time.time - m_Start >= length)
                     m_Playing = false;
-                    if (loopPointReached != null) loopPointReached(this);
-                }
                 return m_Playing;
             }
         }
@@ -67,9 +53,6 @@ namespace UnityEngine.Video
         }
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { m_AudioSource = source; }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) { return m_AudioSource; }
-        public void Prepare() { }
-        public void Pause() { m_Playing = false; }
         public void Stop() { m_Playing = false; m_AutoPlayArmed = false; }
     }
 }

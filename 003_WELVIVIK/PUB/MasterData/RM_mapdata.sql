@@ -1,0 +1,1 @@
+-- RM_mapdata.db: opened by LFMasterData.ReadSqlitePUB; no table of it is read, so it stays empty.

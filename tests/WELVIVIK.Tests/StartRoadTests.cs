@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Cyletix.Pub.Native;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using WELVIVIK.Host;
+using Xunit;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>The start road (J1-J5) as the example host drives it: its scene builders, the stand-in server on the
+	/// port of the shipped server.json, the game's own code from the splash on.</summary>
+	public class StartRoadTests : IDisposable
+	{
+		private readonly GameServer server;
+
+		public StartRoadTests()
+		{
+			server = new GameServer(Program.ApiPort()).Start();
+			Directory.Delete(Application.persistentDataPath, true);
+			Launch();
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+			server.Stop();
+		}
+
+		/// <summary>A new start of the app on this device: the engine drops every object, the game's scripts start
+		/// from their first values as a new process loads them, and the splash loads. (A type with readonly statics
+		/// keeps them: compiled code may hold their objects.)</summary>
+		private static void Launch()
+		{
+			EngineLoop.Reset();
+			Assembly game = typeof(LFGameManager).Assembly;
+			HashSet<Type> done = new HashSet<Type>();
+			foreach (Type type in game.GetTypes())
+				for (Type t = type; t != null && (t.Assembly == game || t.IsConstructedGenericType); t = t.BaseType)
+				{
+					FieldInfo[] fields = t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+					if (t.ContainsGenericParameters || !done.Add(t) || fields.Any(f => f.IsInitOnly))
+						continue;
+					foreach (FieldInfo field in fields)
+						if (!field.IsLiteral)
+							field.SetValue(null, null);
+					t.TypeInitializer?.Invoke(null, null);
+				}
+			socket.io.GroupSocketServer.Reset();
+			Scenes.Register();
+			SceneManager.LoadScene(Scenes.Logo);
+		}
+
+		private static T Find<T>() where T : UnityEngine.Object
+		{
+			return UnityEngine.Object.FindObjectOfType<T>();
+		}
+
+		private static string ShippedFile(string name)
+		{
+			return Path.Combine(NXPatcherNative.SourceDirectory(), "data", name);
+		}
+
+		[Fact]
+		public void J1_SplashShowsBothLogosThenLoadsTheStartScene()
+		{
+			LFLogoScene logo = Find<LFLogoScene>();
+			EngineLoop.RunFrame();
+			Assert.True(logo.cyletixLogo.gameObject.activeSelf);
+			Assert.False(logo.daltetecLogo.gameObject.activeSelf);
+
+			Assert.True(EngineLoop.RunUntil(() => logo.daltetecLogo.gameObject.activeSelf, 90));
+			Assert.False(logo.cyletixLogo.gameObject.activeSelf);
+			Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Start, 90));
+			Assert.NotNull(Find<LFStartScene>());
+		}
+
+		[Fact]
+		public void J2_PatchCompletesWithTheShippedFilesInPlace()
+		{
+			Assert.True(EngineLoop.RunUntil(() => Find<LFNxPatcher>() != null && Find<LFNxPatcher>().step == LFNxPatcher.PatchStep.PatchComplete, 600));
+
+			string source = NXPatcherNative.SourceDirectory();
+			string resource = Path.Combine(Application.persistentDataPath, "PUB", "Resource");
+			string[] shipped = Directory.GetFiles(source, "*", SearchOption.AllDirectories);
+			Assert.Contains(shipped, f => f.EndsWith("server.json"));
+			foreach (string file in shipped)
+				Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(resource, Path.GetRelativePath(source, file))));
+		}
+
+		[Fact]
+		public void J3_ServerListAndMasterDataTablesAreLoadedWithTheShippedRows()
+		{
+			Assert.True(EngineLoop.RunUntil(() => LFMasterData.Instance.isLoaded, 900));
+
+			Assert.StartsWith("http://127.0.0.1:" + server.Port, LFGameManager.ServerManager.ApiServerAddress);
+			Assert.Equal(Column("RM_playdata.db", "SELECT playertier FROM LFDBPlayertier"), LFMasterData.Instance.playerTierData.Keys.OrderBy(k => k));
+			Assert.Equal(Column("RM_chardata.db", "SELECT costumecode FROM LFDBcostume"), LFMasterData.Instance.costumeData.Keys.OrderBy(k => k));
+			Assert.Equal(Column("RM_stringtabledata.db", "SELECT StringKey FROM LFDBstringdatanew"), LFMasterData.Instance.stringTableData.Keys.OrderBy(k => k));
+		}
+
+		private static IEnumerable<string> Column(string db, string sql)
+		{
+			List<string> values = new List<string>();
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + ShippedFile(db) + ";Mode=ReadOnly"))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand(sql, connection))
+				using (SqliteDataReader reader = command.ExecuteReader())
+					while (reader.Read())
+						values.Add(reader.GetString(0));
+			}
+			return values.OrderBy(v => v);
+		}
+
+		[Fact]
+		public void J4_AReturningUserReachesTheHomeScreenWithTheServersWallet()
+		{
+			Assert.True(Program.Run("Returner"));
+			Launch();
+
+			Assert.True(Program.Run(null));
+			Assert.Equal(Scenes.MainUI, SceneManager.GetActiveScene().name);
+			Assert.Null(Find<LFNicknamePanel>());
+			Assert.Equal("Returner", LFMainUIScene.instance.userProfile.transform.Find("user_name").GetComponent<UILabel>().text);
+			Assert.Equal(MasterValues.StartMaterion.ToString(), LFMainUIScene.instance.panelWallet.labelCountMaterion.text);
+			Assert.Equal(MasterValues.StartBadge.ToString(), LFMainUIScene.instance.panelWallet.labelCountBadge.text);
+		}
+
+		[Fact]
+		public void J5_ANewUsersNicknameIsRegisteredAndAnEmptyOneIsRefused()
+		{
+			Assert.True(EngineLoop.RunUntil(() => Find<LFNicknamePanel>() != null && Find<LFNicknamePanel>().okBtn.onClick.Count > 0, 900));
+			LFNicknamePanel panel = Find<LFNicknamePanel>();
+
+			Program.TypeNickname(panel, "");
+			EngineLoop.RunUntil(() => false, 30);
+			Assert.Equal(LFMasterData.GetString("Alertpopup_makenickname"), Find<LFSimpleToast>().label.text);
+			Assert.True(panel.gameObject.activeSelf);
+			Assert.False(LFUserData.Instance.DidLogin);
+
+			Program.TypeNickname(panel, "Newcomer");
+			Assert.True(Program.Run(null));
+			Assert.Equal("Newcomer", LFUserData.Instance.UserInfoV2.Nickname);
+			Assert.Equal("Newcomer", LFMainUIScene.instance.userProfile.transform.Find("user_name").GetComponent<UILabel>().text);
+		}
+	}
+}
