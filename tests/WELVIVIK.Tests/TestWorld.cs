@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using WELVIVIK.Host;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>What the job tests share: a new start of the app on this device, the stand-in game server on the port
+	/// of the shipped server.json, and the start road driven by the example host up to the home screen.</summary>
+	public static class TestWorld
+	{
+		/// <summary>A new start of the app: the engine drops every object, the game's scripts start from their first
+		/// values as a new process loads them, and the in-process socket server forgets its users. (A type with
+		/// readonly statics keeps them: compiled code may hold their objects.)</summary>
+		public static void NewProcess()
+		{
+			EngineLoop.Reset();
+			Assembly game = typeof(LFGameManager).Assembly;
+			HashSet<Type> done = new HashSet<Type>();
+			foreach (Type type in game.GetTypes())
+				for (Type t = type; t != null && (t.Assembly == game || t.IsConstructedGenericType); t = t.BaseType)
+				{
+					FieldInfo[] fields = t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+					if (t.ContainsGenericParameters || !done.Add(t) || fields.Any(f => f.IsInitOnly))
+						continue;
+					foreach (FieldInfo field in fields)
+						if (!field.IsLiteral)
+							field.SetValue(null, null);
+					t.TypeInitializer?.Invoke(null, null);
+				}
+			socket.io.GroupSocketServer.Reset();
+			Scenes.Register();
+		}
+
+		/// <summary>The stand-in game server where the shipped server.json points; Stop it when done.</summary>
+		public static GameServer StartServer()
+		{
+			return new GameServer(Program.ApiPort()).Start();
+		}
+
+		/// <summary>A device that never ran the app: its data folder is emptied.</summary>
+		public static void NewDevice()
+		{
+			if (Directory.Exists(Application.persistentDataPath))
+				Directory.Delete(Application.persistentDataPath, true);
+		}
+
+		/// <summary>Starts the app from the splash and plays the start road to the home screen, as the host does;
+		/// a new account takes the nickname. Returns whether the home screen's Start has run.</summary>
+		public static bool ReachHome(string nickname = Program.DefaultNickname)
+		{
+			NewProcess();
+			SceneManager.LoadScene(Scenes.Logo);
+			return Program.Run(nickname);
+		}
+
+		public static T Find<T>() where T : UnityEngine.Object
+		{
+			return UnityEngine.Object.FindObjectOfType<T>();
+		}
+	}
+}
