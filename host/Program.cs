@@ -4,6 +4,7 @@
 //   dotnet run --project host -- [SceneName] [Nickname]     (WELVIVIK_DATA names the data folder; unset: a fresh one)
 using System;
 using System.IO;
+using System.Threading;
 using Cyletix.Pub.Native;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,6 +29,9 @@ namespace WELVIVIK.Host
 					Debug.LogError("The home screen was not reached.");
 					return 1;
 				}
+				LFMainUIScene home = LFMainUIScene.instance;
+				Debug.Log(string.Format("Home screen: {0}, badge {1}, materion {2}", home.userProfile.transform.Find("user_name").GetComponent<UILabel>().text,
+					home.panelWallet.labelCountBadge.text, home.panelWallet.labelCountMaterion.text));
 				return 0;
 			}
 			finally
@@ -44,20 +48,17 @@ namespace WELVIVIK.Host
 			return new Uri(list.address[(int)LFServerManager.Server.Live].api).Port;
 		}
 
-		/// <summary>Runs frames until the home screen's Start has run: taps the start screen once it shows
+		/// <summary>Runs frames until the home screen's Start has run: taps the start screen while it shows
 		/// the tap prompt, and types the nickname when the nickname panel opens.</summary>
 		public static bool Run(string nickname, int maxFrames = 3000)
 		{
-			bool tapped = false, typed = false;
+			bool typed = false;
 			int homeFrames = 0;
-			return EngineLoop.RunUntil(() =>
+			return RunUntil(() =>
 			{
 				LFStartScene start = UnityEngine.Object.FindObjectOfType<LFStartScene>();
-				if (!tapped && start != null && start.tapImg.activeSelf)
-				{
+				if (start != null && start.tapImg.activeSelf)
 					start.SendMessage("OnClick");
-					tapped = true;
-				}
 				LFNicknamePanel panel = UnityEngine.Object.FindObjectOfType<LFNicknamePanel>();
 				if (!typed && panel != null && panel.okBtn.onClick.Count > 0)
 				{
@@ -69,6 +70,18 @@ namespace WELVIVIK.Host
 					homeFrames++;
 				return homeFrames > 10;
 			}, maxFrames);
+		}
+
+		/// <summary>Frames with a short pause between them, so the server's replies arrive within a few frames as
+		/// they do at a device's frame rate.</summary>
+		public static bool RunUntil(Func<bool> done, int maxFrames = 3000)
+		{
+			for (int i = 0; i < maxFrames && !done(); i++)
+			{
+				EngineLoop.RunFrame();
+				Thread.Sleep(3);
+			}
+			return done();
 		}
 
 		/// <summary>The player types the name into the open nickname panel and presses OK.</summary>

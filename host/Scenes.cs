@@ -14,11 +14,28 @@ namespace WELVIVIK.Host
 			EngineLoop.RegisterScene(Logo, BuildLogoScene);
 			EngineLoop.RegisterScene(Start, BuildStartScene);
 			EngineLoop.RegisterScene(MainUI, BuildMainUIScene);
-			// The prefab LFSimpleToast.Show instantiates (the refusal of a short nickname shows in it).
-			GameObject toast = new GameObject("SimpleToast");
-			LFSimpleToast simpleToast = toast.AddComponent<LFSimpleToast>();
-			simpleToast.label = Add<UILabel>(toast.transform, "label");
-			EngineLoop.RegisterResource("Prefabs/UI/Popup/SimpleToast", toast);
+			// The assets the road's scripts load: the sound mixer, the input blocker, the toast that refuses a short
+			// nickname, and the dialogue panel of the first tutorial step on the home screen.
+			EngineLoop.RegisterResource("RM_Sound_Mix", AudioMixer.Create("Master", "BGM", "BGM_Music", "SFXMaster"));
+			Prefab<LFPanelBlock>("Prefabs/UI/Popup/panel_block", block => Add<UISprite>(block.transform, "Sprite"));
+			Prefab<LFSimpleToast>("Prefabs/UI/Popup/SimpleToast", toast => toast.label = Add<UILabel>(toast.transform, "label"));
+			Prefab<LFTutorialScriptPanel>("Prefabs/UI/Tutorial/TutoriaScriptlPanel", panel =>
+			{
+				panel.skipBtn = Add<UIButton>(panel.transform, "btn_skip");
+				panel.nextBtn = Add<UIButton>(panel.transform, "btn_next");
+				panel.tutorialDescription = Add<UILabel>(panel.transform, "label_description");
+				panel.charName = Add<UILabel>(panel.transform, "label_name");
+				panel.typewriterEffect = panel.tutorialDescription.gameObject.AddComponent<TypewriterEffect>();
+				panel.nextSprite = Add<UISprite>(panel.transform, "sprite_next").gameObject;
+				panel.writeEffectSound = panel.gameObject.AddComponent<AudioSource>();
+			});
+		}
+
+		static void Prefab<T>(string path, System.Action<T> build) where T : Component
+		{
+			T script = Inactive<T>(null, path.Substring(path.LastIndexOf('/') + 1));
+			build(script);
+			EngineLoop.RegisterResource(path, script.gameObject);
 		}
 
 		static void BuildLogoScene()
@@ -65,7 +82,7 @@ namespace WELVIVIK.Host
 
 			LFMainUIScene main = Inactive<LFMainUIScene>(root, "MainUI");
 			new GameObject("popup").transform.SetParent(main.transform, false);
-			main.audioMixerGroup = Resources.Load<AudioMixerGroup>("Sound/AudioMixer");
+			main.audioMixerGroup = Resources.Load<AudioMixer>("RM_Sound_Mix").FindMatchingGroups("Master")[0];
 			main.topLeftTween = Add<TweenPosition>(main.transform, "top_left");
 			main.bottomRightTween = Add<TweenPosition>(main.transform, "bottom_right");
 

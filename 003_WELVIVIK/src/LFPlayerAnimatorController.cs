@@ -727,6 +727,9 @@ public class LFPlayerAnimatorController : Photon.PunBehaviour
         // Forces test mode so ownership checks stop blocking the preview calls; it is never turned
         // back off.
         IsAnimationTest = true;
+        // The capture tool calls this right after instantiating the character, before its Start.
+        if (animator == null)
+            animator = GetComponent<Animator>();
         animator.SetBool("move", false);
         animator.SetBool("run", false);
         // Index 0 idle, 1 walk, 2 run, 3 attack, then skill, air, down, fire, stun, hit, aya up to

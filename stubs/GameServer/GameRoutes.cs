@@ -147,9 +147,9 @@ public partial class GameServer
 			Mission m = u.Missions.FirstOrDefault(x => x.Id == r.Int("idx"));
 			if (m == null)
 				throw new Failure(404, SYSTEM_ERROR_EMPTY_RESULT, "no such mission");
-			if (m.Status != 1)
-				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, m.Status == 0 ? "mission not done" : "reward already taken");
-			m.Status = 2;
+			if (m.Status != 2)
+				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, m.Status == 1 ? "mission not done" : "reward already taken");
+			m.Status = 3;
 			string place = Give(u, MasterValues.MissionRewardType, MasterValues.MissionRewardValue);
 			return new[] { new { type = MasterValues.MissionRewardType, code = MasterValues.MissionRewardType, value = MasterValues.MissionRewardValue, location = place } };
 		});
@@ -419,7 +419,7 @@ public partial class GameServer
 			new { type = "giftbox", count = u.Gifts.Count },
 			new { type = "friend", count = users.Values.Count(x => x.Requested.ContainsKey(u.Idx)) },
 			new { type = "building", count = u.Buildings.Sum(b => b.Slots.Count(s => s.End <= Now) + (b.LevelUpEnd <= Now ? 1 : 0)) },
-			new { type = "mission", count = u.Missions.Count(m => m.Status == 1) } };
+			new { type = "mission", count = u.Missions.Count(m => m.Status == 2) } };
 	}
 
 	List<object> TakeTierRewards(User u)

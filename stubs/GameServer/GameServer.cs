@@ -123,11 +123,16 @@ public partial class GameServer
 			reply = new { status = 500, code = SYSTEM_ERROR.ToString(), message = e.Message };
 		}
 		byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
-		context.Response.StatusCode = status;
-		context.Response.ContentType = "application/json";
-		context.Response.ContentLength64 = bytes.Length;
-		context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-		context.Response.Close();
+		try
+		{
+			context.Response.StatusCode = status;
+			context.Response.ContentType = "application/json";
+			context.Response.ContentLength64 = bytes.Length;
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
+		}
+		catch (ObjectDisposedException) { }	// stopped while answering: the caller is gone
+		catch (HttpListenerException) { }
 	}
 
 	object Dispatch(HttpListenerRequest http)

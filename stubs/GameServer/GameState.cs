@@ -29,7 +29,7 @@ public partial class GameServer
 
 	class Mission
 	{
-		public int Id, Count, Goal, Status;	// Status: 0 going, 1 done (reward waiting), 2 rewarded
+		public int Id, Count, Goal, Status = 1;	// Status (the game's LFMissionData.Status): 1 going, 2 done (reward waiting), 3 rewarded
 		public string Group, Code;
 	}
 
@@ -140,11 +140,11 @@ public partial class GameServer
 
 	void Progress(User user, string group, int count)
 	{
-		foreach (Mission m in user.Missions.Where(m => m.Group == group && m.Status == 0))
+		foreach (Mission m in user.Missions.Where(m => m.Group == group && m.Status == 1))
 		{
 			m.Count = Math.Min(m.Goal, m.Count + count);
 			if (m.Count >= m.Goal)
-				m.Status = 1;
+				m.Status = 2;
 		}
 	}
 

@@ -48,11 +48,18 @@ namespace WELVIVIK.Tests
 					foreach (FieldInfo field in fields)
 						if (!field.IsLiteral)
 							field.SetValue(null, null);
-					t.TypeInitializer?.Invoke(null, null);
+					if (t.TypeInitializer != null)
+						Initialize(t.TypeInitializer.MethodHandle.GetFunctionPointer());
 				}
 			socket.io.GroupSocketServer.Reset();
 			Scenes.Register();
 			SceneManager.LoadScene(Scenes.Logo);
+		}
+
+		/// <summary>Runs a type's static initializer again (reflection would only check that it has run).</summary>
+		private static unsafe void Initialize(IntPtr initializer)
+		{
+			((delegate*<void>)initializer)();
 		}
 
 		private static T Find<T>() where T : UnityEngine.Object
@@ -73,16 +80,16 @@ namespace WELVIVIK.Tests
 			Assert.True(logo.cyletixLogo.gameObject.activeSelf);
 			Assert.False(logo.daltetecLogo.gameObject.activeSelf);
 
-			Assert.True(EngineLoop.RunUntil(() => logo.daltetecLogo.gameObject.activeSelf, 90));
+			Assert.True(Program.RunUntil(() => logo.daltetecLogo.gameObject.activeSelf, 90));
 			Assert.False(logo.cyletixLogo.gameObject.activeSelf);
-			Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Start, 90));
+			Assert.True(Program.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.Start, 90));
 			Assert.NotNull(Find<LFStartScene>());
 		}
 
 		[Fact]
 		public void J2_PatchCompletesWithTheShippedFilesInPlace()
 		{
-			Assert.True(EngineLoop.RunUntil(() => Find<LFNxPatcher>() != null && Find<LFNxPatcher>().step == LFNxPatcher.PatchStep.PatchComplete, 600));
+			Assert.True(Program.RunUntil(() => Find<LFNxPatcher>() != null && Find<LFNxPatcher>().step == LFNxPatcher.PatchStep.PatchComplete, 600));
 
 			string source = NXPatcherNative.SourceDirectory();
 			string resource = Path.Combine(Application.persistentDataPath, "PUB", "Resource");
@@ -95,7 +102,7 @@ namespace WELVIVIK.Tests
 		[Fact]
 		public void J3_ServerListAndMasterDataTablesAreLoadedWithTheShippedRows()
 		{
-			Assert.True(EngineLoop.RunUntil(() => LFMasterData.Instance.isLoaded, 900));
+			Assert.True(Program.RunUntil(() => LFMasterData.Instance.isLoaded, 900));
 
 			Assert.StartsWith("http://127.0.0.1:" + server.Port, LFGameManager.ServerManager.ApiServerAddress);
 			Assert.Equal(Column("RM_playdata.db", "SELECT playertier FROM LFDBPlayertier"), LFMasterData.Instance.playerTierData.Keys.OrderBy(k => k));
@@ -134,11 +141,11 @@ namespace WELVIVIK.Tests
 		[Fact]
 		public void J5_ANewUsersNicknameIsRegisteredAndAnEmptyOneIsRefused()
 		{
-			Assert.True(EngineLoop.RunUntil(() => Find<LFNicknamePanel>() != null && Find<LFNicknamePanel>().okBtn.onClick.Count > 0, 900));
+			Assert.True(Program.RunUntil(() => Find<LFNicknamePanel>() != null && Find<LFNicknamePanel>().okBtn.onClick.Count > 0, 900));
 			LFNicknamePanel panel = Find<LFNicknamePanel>();
 
 			Program.TypeNickname(panel, "");
-			EngineLoop.RunUntil(() => false, 30);
+			Program.RunUntil(() => false, 30);
 			Assert.Equal(LFMasterData.GetString("Alertpopup_makenickname"), Find<LFSimpleToast>().label.text);
 			Assert.True(panel.gameObject.activeSelf);
 			Assert.False(LFUserData.Instance.DidLogin);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using WELVIVIK.Host;
@@ -30,10 +31,24 @@ namespace WELVIVIK.Tests
 					foreach (FieldInfo field in fields)
 						if (!field.IsLiteral)
 							field.SetValue(null, null);
-					t.TypeInitializer?.Invoke(null, null);
+					if (t.TypeInitializer != null)
+						RunTypeInitializer(t.TypeInitializer);
 				}
 			socket.io.GroupSocketServer.Reset();
 			Scenes.Register();
+		}
+
+		/// <summary>Runs a type initializer again: invoked by reflection the runtime skips it once it has run, so its
+		/// code is called through its entry point.</summary>
+		private static void RunTypeInitializer(ConstructorInfo initializer)
+		{
+			DynamicMethod call = new DynamicMethod("cctor", null, Type.EmptyTypes, typeof(TestWorld).Module, true);
+			ILGenerator il = call.GetILGenerator();
+			il.Emit(OpCodes.Ldc_I8, (long)initializer.MethodHandle.GetFunctionPointer());
+			il.Emit(OpCodes.Conv_I);
+			il.EmitCalli(OpCodes.Calli, CallingConventions.Standard, typeof(void), null, null);
+			il.Emit(OpCodes.Ret);
+			((Action)call.CreateDelegate(typeof(Action)))();
 		}
 
 		/// <summary>The stand-in game server where the shipped server.json points; Stop it when done.</summary>

@@ -182,6 +182,13 @@ namespace UnityEngine
 					if (rt != null && GetComponent(rt) == null)
 						AddComponent(rt);
 			var c = NewComponent(componentType);
+			// Unity's serializer gives a script's serialized fields of [Serializable] classes (and lists) an instance.
+			if (c is MonoBehaviour)
+				for (var t = componentType; t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(c) == null && Serialized(f) && f.FieldType.IsClass && f.FieldType.IsSerializable && !f.FieldType.IsAbstract
+							&& !f.FieldType.IsArray && f.FieldType != typeof(string) && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
+							f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			c.m_gameObject = this;
 			m_components.Add(c);
 			if (c is MonoBehaviour mb)

@@ -349,7 +349,7 @@ namespace UnityEngine
 			return fields;
 		}
 
-		static bool Serialized(FieldInfo f)
+		internal static bool Serialized(FieldInfo f)
 		{
 			if (f.IsInitOnly || f.IsNotSerialized)
 				return false;

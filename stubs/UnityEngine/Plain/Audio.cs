@@ -8,7 +8,7 @@ namespace UnityEngine.Audio
 {
     public class AudioMixerGroup : Object
     {
-        AudioMixer m_Mixer;
+        internal AudioMixer m_Mixer;
 
         internal AudioMixerGroup() { }
 
@@ -33,6 +33,15 @@ namespace UnityEngine.Audio
         internal readonly List<AudioMixerGroup> m_Groups = new List<AudioMixerGroup>();
 
         internal AudioMixer() { }
+
+        // A mixer asset with groups of the given names, as the editor makes one (a host registers it with EngineLoop.RegisterResource).
+        public static AudioMixer Create(params string[] groupNames)
+        {
+            var mixer = new AudioMixer();
+            foreach (var name in groupNames)
+                mixer.m_Groups.Add(new AudioMixerGroup { name = name, m_Mixer = mixer });
+            return mixer;
+        }
 
         public bool SetFloat(string name, float value)
         {

@@ -62,6 +62,13 @@ namespace Cyletix.Pub
         /// </summary>
         public void SetConfig(NXPatcherConfig nxPatcherConfig)
         {
+            // NXPatcher keeps this instance for good; if the receiver was destroyed with every
+            // other object, it is made again before its name is handed on.
+            if (null == go)
+            {
+                Awake();
+            }
+
             string resourceDirectory = nxPatcherConfig.fileRoot + AndroidResourceFilePath;
             nxPatcherCommon.Init(nxPatcherConfig, resourceDirectory, nxPatcherConfig.assetBundleManifestFileName);
 

@@ -1,0 +1,460 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using socket.io;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using WELVIVIK.Host;
+using Xunit;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>Party and chat (J16), matchmaking (J18), the pre-match lobby room (J19) and the cheat panel (J29), from the
+	/// home screen after login. The MainUIScene panels beyond the host's, and the loading and lobby scenes, are built here
+	/// with only the objects and fields their scripts read.</summary>
+	public class PartyMatchTests : IDisposable
+	{
+		private readonly GameServer server;
+
+		public PartyMatchTests()
+		{
+			server = TestWorld.StartServer();
+			TestWorld.NewDevice();
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+			server.Stop();
+		}
+
+		// ---- the world: home screen, prefabs and scenes ----
+
+		/// <summary>Plays the start road to the home screen with the popup prefabs and this area's scenes registered.</summary>
+		private LFMainUIScene Home(string nickname = Program.DefaultNickname)
+		{
+			TestWorld.NewProcess();
+			RegisterPrefabs();
+			SceneManager.LoadScene(Scenes.Logo);
+			Assert.True(Program.Run(nickname));
+			// The scene's sound manager, its sounds left out.
+			new GameObject("SoundManager").AddComponent<LFSoundManager>();
+			LFMainUIWallet wallet = LFMainUIScene.instance.panelWallet;
+			wallet.badgeEffects = Effects(wallet.transform, "badge");
+			wallet.materionEffects = Effects(wallet.transform, "materion");
+			wallet.ticketEffects = Effects(wallet.transform, "ticket");
+			return LFMainUIScene.instance;
+		}
+
+		/// <summary>The wallet's gain effects, from small to large.</summary>
+		private static GameObject[] Effects(Transform wallet, string name)
+		{
+			return Enumerable.Range(0, 7).Select(i => Add<ParticleSystem>(wallet, "effect_" + name + i).gameObject).ToArray();
+		}
+
+		private static void RegisterPrefabs()
+		{
+			foreach (string name in new[] { "popup_ok", "popup_yes_no" })
+			{
+				GameObject popup = Prefab(name);
+				popup.AddComponent<Animator>();
+				Add<UILabel>(popup.transform, "frame/text");
+				Add<UIButton>(popup.transform, name == "popup_ok" ? "frame/btn_ok" : "frame/btn_yes");
+				Add<UIButton>(popup.transform, "frame/btn_no");
+				if (name == "popup_ok")
+					popup.AddComponent<LFPopupOK>();
+				else
+					popup.AddComponent<LFPopupYesNo>();
+				EngineLoop.RegisterResource("Prefabs/UI/Popup/" + name, popup);
+			}
+
+			GameObject block = Prefab("panel_block");
+			block.AddComponent<LFPanelBlock>();
+			Add<UISprite>(block.transform, "Sprite");
+			EngineLoop.RegisterResource("Prefabs/UI/Popup/panel_block", block);
+
+			GameObject btn = Prefab("GroupBtn");
+			Add<UIButton>(btn.transform, "Member");
+			Add<Transform>(btn.transform, "Member/Sprite");
+			Add<UISprite>(btn.transform, "Member/Profile_img");
+			Add<UIButton>(btn.transform, "Group_btn");
+			Add<UIButton>(btn.transform, "Group_chat");
+			btn.AddComponent<LFGroupBtn>();
+			EngineLoop.RegisterResource("Prefabs/UI/Group/GroupBtn", btn);
+
+			GameObject row = Prefab("GroupInviteItem");
+			LFGroupInviteItem item = row.AddComponent<LFGroupInviteItem>();
+			item.nickNameLabel = Add<UILabel>(row.transform, "nickname");
+			item.tierPointLabel = Add<UILabel>(row.transform, "tier_point");
+			item.inviting = Add<Transform>(row.transform, "inviting").gameObject;
+			item.connected = Add<Transform>(row.transform, "connected").gameObject;
+			item.disconnected = Add<Transform>(row.transform, "disconnected").gameObject;
+			item.inGame = Add<Transform>(row.transform, "ingame").gameObject;
+			item.inviteBtn = Add<UIButton>(row.transform, "btn_invite");
+			EngineLoop.RegisterResource("Prefabs/UI/Group/GroupInviteItem", row);
+		}
+
+		private static GameObject Prefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			return go;
+		}
+
+		/// <summary>A child at a slash path, made where missing; the component found or added.</summary>
+		private static T Add<T>(Transform parent, string path) where T : Component
+		{
+			foreach (string name in path.Split('/'))
+			{
+				Transform child = parent == null ? null : parent.Find(name);
+				if (child == null)
+				{
+					child = new GameObject(name).transform;
+					child.SetParent(parent, false);
+				}
+				parent = child;
+			}
+			return parent.GetComponent<T>() ?? parent.gameObject.AddComponent<T>();
+		}
+
+		private static T Inactive<T>(Transform parent, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.transform.SetParent(parent, false);
+			return go.AddComponent<T>();
+		}
+
+		/// <summary>The panels under MainUI's "popup" are registered as its Awake does for a scene that holds them.</summary>
+		private static void RegisterPanels(LFMainUIScene main)
+		{
+			typeof(LFMainUIScene).GetMethod("initializePanels", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+		}
+
+		/// <summary>Runs frames until done, giving the REST replies (real HTTP on loopback) time to arrive.</summary>
+		private static bool Until(Func<bool> done, int frames = 500)
+		{
+			return EngineLoop.RunUntil(() =>
+			{
+				System.Threading.Thread.Sleep(2);
+				return done();
+			}, frames);
+		}
+
+		private static void Frames(int count = 3)
+		{
+			for (int i = 0; i < count; i++)
+				EngineLoop.RunFrame();
+		}
+
+		private static int Badge()
+		{
+			return int.Parse(LFMainUIScene.instance.panelWallet.labelCountBadge.text);
+		}
+
+		// ---- J16 party and chat ----
+
+		/// <summary>The player has done the tutorials that lock the party (the mask the server would load).</summary>
+		private static void PastTutorials()
+		{
+			LFTutorialManager.Instance.tutorialStep = (LFTutorialManager.TutorialStep)~0;
+		}
+
+		/// <summary>Another player on the server, a friend of the logged-in one, connected to the group socket server.</summary>
+		private GroupSocketServer.RemoteUser Friend(string nickname, out int idx)
+		{
+			string token = server.SeedUser("sn-" + nickname, nickname, out idx);
+			int me = LFUserData.Instance.UserInfoV2.UserIdx;
+			Send("POST", "/friend/request", token, new JObject { { "requester", idx }, { "target", me } });
+			Send("PUT", "/friend/accept", LFUserData.Instance.Token, new JObject { { "requester", me }, { "target", idx } });
+			return GroupSocketServer.ConnectUser(idx.ToString());
+		}
+
+		private void Send(string method, string path, string token, JObject body)
+		{
+			using (HttpClient http = new HttpClient())
+			{
+				HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method), server.BaseUrl + path);
+				request.Headers.TryAddWithoutValidation("Authorization", token);
+				request.Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+				Assert.True(http.SendAsync(request).Result.IsSuccessStatusCode);
+			}
+		}
+
+		/// <summary>The party bar of MainUI with the player's own button and the invitation popup.</summary>
+		private static LFGroupUIPanel GroupBar(LFMainUIScene main)
+		{
+			LFGroupUIPanel bar = Inactive<LFGroupUIPanel>(main.transform, "group");
+			Add<Transform>(bar.transform, "buttons");
+			GameObject mine = new GameObject("my_group_btn");
+			mine.SetActive(false);
+			mine.transform.SetParent(bar.transform, false);
+			Add<Transform>(mine.transform, "Sprite");
+			Add<UISprite>(mine.transform, "Member/Profile_img");
+			mine.AddComponent<UIButton>();
+			bar.myGroupBtn = mine.AddComponent<LFGroupBtn>();
+			bar.myGroupBtn.isMine = true;
+			mine.SetActive(true);
+			LFPopupYesNo invite = bar.invitePopup = Inactive<LFPopupYesNo>(main.transform, "popup_invite");
+			invite.gameObject.AddComponent<Animator>();
+			Add<UILabel>(invite.transform, "frame/text");
+			Add<UIButton>(invite.transform, "frame/btn_yes");
+			Add<UIButton>(invite.transform, "frame/btn_no");
+			bar.gameObject.SetActive(true);
+			return bar;
+		}
+
+		private static LFGroupInvitePopup InvitePopup(LFMainUIScene main)
+		{
+			LFGroupInvitePopup popup = Inactive<LFGroupInvitePopup>(main.transform.Find("popup"), "popup_group_invite");
+			Add<UITable>(popup.transform, "List/Grid");
+			Add<UIButton>(popup.transform, "BtnClose");
+			Add<UIButton>(popup.transform, "BtnRefresh");
+			popup.friendToggle = Add<UIToggle>(popup.transform, "toggle_friend");
+			popup.recentToggle = Add<UIToggle>(popup.transform, "toggle_recent");
+			popup.friendLabel = Add<UILabel>(popup.transform, "toggle_friend/label");
+			popup.recentLabel = Add<UILabel>(popup.transform, "toggle_recent/label");
+			popup.friendCheckObj = Add<Transform>(popup.transform, "toggle_friend/check").gameObject;
+			popup.recentCheckObj = Add<Transform>(popup.transform, "toggle_recent/check").gameObject;
+			return popup;
+		}
+
+		private static List<LFGroupBtn> SpawnedButtons(LFGroupUIPanel bar)
+		{
+			return bar.transform.Find("buttons").GetComponentsInChildren<LFGroupBtn>(true).ToList();
+		}
+
+		private static LFChatPanel ChatPanel(Transform parent)
+		{
+			LFTeamBattleGameRoomPanel room = Inactive<LFTeamBattleGameRoomPanel>(parent, "room");
+			room.backBtn = Add<UIButton>(room.transform, "btn_back");
+			room.matchBtn = Add<UIButton>(room.transform, "btn_match");
+			LFChatPanel chat = room.chatPanel = Add<LFChatPanel>(room.transform, "chat");
+			chat.scrollView = Add<UIScrollViewExtend>(chat.transform, "scroll");
+			chat.table = Add<UITable>(chat.transform, "scroll/table");
+			chat.myChatItemObj = ChatItem("chat_mine");
+			chat.otherChatItemObj = ChatItem("chat_other");
+			room.gameObject.SetActive(true);
+			EngineLoop.RunFrame();
+			return chat;
+		}
+
+		/// <summary>A chat line prefab: an active object kept under an inactive holder, so its copies show.</summary>
+		private static GameObject ChatItem(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(Prefab("prefabs").transform, false);
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<UIDragScrollView>();
+			LFChatItem item = go.AddComponent<LFChatItem>();
+			item.background = Add<UISprite>(go.transform, "bg");
+			item.chatLabel = Add<UILabel>(go.transform, "label");
+			return go;
+		}
+
+		[Fact]
+		public void J16_AFriendInvitedFromThePartyBarJoinsThePartyAndChatShowsTheLines()
+		{
+			LFMainUIScene main = Home();
+			PastTutorials();
+			Assert.True(LFSocketManager.Instance.IsConnected());
+			int friendIdx;
+			GroupSocketServer.RemoteUser friend = Friend("Friendy", out friendIdx);
+			LFGroupUIPanel bar = GroupBar(main);
+			LFGroupInvitePopup popup = InvitePopup(main);
+			RegisterPanels(main);
+			Frames();
+
+			// Alone, the leader's bar holds only the plus button.
+			LFGroupBtn plus = Assert.Single(SpawnedButtons(bar));
+			plus.transform.Find("Group_btn").GetComponent<UIButton>().OnClick();
+			LFGroupInviteItem row = null;
+			Assert.True(Until(() => (row = popup.GetComponentInChildren<LFGroupInviteItem>()) != null));
+			Assert.Equal("Friendy", row.nickNameLabel.text);
+			Assert.True(row.connected.activeSelf);
+
+			row.inviteBtn.OnClick();
+			Assert.True(EngineLoop.RunUntil(() => friend.Received.Any(e => e.Key == "invited"), 100));
+			Frames();
+			Assert.True(row.inviting.activeSelf);
+			JObject invited = JObject.Parse(friend.Received.First(e => e.Key == "invited").Value);
+			Assert.Equal(LFUserData.Instance.UserInfoV2.Nickname, (string)invited["extra_data"]["user_nickname"]);
+
+			string ack = friend.Emit("acceptInvitation", new JObject
+			{
+				{ "req_id", 1 },
+				{ "invitation_id", invited["invitation_id"] },
+				{ "extra_data", new JObject { { "user_id", friendIdx.ToString() }, { "user_nickname", "Friendy" }, { "user_score", 0 }, { "user_icon", 1 } } },
+			}.ToString());
+			Assert.Equal("0", (string)JArray.Parse(ack)[0]["error"]);
+			Assert.True(EngineLoop.RunUntil(() => SpawnedButtons(bar).Count == 2, 100));
+
+			LFGroupData party = LFSocketManager.Instance.groupData;
+			Assert.True(party.IsGrouping() && party.iAmMaster);
+			Assert.Equal("Friendy", party.groupMembers.Single(m => !m.isMine).userNickName);
+			Assert.True(bar.myGroupBtn.transform.Find("Sprite").gameObject.activeSelf);
+			Assert.Single(SpawnedButtons(bar), b => b.transform.Find("Member").gameObject.activeSelf);
+
+			LFChatPanel chat = ChatPanel(main.transform);
+			chat.Chat(false, "hello");
+			Assert.Equal("hello", chat.table.GetComponentInChildren<LFChatItem>().chatLabel.text);
+		}
+
+		// ---- J18 matchmaking ----
+
+		/// <summary>The battle menu of MainUI: the main menu's battle button, the battle panel, the start-battle popup,
+		/// the matching popup and the party tooltip.</summary>
+		private static LFMainUIMainMenu BattleMenu(LFMainUIScene main)
+		{
+			Transform popups = main.transform.Find("popup");
+			LFMainUIMainMenu menu = Inactive<LFMainUIMainMenu>(main.transform, "main_menu");
+			menu.btnBattle = Add<UIButton>(menu.transform, "btn_battle");
+			menu.btnRanking = Add<UIButton>(menu.transform, "btn_ranking");
+			menu.btnCharacter = Add<UIButton>(menu.transform, "btn_character");
+			menu.btnShop = Add<UIButton>(menu.transform, "btn_shop");
+			menu.btnFriends = Add<UIButton>(menu.transform, "btn_friends");
+			menu.friendNewBadge = Add<Transform>(menu.transform, "btn_friends/badge").gameObject;
+			menu.gameObject.SetActive(true);
+			main.mainMenu = menu;
+
+			LFPanelBattle battle = Inactive<LFPanelBattle>(popups, "panel_battle");
+			battle.gameObject.AddComponent<Animator>();
+			battle.btnClose = Add<UIButton>(battle.transform, "btn_close");
+			battle.btnStoryMode = Add<UIButton>(battle.transform, "btn_story");
+			battle.btnSurvival = Add<UIButton>(battle.transform, "btn_survival");
+			battle.btnTeamBattle = Add<UIButton>(battle.transform, "btn_team");
+
+			LFPopupStartBattle start = Inactive<LFPopupStartBattle>(popups, "popup_start_battle");
+			start.gameObject.AddComponent<Animator>();
+			foreach (string path in new[] { "frame/btn_close", "frame/btn_play" })
+				Add<UIButton>(start.transform, path);
+			foreach (string path in new[] { "frame/title/name", "frame/description", "frame/btn_play/name" })
+				Add<UILabel>(start.transform, path);
+
+			LFPopupMatching matching = main.matchingPopup = Add<LFPopupMatching>(main.transform, "popup_matching");
+			matching.cancelButton = Add<UIButton>(matching.transform, "btn_cancel");
+			matching.testButton = Add<UIButton>(matching.transform, "btn_force");
+			matching.infoLabel = Add<UILabel>(matching.transform, "label_info");
+			matching.Init();
+
+			LFGroupTooltip tooltip = main.groupTooltip = Inactive<LFGroupTooltip>(main.transform, "group_tooltip");
+			Add<UILabel>(tooltip.transform, "ID_name");
+			Add<UILabel>(tooltip.transform, "Btn1/Txt");
+			Add<UILabel>(tooltip.transform, "Btn2/Txt");
+			Add<UIButton>(tooltip.transform, "Btn1");
+			Add<UIButton>(tooltip.transform, "Btn2");
+			tooltip.gameObject.AddComponent<UIButton>();
+			tooltip.gameObject.SetActive(true);
+			RegisterPanels(main);
+			return menu;
+		}
+
+		[Fact]
+		public void J18_SurvivalMatchingJoinsTheMatchedLobbyRoomAndLoadsTheLoadingScene()
+		{
+			LFMainUIScene main = Home();
+			PastTutorials();
+			LFMainUIMainMenu menu = BattleMenu(main);
+			bool loading = false;
+			EngineLoop.RegisterScene("LoadingScene", () => loading = true);
+			GroupSocketServer.RemoteUser other = GroupSocketServer.ConnectUser("777");
+			Frames();
+
+			menu.btnBattle.OnClick();
+			LFPanelBattle battle = TestWorld.Find<LFPanelBattle>();
+			Assert.True(battle.gameObject.activeSelf);
+			battle.btnSurvival.OnClick();
+			LFPopupStartBattle start = TestWorld.Find<LFPopupStartBattle>();
+			Assert.Equal(LFMasterData.GetString("Battle_Popup_Survival_Text_Title"), start.transform.Find("frame/title/name").GetComponent<UILabel>().text);
+			start.transform.Find("frame/btn_play").GetComponent<UIButton>().OnClick();
+			Assert.True(main.matchingPopup.gameObject.activeSelf);
+
+			// A second player asks for the same mode while the room waits.
+			Frames(5);
+			string ack = other.Emit("matchingStart", new JObject { { "req_id", 1 }, { "type", "survival" }, { "subtype", "" } }.ToString());
+			Assert.Equal("0", (string)JArray.Parse(ack)[0]["error"]);
+			Assert.True(Until(() => loading, 600));
+
+			LFMatchMakingResponse.Data matched = LFMatchMakingManager.Instance.curMatchingInfo.data;
+			Assert.Equal(new[] { LFUserData.Instance.UserInfoV2.UserIdx.ToString(), "777" }, matched.players.Select(p => p.id).OrderBy(id => id.Length).ToArray());
+			Assert.Equal(LFGameManager.GameMode.Survival, LFMatchMakingManager.Instance.curGameMode);
+			Assert.True(PhotonNetwork.inRoom);
+			Assert.Equal(matched.roomName + "_lobby", PhotonNetwork.room.Name);
+		}
+
+		// ---- J19 pre-match lobby room ----
+
+		[Fact]
+		public void J19_TheMatchedPlayersLoadIntoTheLobbyRoomOfTheirMode()
+		{
+			LFMainUIScene main = Home();
+			PastTutorials();
+			LFMainUIMainMenu menu = BattleMenu(main);
+			bool modeMap = false;
+			EngineLoop.RegisterScene("LoadingScene", () =>
+			{
+				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+				Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+				LFLoadingScene loading = Inactive<LFLoadingScene>(root, "LoadingScene");
+				Add<UILabel>(loading.transform, "ProgressBar/Label");
+				Add<UIProgressBar>(loading.transform, "ProgressBar");
+				loading.gameObject.SetActive(true);
+			});
+			EngineLoop.RegisterScene("LobbyScene", () =>
+			{
+				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+				new GameObject("UI Root").AddComponent<UIRoot>();
+			});
+			EngineLoop.RegisterScene("LobbyScene_Survival", () => modeMap = true);
+			Frames();
+
+			menu.btnBattle.OnClick();
+			TestWorld.Find<LFPanelBattle>().btnSurvival.OnClick();
+			TestWorld.Find<LFPopupStartBattle>().transform.Find("frame/btn_play").GetComponent<UIButton>().OnClick();
+			Assert.True(Until(() => modeMap, 900));
+			Assert.IsType<LFLobbyRule>(LFGameManager.Instance.Rule);
+		}
+
+		// ---- J29 cheat panel ----
+
+		private static UIInput CheatPanel(LFMainUIScene main)
+		{
+			LFCheatPanel cheat = Inactive<LFCheatPanel>(main.transform, "CheatPanel");
+			cheat.close = Add<UIButton>(cheat.transform, "btn_close");
+			cheat.off = Add<UIToggle>(cheat.transform, "toggle_off");
+			cheat.on = Add<UIToggle>(cheat.transform, "toggle_on");
+			cheat.cheatInput = Add<UIInput>(cheat.transform, "input");
+			cheat.gameObject.SetActive(true);
+			EngineLoop.RunFrame();
+			return cheat.cheatInput;
+		}
+
+		private static void Enter(UIInput input, string text)
+		{
+			input.value = text;
+			input.Submit();
+		}
+
+		[Fact]
+		public void J29_CheatPanelSetsLocalFlagsAndAddsBadgesThroughTheServer()
+		{
+			LFMainUIScene main = Home();
+			UIInput input = CheatPanel(main);
+
+			Enter(input, "god 1");
+			Assert.True(LFDataManager.systemInfo.invincible);
+			Assert.Equal("", input.value);
+			Enter(input, "god x");
+			Assert.False(LFDataManager.systemInfo.invincible);
+
+			Assert.NotEqual(777, Badge());
+			Enter(input, "addbadge 777");
+			Assert.True(Until(() => Badge() == 777));
+		}
+	}
+}
