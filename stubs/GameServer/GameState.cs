@@ -120,6 +120,7 @@ public partial class GameServer
 		user.Wallet["key_normal"] = MasterValues.StartKeyNormal;
 		user.Wallet["key_premium"] = MasterValues.StartKeyPremium;
 		user.Costumes.Add(MasterValues.StartCostume);
+		user.Costumes.Add(MasterValues.StartTrainCostume);
 		user.Equipped = MasterValues.StartCostume;
 		user.Buildings.Add(new Building { Idx = nextIdx++, Code = MasterValues.BuildingCodes[0] });
 		foreach (string[] m in MasterValues.Missions)

@@ -12,6 +12,8 @@ public static class MasterValues
 
 	// The one costume a new user owns, equipped (costume code of the costume master table).
 	public const string StartCostume = "lu_101";
+	// Also owned, not equipped: the same race's training costume, the one the game picks by default (LFGameStringDefine.TUTORIAL_CHAR).
+	public const string StartTrainCostume = "lu_train";
 
 	// Tier keys ("ptier_NN", see LFMasterData.GetTierKeyByNumber) by the points that reach them, lowest first: tier N starts at TierPoints[N - 1].
 	public const string TierKey = "ptier_{0:D2}";

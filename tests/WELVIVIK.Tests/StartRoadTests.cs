@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Cyletix.Pub.Native;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -20,9 +19,10 @@ namespace WELVIVIK.Tests
 
 		public StartRoadTests()
 		{
-			server = new GameServer(Program.ApiPort()).Start();
-			Directory.Delete(Application.persistentDataPath, true);
-			Launch();
+			server = TestWorld.StartServer();
+			TestWorld.NewProcess();
+			TestWorld.NewDevice();
+			SceneManager.LoadScene(Scenes.Logo);
 		}
 
 		public void Dispose()
@@ -31,40 +31,9 @@ namespace WELVIVIK.Tests
 			server.Stop();
 		}
 
-		/// <summary>A new start of the app on this device: the engine drops every object, the game's scripts start
-		/// from their first values as a new process loads them, and the splash loads. (A type with readonly statics
-		/// keeps them: compiled code may hold their objects.)</summary>
-		private static void Launch()
-		{
-			EngineLoop.Reset();
-			Assembly game = typeof(LFGameManager).Assembly;
-			HashSet<Type> done = new HashSet<Type>();
-			foreach (Type type in game.GetTypes())
-				for (Type t = type; t != null && (t.Assembly == game || t.IsConstructedGenericType); t = t.BaseType)
-				{
-					FieldInfo[] fields = t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-					if (t.ContainsGenericParameters || !done.Add(t) || fields.Any(f => f.IsInitOnly))
-						continue;
-					foreach (FieldInfo field in fields)
-						if (!field.IsLiteral)
-							field.SetValue(null, null);
-					if (t.TypeInitializer != null)
-						Initialize(t.TypeInitializer.MethodHandle.GetFunctionPointer());
-				}
-			socket.io.GroupSocketServer.Reset();
-			Scenes.Register();
-			SceneManager.LoadScene(Scenes.Logo);
-		}
-
-		/// <summary>Runs a type's static initializer again (reflection would only check that it has run).</summary>
-		private static unsafe void Initialize(IntPtr initializer)
-		{
-			((delegate*<void>)initializer)();
-		}
-
 		private static T Find<T>() where T : UnityEngine.Object
 		{
-			return UnityEngine.Object.FindObjectOfType<T>();
+			return TestWorld.Find<T>();
 		}
 
 		private static string ShippedFile(string name)
@@ -128,9 +97,8 @@ namespace WELVIVIK.Tests
 		public void J4_AReturningUserReachesTheHomeScreenWithTheServersWallet()
 		{
 			Assert.True(Program.Run("Returner"));
-			Launch();
 
-			Assert.True(Program.Run(null));
+			Assert.True(TestWorld.ReachHome(null));
 			Assert.Equal(Scenes.MainUI, SceneManager.GetActiveScene().name);
 			Assert.Null(Find<LFNicknamePanel>());
 			Assert.Equal("Returner", LFMainUIScene.instance.userProfile.transform.Find("user_name").GetComponent<UILabel>().text);

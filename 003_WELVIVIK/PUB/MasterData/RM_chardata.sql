@@ -2,14 +2,14 @@
 
 -- LFDBrace: races (playable characters), keyed by racecode
 CREATE TABLE LFDBrace (racecode TEXT NOT NULL, name TEXT NOT NULL, colider_width INTEGER NOT NULL, colider_height INTEGER NOT NULL, pskill TEXT NOT NULL, askill TEXT NOT NULL, stat_hp INTEGER NOT NULL, stat_cri_rate INTEGER NOT NULL, stat_mov INTEGER NOT NULL, stat_def_rate INTEGER NOT NULL, stat_aim_rate INTEGER NOT NULL, stat_avo_rate INTEGER NOT NULL, stat_atk INTEGER NOT NULL, atk_1_dmg INTEGER NOT NULL, atk_1_delay INTEGER NOT NULL, stand_atk_dmg INTEGER NOT NULL, sti_1_time INTEGER NOT NULL, get_force_hit INTEGER NOT NULL, get_force_behit INTEGER NOT NULL, get_force_1sec INTEGER NOT NULL, atk_1_bullet_spd INTEGER NOT NULL);
-INSERT INTO LFDBrace VALUES ('lu', 'race_lu_nm', 1000, 1000, 'lu_passive', 'lu_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('kg', 'race_kg_nm', 1000, 1000, 'kg_passive', 'kg_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('lk', 'race_lk_nm', 1000, 1000, 'lk_passive', 'lk_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('my', 'race_my_nm', 1000, 1000, 'my_passive', 'my_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('pp', 'race_pp_nm', 1000, 1000, 'pp_passive', 'pp_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('gi', 'race_gi_nm', 1000, 1000, 'gi_passive', 'gi_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('pl', 'race_pl_nm', 1000, 1000, 'pl_passive', 'pl_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
-INSERT INTO LFDBrace VALUES ('cg', 'race_cg_nm', 1000, 1000, 'cg_passive', 'cg_active', 10000, 100, 5000, 50, 900, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('lu', 'race_lu_nm', 1000, 1000, 'lu_passive', 'lu_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('kg', 'race_kg_nm', 1000, 1000, 'kg_passive', 'kg_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('lk', 'race_lk_nm', 1000, 1000, 'lk_passive', 'lk_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('my', 'race_my_nm', 1000, 1000, 'my_passive', 'my_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('pp', 'race_pp_nm', 1000, 1000, 'pp_passive', 'pp_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('gi', 'race_gi_nm', 1000, 1000, 'gi_passive', 'gi_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('pl', 'race_pl_nm', 1000, 1000, 'pl_passive', 'pl_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
+INSERT INTO LFDBrace VALUES ('cg', 'race_cg_nm', 1000, 1000, 'cg_passive', 'cg_active', 10000, 100, 5000, 50, 100000, 100, 1000, 100000, 500, 100000, 300, 10, 5, 2, 15000);
 
 -- LFDBracelevel: race level rows in level order; the max race level is the row count
 CREATE TABLE LFDBracelevel (level INTEGER NOT NULL, hpup INTEGER NOT NULL, aimup INTEGER NOT NULL, avoup INTEGER NOT NULL, req_point INTEGER NOT NULL, req_exp INTEGER NOT NULL);

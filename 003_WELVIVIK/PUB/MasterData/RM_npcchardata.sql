@@ -49,7 +49,7 @@ INSERT INTO LFDBbossconfigdata VALUES ('BlackHand_seize_SPD_INCREMENT', 1000);
 
 -- LFDBenemydata: story NPCs
 CREATE TABLE LFDBenemydata (enemycode TEXT NOT NULL, modelcode TEXT NOT NULL, name TEXT NOT NULL, stat_hp INTEGER NOT NULL, colider_width INTEGER NOT NULL, colider_height INTEGER NOT NULL, stat_aim_rate INTEGER NOT NULL, stat_mov INTEGER NOT NULL, stat_def_rate INTEGER NOT NULL, stat_cri_rate INTEGER NOT NULL, stat_avo_rate INTEGER NOT NULL, stat_atk INTEGER NOT NULL, atk_1_dmg INTEGER NOT NULL, atk_1_delay INTEGER NOT NULL, atk_1_bullet_spd INTEGER NOT NULL, atk_1_time_anticipate INTEGER NOT NULL, atk_1_time_delay INTEGER NOT NULL, atk_1_range_min INTEGER NOT NULL, atk_1_range_max INTEGER NOT NULL, sight_range INTEGER NOT NULL, stiffable INTEGER NOT NULL, trait_array TEXT NOT NULL);
-INSERT INTO LFDBenemydata VALUES ('pu_soccer_gunner', 'pu_soccer_gunner', 'enemy_pu_soccer_gunner_nm', 3000, 1000, 1000, 800, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
-INSERT INTO LFDBenemydata VALUES ('pu_soccer', 'pu_soccer', 'enemy_pu_soccer_nm', 3000, 1000, 1000, 800, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
-INSERT INTO LFDBenemydata VALUES ('pu_doctor', 'pu_doctor', 'enemy_pu_doctor_nm', 3000, 1000, 1000, 800, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
-INSERT INTO LFDBenemydata VALUES ('pu_zombie', 'pu_zombie', 'enemy_pu_zombie_nm', 3000, 1000, 1000, 800, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
+INSERT INTO LFDBenemydata VALUES ('pu_soccer_gunner', 'pu_soccer_gunner', 'enemy_pu_soccer_gunner_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
+INSERT INTO LFDBenemydata VALUES ('pu_soccer', 'pu_soccer', 'enemy_pu_soccer_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
+INSERT INTO LFDBenemydata VALUES ('pu_doctor', 'pu_doctor', 'enemy_pu_doctor_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
+INSERT INTO LFDBenemydata VALUES ('pu_zombie', 'pu_zombie', 'enemy_pu_zombie_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
