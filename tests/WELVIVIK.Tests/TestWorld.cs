@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using Cyletix.Pub.Native;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using WELVIVIK.Host;
@@ -62,6 +63,15 @@ namespace WELVIVIK.Tests
 		{
 			if (Directory.Exists(Application.persistentDataPath))
 				Directory.Delete(Application.persistentDataPath, true);
+		}
+
+		/// <summary>A device that has patched: the shipped data stands where the patcher puts it.</summary>
+		public static void Patched()
+		{
+			string data = Path.Combine(Application.persistentDataPath, "PUB", "Resource", "data");
+			Directory.CreateDirectory(data);
+			foreach (string file in Directory.GetFiles(Path.Combine(NXPatcherNative.SourceDirectory(), "data")))
+				File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
 		}
 
 		/// <summary>Starts the app from the splash and plays the start road to the home screen, as the host does;

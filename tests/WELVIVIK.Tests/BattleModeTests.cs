@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>A battle as a matched player meets it (J20 loading, J21 survival, J23 squad, J28 result): logged in at home,
+	/// the game's matchmaking joins the Photon game room, the loading scene loads the mode's scene, the server plugin
+	/// stand-in answers ready/start/end/gameover. The scenes' root objects and the prefabs the game instantiates are
+	/// built here with only what their scripts read (the engine stand-in loads no scene files).</summary>
+	public class BattleModeTests : IDisposable
+	{
+		private readonly GameServer server;
+
+		public BattleModeTests()
+		{
+			server = TestWorld.StartServer();
+			TestWorld.NewDevice();
+			Assert.True(TestWorld.ReachHome("Fighter"));
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_3d", PlayerPrefab<LFPlayer>("Player_3d"));
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_AI", PlayerPrefab<LFAIPlayer>("Player_AI"));
+			foreach (string model in LFMasterData.Instance.costumeData.Values.Select(c => c.resource).Distinct())
+				EngineLoop.RegisterResource("AssetBundle/Character/Pc/" + model, ModelPrefab(model));
+			GameObject name = new GameObject("PlayerName");
+			name.SetActive(false);
+			LFPlayerNameView nameView = name.AddComponent<LFPlayerNameView>();
+			Wire(nameView);
+			nameView.hpSlider.foregroundWidget = Add<UISprite>(nameView.hpSlider.transform, "gauge");
+			EngineLoop.RegisterResource("Prefabs/UI/PlayerName", name);
+			GameObject fade = new GameObject("Result_bg_ani");
+			fade.SetActive(false);
+			fade.AddComponent<LFResultInGameFade>().fadeAnimator = fade.AddComponent<Animator>();
+			EngineLoop.RegisterResource("Prefabs/UI/Result/Result_bg_ani", fade);
+			EngineLoop.RegisterScene("LoadingScene", BuildLoadingScene);
+			EngineLoop.RegisterScene("SurvivalScene01", () => BuildGameScene<LFSurvivalGameScene>(6));
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+			server.Stop();
+		}
+
+		static T Add<T>(Transform parent, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			if (parent != null)
+				go.transform.SetParent(parent, false);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		static T Inactive<T>(Transform parent, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			if (parent != null)
+				go.transform.SetParent(parent, false);
+			return go.AddComponent<T>();
+		}
+
+		/// <summary>A character prefab: the actor with its view, agent and hit box; the view's model sits under "Order".</summary>
+		static GameObject PlayerPrefab<T>(string name) where T : LFPlayer
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.AddComponent<PhotonView>();
+			go.AddComponent<LFActor3DView>();
+			go.AddComponent<NavMeshAgent>();
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<T>();
+			new GameObject("Order").transform.SetParent(go.transform, false);
+			return go;
+		}
+
+		/// <summary>A UI prefab's script with each of its widgets and parts (inspector fields of engine and NGUI types) as a child.</summary>
+		static void Wire(MonoBehaviour script)
+		{
+			foreach (var field in script.GetType().GetFields())
+			{
+				Type type = field.FieldType;
+				if (field.GetValue(script) != null || type.IsAbstract || type.Name.StartsWith("LF"))
+					continue;
+				if (type == typeof(GameObject))
+					field.SetValue(script, Add<Transform>(script.transform, field.Name).gameObject);
+				else if (typeof(Component).IsAssignableFrom(type))
+				{
+					GameObject part = Add<Transform>(script.transform, field.Name).gameObject;
+					field.SetValue(script, part.GetComponent(type) ?? part.AddComponent(type));
+				}
+			}
+		}
+
+		/// <summary>A character's model: its animator and the script that hands the animation to the actor.</summary>
+		static GameObject ModelPrefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.AddComponent<PhotonView>();
+			go.AddComponent<Animator>();
+			go.AddComponent<LFPlayerAnimatorController>();
+			return go;
+		}
+
+		static void BuildLoadingScene()
+		{
+			Transform root = UIRootWithCamera();
+			LFLoadingScene loading = Inactive<LFLoadingScene>(root, "LoadingScene");
+			Add<UILabel>(Add<UIProgressBar>(loading.transform, "ProgressBar").transform, "Label");
+			loading.gameObject.SetActive(true);
+		}
+
+		static Transform UIRootWithCamera()
+		{
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<LFCameraFollow2D>();
+			camera.AddComponent<AudioListener>();
+			Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+			Add<UICamera>(root, "Camera").gameObject.AddComponent<Camera>();
+			return root;
+		}
+
+		/// <summary>A mode's game scene: its UI script with the panels it drives, and the map with one spawn marker a slot.</summary>
+		static T BuildGameScene<T>(int slots) where T : LFGameScene
+		{
+			Transform root = UIRootWithCamera();
+			T scene = Inactive<T>(root, "GameScene");
+			Add<Transform>(scene.transform, "input");
+			scene.inputControlPanel = Add<LFChargeControlPanel>(scene.transform, "control");
+			scene.startdim = Add<LFGameStartDim>(scene.transform, "dim");
+			LFGameStartPanel start = Add<LFGameStartPanel>(scene.transform, "start_map_name");
+			start.modeName = Add<UILabel>(start.transform, "label_mode");
+			start.mapName = Add<UILabel>(start.transform, "label_map");
+			start.effectGo = Inactive<LFStartCountPanel>(start.transform, "count").gameObject;
+			scene.startMapNameObj = start.gameObject;
+			LFInGameUIMatchGameEffect effect = scene.matchGameEffect = Add<LFInGameUIMatchGameEffect>(scene.transform, "match_effect");
+			effect.matchAnimator = effect.gameObject.AddComponent<Animator>();
+			effect.countDownEffect = Add<Transform>(effect.transform, "countdown").gameObject;
+			effect.countDownLabel = Add<UILabel>(effect.countDownEffect.transform, "label_count");
+			LFWarningPanel warning = scene.warningPanel = Add<LFWarningPanel>(scene.transform, "warning");
+			warning.secStepLabel = Add<UILabel>(warning.transform, "label_sec");
+			warning.warningLabel = Add<UILabel>(warning.transform, "label_warning");
+			scene.killStatusPanel = Add<LFKillStatusPanel>(scene.transform, "kill_status");
+
+			LFSurvivalGameScene survival = scene as LFSurvivalGameScene;
+			if (survival != null)
+			{
+				survival.charList = Add<Transform>(scene.transform, "char_list").gameObject;
+				for (int i = 0; i < slots - 1; i++)
+				{
+					Transform slot = Add<Animator>(survival.charList.transform, "CharSlot_" + i).transform;
+					Add<UISprite>(slot, "Thumbnail");
+					Add<UILabel>(slot, "Name");
+					Add<UISprite>(Add<Transform>(slot, "HpGauge"), "bar");
+					Add<UILabel>(Add<Transform>(slot, "Life"), "Label");
+					foreach (string part in new[] { "Dead", "Cam", "Buff", "Ready" })
+						Add<Transform>(slot, part);
+					Add<UISprite>(slot, "empty_icon");
+				}
+				LFSurvivalStatusComponent status = survival.myStatus = Inactive<LFSurvivalStatusComponent>(scene.transform, "my_status");
+				status.mIcon = Add<UISprite>(status.transform, "icon");
+				status.mHeart = Enumerable.Range(0, 3).Select(i => Add<UISprite>(status.transform, "heart" + i)).ToArray();
+				status.mHpBar = Add<UISlider>(status.transform, "hp");
+				status.mHpRedBar = Add<UISlider>(status.transform, "hp_red");
+				status.mHpLabel = Add<UILabel>(status.transform, "label_hp");
+				status.mCamObject = Add<Transform>(status.transform, "cam").gameObject;
+				status.mDead = Add<Transform>(status.transform, "dead").gameObject;
+				status.gameObject.SetActive(true);
+				survival.watchPanel = Add<LFSurvivalWatchModePanel>(scene.transform, "watch");
+			}
+			scene.gameObject.SetActive(true);
+
+			LFMapComponent map = new GameObject("Map").AddComponent<LFMapComponent>();
+			Add<LFMapItemManager>(map.transform, "Items");
+			Transform triggers = Add<LFMapTriggerRoot>(map.transform, "Triggers").transform;
+			for (int slot = 0; slot < slots; slot++)
+			{
+				LFMapTrigger marker = Add<LFMapTrigger>(triggers, "spawn" + slot);
+				marker.transform.position = new Vector3(slot * 3, 0, 0);
+				marker.triggerType = MapTriggerType.PLAYERSPAWN;
+				marker.triggerTeam = LFMapTrigger.TEAM.TEAM_NONE;
+				marker.triggerParams = new[] { slot.ToString(), "0" };
+			}
+			// The first closing block's fence: its walls go when the block closes.
+			LFMapFence fence = Add<LFMapFence>(Add<LFMapFenceRoot>(map.transform, "Fences").transform, "fence1");
+			fence.fenceLevel = 1;
+			fence.deactiveObjLists = new List<GameObject> { Add<Transform>(fence.transform, "wall").gameObject };
+			return scene;
+		}
+
+		/// <summary>The matched game as the matching server hands it to the game: the lobby callback takes the Photon
+		/// connection, joins the game room through the game's own CreateOrJoinGameRoom, and the loading scene starts.</summary>
+		static void EnterMatchedGame(LFGameManager.GameMode mode)
+		{
+			LFMatchMakingManager matching = Singleton<LFMatchMakingManager>.Instance;
+			matching.Init();
+			matching.UserName = Singleton<LFUserData>.Instance.GetUuid();
+			matching.NickName = Singleton<LFUserData>.Instance.UserInfoV2.Nickname;
+			matching.curGameMode = mode;
+			LFMatchPlayerInfo me = new LFMatchPlayerInfo { id = matching.UserName, nick = matching.NickName };
+			LFMatchMakingResponse.Data data = new LFMatchMakingResponse.Data { roomName = "battle_001", type = LFMatchMakingManager.GetModeName(mode, false),
+				subtype = LFMatchMakingManager.GetModeName(mode), matching = new LFMatchTeamInfo() };
+			data.properties["type"] = 2;
+			data.properties["mode"] = LFMatchMakingManager.GetModeName(mode);
+			data.players.Add(me);
+			data.matching.A.Add(me);
+			matching.curMatchingInfo = new LFMatchMakingResponse { data = data };
+			matching.GetCallBack<LFLobbyRoomCallBack>().ActiveCallback();
+			PhotonNetwork.ConnectToMaster(LFGameManager.ServerManager.PhotonServerAddress, LFGameManager.ServerManager.PhotonPort,
+				LFMatchMakingManager.photonAppID, LFMatchMakingManager.gameVersion);
+		}
+
+		/// <summary>Game time in half-second frames, until done or the seconds have passed.</summary>
+		static bool RunSeconds(Func<bool> done, float seconds)
+		{
+			for (float t = 0; t < seconds && !done(); t += 0.5f)
+				EngineLoop.RunFrame(0.5f);
+			return done();
+		}
+
+		static LFGameManager StartedBattle(LFGameManager.GameMode mode, string scene)
+		{
+			EnterMatchedGame(mode);
+			LFGameManager game = LFGameManager.Instance;
+			Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == scene && game.isGameStart, 900));
+			return game;
+		}
+
+		[Fact]
+		public void J20_MatchedPlayerLoadsIntoTheSurvivalBattleAndTheServerStartsIt()
+		{
+			EnterMatchedGame(LFGameManager.GameMode.Survival);
+			LFGameManager game = LFGameManager.Instance;
+			Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SurvivalScene01", 300));
+			Assert.True(PhotonNetwork.inRoom);
+			Assert.Equal("SurvivalRulePlugin", PhotonNetwork.room.Plugins[0]);
+			Assert.IsType<LFSurvivalRule>(game.Rule);
+			Assert.True(EngineLoop.RunUntil(() => game.isGameStart, 600));
+			Assert.NotNull(game.ActorManager.GetMyPlayer());
+			Assert.Equal(6, game.ActorManager.GetPlayerList().Count);
+			Assert.True(game.Rule.IsGameStart);
+		}
+	
+		[Fact]
+		public void J21_SurvivalCountsLivesClosesTheBlocksAndRanksTheEliminated()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
+			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;
+			LFPlayer me = game.ActorManager.GetMyPlayer();
+			List<LFPlayer> bots = game.ActorManager.GetPlayerList().Where(p => p != me).ToList();
+
+			// A death costs a life; the third is the end of that player.
+			Assert.False(rule.DiePlayer(bots[0]));
+			Assert.Equal(2, rule.GetSurvivalPlayerData(bots[0].ID).remainLife);
+			Assert.False(rule.DiePlayer(bots[0]));
+			Assert.True(rule.DiePlayer(bots[0]));
+			Assert.Equal(5, rule.RemainPlayerCount());
+			EngineLoop.RunFrame(1f);
+			Assert.True(rule.DiePlayer(bots[1]) == false && rule.DiePlayer(bots[1]) == false && rule.DiePlayer(bots[1]));
+			List<LFSurvivalPlayerData> ranks = rule.GetPlayingPlayerRankSortList();
+			Assert.Equal(5, rule.GetSurvivalPlayerData(bots[1].ID).rank);
+			Assert.Equal(6, rule.GetSurvivalPlayerData(bots[0].ID).rank);
+
+			// The first block warns five seconds ahead, then closes behind its fence.
+			GameObject wall = GameObject.Find("wall");
+			LFWarningPanel warning = UnityEngine.Object.FindObjectOfType<LFGameScene>().warningPanel;
+			Assert.True(RunSeconds(() => warning.gameObject.activeSelf, 200));
+			Assert.True(wall.activeSelf);
+			Assert.True(RunSeconds(() => !wall.activeSelf, 10));
+			Assert.True(rule.GetRemainTime() < 900 - 120);
+		}
+	}
+}

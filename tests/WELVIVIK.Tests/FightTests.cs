@@ -1,0 +1,235 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Cyletix.Pub.Native;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>Battle play (J22 team battle flag, J26 AI bots and NPCs, J27 fighting): a battle scene opened directly, as
+	/// the game's manager starts it offline (InitGameMode, PostInit), with the map markers, the player prefabs and the
+	/// flag prefab a scene and its prefabs hold, built here (the engine stand-in does not load scene files).</summary>
+	public class FightTests : IDisposable
+	{
+		const string TeamBattleScene = "TeamBattleScene01";
+
+		public FightTests()
+		{
+			TestWorld.NewProcess();
+			TestWorld.Patched();
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_3d", PlayerPrefab<LFPlayer>("Player_3d"));
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_AI", PlayerPrefab<LFAIPlayer>("Player_AI"));
+			foreach (string race in new[] { "lu", "gi", "kg", "pl", "pp", "my", "lk" })
+				EngineLoop.RegisterResource("AssetBundle/Character/Pc/" + race + "_train", Model<LFPlayerAnimatorController>(race + "_train"));
+			LFPlayerNameView name = Prefab<LFPlayerNameView>("PlayerName");
+			name.hpSlider.foregroundWidget = Child<UISprite>(name.hpSlider.transform, "gauge");
+			foreach (GameObject number in new[] { name.playerDamageObject, name.playerCriDamageObject, name.enemyDamageObject, name.enemyCriDamageObject })
+				number.AddComponent<LFDamageComponent>().damageLabel = number.AddComponent<UILabel>();
+			EngineLoop.RegisterResource("Prefabs/UI/PlayerName", name.gameObject);
+			EngineLoop.RegisterResource("Effects/Characters/ITEM/TeamBattleFlag", Effect<LFTeamBattleFlag>("TeamBattleFlag").gameObject);
+			EngineLoop.RegisterResource("Effects/Characters/GUY/eft_character_gi_attack_missile", Effect<LFEffectResourceRoot>("eft_character_gi_attack_missile").gameObject);
+			EngineLoop.RegisterScene(TeamBattleScene, BuildTeamBattleScene);
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+		}
+
+		/// <summary>A character prefab: the actor with its view, hit box and agent; the view's model sits under "Order".</summary>
+		static GameObject PlayerPrefab<T>(string name) where T : LFPlayer
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.AddComponent<PhotonView>();
+			go.AddComponent<LFActor3DView>();
+			go.AddComponent<NavMeshAgent>();
+			go.AddComponent<BoxCollider>();
+			go.AddComponent<T>().playerStatusEffectData = new LFPlayerStatusEffectData();
+			new GameObject("Order").transform.SetParent(go.transform, false);
+			return go;
+		}
+
+		/// <summary>A prefab of one script with the objects, engine parts and widgets its inspector fields point at as children.</summary>
+		static T Prefab<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			T script = go.AddComponent<T>();
+			foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null || field.GetValue(script) as UnityEngine.Object)
+					continue;
+				Type type = field.FieldType;
+				if (type == typeof(GameObject))
+					field.SetValue(script, Child<Transform>(go.transform, field.Name).gameObject);
+				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && (type.Assembly == typeof(Component).Assembly || type.Name.StartsWith("UI")))
+				{
+					GameObject child = new GameObject(field.Name);
+					child.transform.SetParent(go.transform, false);
+					field.SetValue(script, child.GetComponent(type) ?? child.AddComponent(type));
+				}
+			}
+			return script;
+		}
+
+		/// <summary>An effect prefab: its script and the layer roots every effect holds.</summary>
+		static T Effect<T>(string name) where T : Component
+		{
+			T effect = Prefab<T>(name);
+			foreach (string layer in new[] { "Top", "Mid", "Bottom" })
+				Child<Transform>(effect.transform, layer);
+			return effect;
+		}
+
+		/// <summary>A character model: what the view turns and animates.</summary>
+		static GameObject Model<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.AddComponent<Animator>();
+			go.AddComponent<T>();
+			return go;
+		}
+
+		static void BuildTeamBattleScene()
+		{
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			camera.AddComponent<LFCameraFollow2D>();
+			UIRoot ui = new GameObject("UI Root").AddComponent<UIRoot>();
+			Child<UICamera>(ui.transform, "Camera").gameObject.AddComponent<Camera>();
+			new GameObject("GameScene").AddComponent<LFScene>();
+			Child<LFStartCountPanel>(ui.transform, "StartCount");
+
+			LFMapComponent map = new GameObject("Map").AddComponent<LFMapComponent>();
+			Child<LFMapItemManager>(map.transform, "Items");
+			Transform triggers = Child<LFMapTriggerRoot>(map.transform, "Triggers").transform;
+			for (int slot = 0; slot < 6; slot++)
+				Marker(triggers, MapTriggerType.PLAYERSPAWN, new Vector3(slot % 2 == 0 ? -8 : 8, 0, slot), LFMapTrigger.TEAM.TEAM_NONE, slot.ToString());
+			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(-8, 0, -3), LFMapTrigger.TEAM.TEAM_A);
+			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(8, 0, -3), LFMapTrigger.TEAM.TEAM_B);
+			Marker(triggers, MapTriggerType.TEAMBATTLEFLAGSPAWN, new Vector3(0, 1, 0), LFMapTrigger.TEAM.TEAM_NONE);
+			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(-10, 0, 0), LFMapTrigger.TEAM.TEAM_A);
+			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(10, 0, 0), LFMapTrigger.TEAM.TEAM_B);
+		}
+
+		static T Child<T>(Transform parent, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent, false);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		static void Marker(Transform root, MapTriggerType type, Vector3 pos, LFMapTrigger.TEAM team, string param = "0")
+		{
+			LFMapTrigger marker = Child<LFMapTrigger>(root, type.ToString());
+			marker.transform.position = pos;
+			marker.triggerType = type;
+			marker.triggerTeam = team;
+			marker.triggerParams = new[] { param, "0" };
+		}
+
+		/// <summary>Opens the battle scene directly: the manager picks the rule from its name and spawns the player.</summary>
+		static LFPlayer OpenBattle(string scene)
+		{
+			SceneManager.LoadScene(scene);
+			LFGameManager manager = LFGameManager.Instance;
+			Assert.True(EngineLoop.RunUntil(() => manager.ActorManager.GetMyPlayer() != null, 300));
+			EngineLoop.RunFrame();
+			LFPlayer me = manager.ActorManager.GetMyPlayer();
+			EnterState(me, "idle");
+			return me;
+		}
+
+		/// <summary>The model's animator enters a state: what its state machine reports to the controller.</summary>
+		static void EnterState(LFActor actor, string state)
+		{
+			LFPlayerAnimatorController controller = actor.GetView<LFActor3DView>().animatorContoller;
+			Animator animator = controller.GetComponent<Animator>();
+			animator.Play(state);
+			controller.OnStateEnter(animator.GetCurrentAnimatorStateInfo(0));
+		}
+
+		/// <summary>Runs frames of the given length until done() or the limit.</summary>
+		static bool RunSeconds(Func<bool> done, float frame, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames && !done(); i++)
+				EngineLoop.RunFrame(frame);
+			return done();
+		}
+
+		/// <summary>The start countdown (LFStartCountPanel) runs out.</summary>
+		static void WaitForStart()
+		{
+			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.isGameStart, 200));
+		}
+
+		/// <summary>The countdown ends, the flag spawns, and the player stands by it until it is his.</summary>
+		static LFTeamBattleRule StartAndTakeFlag(LFPlayer me)
+		{
+			LFTeamBattleRule rule = (LFTeamBattleRule)LFGameManager.Instance.Rule;
+			WaitForStart();
+			Assert.True(EngineLoop.RunUntil(() => rule.curFlag != null, 200));
+			me.SetPos(rule.curFlag.transform.position + Vector3.right);
+			Assert.True(EngineLoop.RunUntil(() => rule.HasFlagPlayer(me), 100));
+			return rule;
+		}
+
+		[Fact]
+		public void J22_CarryingTheFlagIntoTheOwnBaseScoresUntilTheTeamWins()
+		{
+			LFPlayer me = OpenBattle(TeamBattleScene);
+			Assert.Equal(PunTeams.Team.A, me.team);
+			LFTeamBattleRule rule = StartAndTakeFlag(me);
+			Assert.False(rule.curFlag.gameObject.activeSelf);
+			Assert.True(rule.HasFlagFromTeam(PunTeams.Team.A));
+
+			LFTeamBattleBaseTrigger home = rule.GetBase(PunTeams.Team.A);
+			me.SetPos(home.transform.position);
+			home.SendMessage("OnTriggerEnter", me.hitCollider);
+			Assert.True(RunSeconds(() => rule.IsGameFinish, 1f, 150));
+
+			Assert.Equal(PunTeams.Team.A, rule.WinTeam);
+			Assert.Equal(LFTeamBattleRule.MAXGAINPOINT, rule.GetTeamPoint(PunTeams.Team.A));
+			Assert.Equal(0, rule.GetTeamPoint(PunTeams.Team.B));
+			Assert.True(LFGameManager.Instance.isGameEnd);
+		}
+	
+		[Fact]
+		public void J27_AnAttackFiresBulletsThatHurtTheEnemyTheyHit()
+		{
+			LFPlayer me = OpenBattle(TeamBattleScene);
+			LFGameManager.Instance.CreateAIPlayer(1);
+			LFPlayer enemy = LFGameManager.Instance.ActorManager.GetPlayerList().Single(p => p.isAI);
+			Assert.Equal(PunTeams.Team.B, enemy.team);
+			WaitForStart();
+			enemy.SetPos(me.transform.position + Vector3.forward * 2f);
+			int hp = enemy.Hp;
+
+			// A tap on the attack pad (LFChargeControlPanel.OnChargeFire), then the attack clip's events.
+			me.OnAttack(0f);
+			Assert.True(me.statusEffectManager.IsAttacking());
+			LFPlayerAnimatorController clip = me.GetView<LFActor3DView>().animatorContoller;
+			clip.AttackStart(1);
+			clip.OnFireWeapon(1);
+			// The engine reports each bullet of the pair (0.1 s apart) touching the enemy's hit box.
+			LFBulletGAI first = UnityEngine.Object.FindObjectOfType<LFBulletGAI>();
+			first.SendMessage("OnTriggerEnter", enemy.hitCollider);
+			int damage = hp - enemy.Hp;
+			Assert.True(damage > 0);
+			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Any(b => b != first), 10));
+			UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Single(b => b != first).SendMessage("OnTriggerEnter", enemy.hitCollider);
+			Assert.Equal(hp - 2 * damage, enemy.Hp);
+			Assert.False(first.gameObject.activeSelf);
+		}
+	}
+}

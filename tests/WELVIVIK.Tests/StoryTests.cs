@@ -1,0 +1,351 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using Cyletix.Pub.Native;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace WELVIVIK.Tests
+{
+	/// <summary>The offline battle scenes and the tools (J24, J25, J30, J31): each scene is opened as the game opens it
+	/// directly, with only the scene objects and prefabs its scripts read built here.</summary>
+	public class StoryTests : IDisposable
+	{
+		public StoryTests()
+		{
+			TestWorld.NewProcess();
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+		}
+
+		static T Add<T>(Transform parent, string name) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			if (parent != null)
+				go.transform.SetParent(parent, false);
+			return go.GetComponent<T>() ?? go.AddComponent<T>();
+		}
+
+		static Camera MainCamera()
+		{
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			return camera.AddComponent<Camera>();
+		}
+
+
+		/// <summary>What a battle scene file holds for its scripts: every empty inspector field of a game script gets its
+		/// own child object (a widget, a panel, a plain object), the game's panels wired the same way in turn.</summary>
+		static void Wire(Component script, int depth = 2, params string[] skip)
+		{
+			foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+			{
+				if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null || skip.Contains(field.Name) || field.GetValue(script) is UnityEngine.Object o && o != null)
+					continue;
+				Type type = field.FieldType;
+				if (type == typeof(GameObject))
+				{
+					GameObject go = new GameObject(field.Name);
+					go.transform.SetParent(script.transform, false);
+					field.SetValue(script, go);
+				}
+				else if (type == typeof(Transform))
+					field.SetValue(script, Add<Transform>(script.transform, field.Name));
+				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(UIRoot) && type != typeof(Camera)
+					&& !typeof(LFActor).IsAssignableFrom(type) && !typeof(LFScene).IsAssignableFrom(type))
+				{
+					Component c = Add<Transform>(script.transform, field.Name).gameObject.AddComponent(type);
+					field.SetValue(script, c);
+					if (c is UIProgressBar bar)
+						bar.foregroundWidget = Add<UISprite>(bar.transform, "foreground");
+					if (depth > 0 && type.Assembly == typeof(LFGameManager).Assembly)
+						Wire(c, depth - 1);
+				}
+			}
+		}
+
+		/// <summary>The master data where the patch puts it on the device.</summary>
+		static void PatchedData()
+		{
+			string target = Path.Combine(Application.persistentDataPath, "PUB", "Resource", "data");
+			Directory.CreateDirectory(target);
+			foreach (string file in Directory.GetFiles(Path.Combine(NXPatcherNative.SourceDirectory(), "data")))
+				File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+		}
+
+		/// <summary>The prefabs a battle instantiates: the actors (with the parts their scripts look up) and one model
+		/// for every character, NPC and boss path.</summary>
+		static void BattlePrefabs()
+		{
+			foreach (string model in new[] { "Pc/gi_train", "Pc/lu_train", "Npc/pu_soccer_gunner", "Npc/pu_zombie", "Boss/kg_dv2_0", "Boss/kg_dv2_1", "Boss/bh_hand" })
+			{
+				GameObject go = new GameObject(model.Substring(model.IndexOf('/') + 1));
+				go.SetActive(false);
+				go.AddComponent<Animator>();
+				go.AddComponent<LFPlayerAnimatorController>();
+				EngineLoop.RegisterResource("AssetBundle/Character/" + model, go);
+			}
+			Prefab<LFPlayerNameView>("Prefabs/UI/PlayerName");
+			GameObject fade = new GameObject("Result_bg_ani");
+			fade.SetActive(false);
+			fade.AddComponent<LFResultInGameFade>().fadeAnimator = fade.AddComponent<Animator>();
+			EngineLoop.RegisterResource("Prefabs/UI/Result/Result_bg_ani", fade);
+			foreach (string name in new[] { "Player_3d", "Player_AI", "Player_Npc", "Player_Boss", "Player_Direct" })
+			{
+				GameObject actor = new GameObject(name);
+				actor.SetActive(false);
+				actor.AddComponent<PhotonView>();
+				actor.AddComponent<UnityEngine.AI.NavMeshAgent>();
+				actor.AddComponent<BoxCollider>();
+				actor.AddComponent<LFActor3DView>();
+				switch (name)
+				{
+					case "Player_3d": actor.AddComponent<LFPlayer>(); break;
+					case "Player_AI": actor.AddComponent<LFAIPlayer>(); break;
+					case "Player_Npc": actor.AddComponent<LFNpc>(); break;
+					case "Player_Boss": actor.AddComponent<LFBossPlayer>(); break;
+					case "Player_Direct": actor.AddComponent<LFDirectActor>(); break;
+				}
+				Add<Transform>(actor.transform, "Order");
+				EngineLoop.RegisterResource("AssetBundle/Character/" + name, actor);
+			}
+		}
+
+		/// <summary>A UI prefab with its script wired.</summary>
+		static T Prefab<T>(string path) where T : MonoBehaviour
+		{
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+			go.SetActive(false);
+			T script = go.AddComponent<T>();
+			Wire(script);
+			EngineLoop.RegisterResource(path, go);
+			return script;
+		}
+
+		/// <summary>A battle scene as its file holds it: the camera, the NGUI root with the scene's script (wired), and
+		/// a map with its triggers under a trigger root.</summary>
+		static T BattleScene<T>(params string[] skip) where T : LFScene
+		{
+			Camera camera = MainCamera();
+			camera.gameObject.AddComponent<LFCameraFollow2D>();
+			camera.gameObject.AddComponent<AudioListener>();
+			// The game manager comes first, as it does from the lobby (opened alone, the scene's name picks the rule).
+			Assert.NotNull(LFGameManager.Instance);
+			LFBGM.Init();
+			Transform ui = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+			Add<Camera>(ui, "Camera").gameObject.AddComponent<UICamera>();
+			GameObject sceneObject = new GameObject(typeof(T).Name);
+			sceneObject.SetActive(false);
+			sceneObject.transform.SetParent(ui, false);
+			Add<Transform>(sceneObject.transform, "input").gameObject.AddComponent<LFChargeControlPanel>();
+			T scene = sceneObject.AddComponent<T>();
+			scene.inputControlPanel = scene.transform.Find("input").GetComponent<LFChargeControlPanel>();
+			Wire(scene.inputControlPanel.gameObject.AddComponent<LFInputPanel>());
+			if (scene is LFGameScene battle)
+				battle.inputPanel = scene.inputControlPanel.gameObject;
+			Wire(scene, 2, skip);
+			if (scene is LFGameScene game && game.startMapNameObj != null)
+				Wire(game.startMapNameObj.AddComponent<LFGameStartPanel>());
+			GameObject map = new GameObject("map");
+			map.AddComponent<LFMapComponent>();
+			Add<LFMapItemManager>(map.transform, "items");
+			Add<LFMapTriggerRoot>(map.transform, "triggers");
+			return scene;
+		}
+
+		static LFMapTrigger Trigger(MapTriggerType type, Vector3 pos, params string[] param)
+		{
+			Transform root = UnityEngine.Object.FindObjectOfType<LFMapTriggerRoot>().transform;
+			LFMapTrigger trigger = Add<LFMapTrigger>(root, type.ToString());
+			trigger.triggerType = type;
+			trigger.transform.position = pos;
+			for (int i = 0; i < param.Length; i++)
+				trigger.triggerParams[i] = param[i];
+			return trigger;
+		}
+
+		[Fact]
+		public void J30_TestbedSpawnsTheBossAndAnNpcOffline()
+		{
+			PatchedData();
+			BattlePrefabs();
+			LFTestbedScene testbed = null;
+			EngineLoop.RegisterScene("Testbed", () =>
+			{
+				testbed = BattleScene<LFTestbedScene>();
+				Trigger(MapTriggerType.PLAYERSPAWN, new Vector3(1, 0, 1), "0");
+				testbed.gameObject.SetActive(true);
+			});
+			SceneManager.LoadScene("Testbed");
+			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.ActorManager.GetMyPlayer() != null, 100));
+			LFPlayer player = LFGameManager.Instance.ActorManager.GetMyPlayer();
+			Assert.IsType<LFSurvivalRule>(LFGameManager.Instance.Rule);
+			Assert.Equal("gi_train", player.actorCostumeCode);
+			EngineLoop.RunFrame();
+			Assert.Contains("GUY/eft_character_gi_attack_missile", testbed.descriptionLabel.text);
+
+			testbed.OnClickNpc("pu_soccer_gunner");
+			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.ActorManager.GetNpcList().Count == 1, 30));
+			Assert.True(testbed.npcSet.activeSelf);
+			Assert.False(testbed.costumeSet.activeSelf);
+
+			testbed.OnClickBoss("BOSS_DV2");
+			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.ActorManager.BossPlayer != null, 30));
+			Assert.True(testbed.bossPatternSet.activeSelf);
+			LFBossPlayer boss = LFGameManager.Instance.ActorManager.BossPlayer;
+			Assert.Equal("BOSS_DV2", boss.bossData.Bosscode);
+			EngineLoop.RunFrame();
+			Assert.Same(player, boss.currentFireTarget);
+
+			LFUIData end = Add<LFUIData>(testbed.transform, "btn_end");
+			end.strkey = "end";
+			testbed.OnClickBossPattern(end);
+			EngineLoop.RunFrame();
+			Assert.Null(LFGameManager.Instance.ActorManager.BossPlayer);
+			Assert.True(testbed.costumeSet.activeSelf);
+		}
+
+		/// <summary>A map scene loaded beside the battle scene: a spawn point for slot 0 and a goal. The engine's unload
+		/// keeps objects, so the map of the scene before goes as its unload would take it.</summary>
+		static void MapScene(string name, Action extra = null)
+		{
+			EngineLoop.RegisterScene(name, () =>
+			{
+				foreach (LFMapComponent old in UnityEngine.Object.FindObjectsOfType<LFMapComponent>())
+					UnityEngine.Object.DestroyImmediate(old.gameObject);
+				GameObject map = new GameObject(name);
+				map.AddComponent<LFMapComponent>();
+				Add<LFMapItemManager>(map.transform, "items");
+				Add<LFMapTriggerRoot>(map.transform, "triggers");
+				Trigger(MapTriggerType.PLAYERSPAWN, new Vector3(1, 0, 1), "0");
+				Trigger(MapTriggerType.GOAL, new Vector3(5, 0, 5));
+				extra?.Invoke();
+			});
+		}
+
+		static void Enter(LFTrigger trigger, LFActor actor)
+		{
+			typeof(LFTrigger).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(trigger, new object[] { actor.GetComponent<BoxCollider>() });
+		}
+
+		[Fact]
+		public void J25_CombatTutorialRunsMoveAttackChargeSkillThenGoesHome()
+		{
+			GameServer server = TestWorld.StartServer();
+			try
+			{
+				TestWorld.NewDevice();
+				Assert.True(TestWorld.ReachHome("tutee"));
+				CombatTutorial();
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		static void CombatTutorial()
+		{
+			BattlePrefabs();
+			LFTutorialGameScene scene = null;
+			EngineLoop.RegisterScene("TutorialScene", () =>
+			{
+				scene = BattleScene<LFTutorialGameScene>("videoPlayer", "videoTexture");
+				scene.gameObject.SetActive(true);
+			});
+			for (int chapter = 1; chapter <= 4; chapter++)
+				MapScene("tutorial_combat_chap" + chapter);
+			bool home = false;
+			EngineLoop.RegisterScene("MainUIScene", () => home = true);
+			LFGameManager manager = LFGameManager.Instance;
+			manager.LoadingManager.LoadTutorialScene();
+			LFTutorialRule rule = manager.Rule as LFTutorialRule;
+			Assert.NotNull(rule);
+			Assert.True(EngineLoop.RunUntil(() => scene != null, 300));
+
+			// MOVE: the guide's writing ends, the game starts, and picking up the item opens the goal.
+			Assert.True(EngineLoop.RunUntil(() => scene.guideMove.activeSelf, 600));
+			LFPlayer player = manager.ActorManager.GetMyPlayer();
+			Assert.Equal("lu_train", player.actorCostumeCode);
+			scene.OnWriteEffectEnd();
+			Assert.True(EngineLoop.RunUntil(() => rule.IsGameStart, 60));
+			rule.GetItem(null);
+			Assert.Equal(LFTutorialRule.eTutorialStep.Complete, rule.curStep);
+
+			foreach (LFTutorialRule.eTutorialChapter next in new[] { LFTutorialRule.eTutorialChapter.ATTACK, LFTutorialRule.eTutorialChapter.CHARGE, LFTutorialRule.eTutorialChapter.SKILL })
+			{
+				Enter(manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0], player);
+				Assert.Equal(next, rule.tutorialChapter);
+				GameObject guide = next == LFTutorialRule.eTutorialChapter.ATTACK ? scene.guideAttack : next == LFTutorialRule.eTutorialChapter.CHARGE ? scene.guideCharge : scene.guideActiveSkill;
+				Assert.True(EngineLoop.RunUntil(() => guide.activeSelf, 600));
+				scene.OnWriteEffectEnd();
+				// No enemy is left in the chapter's map: it completes as the rule checks it.
+				Assert.True(EngineLoop.RunUntil(() => rule.curStep == LFTutorialRule.eTutorialStep.Complete, 120));
+			}
+			Enter(manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0], player);
+			Assert.True(EngineLoop.RunUntil(() => home, 900));
+			Assert.True(manager.tutorialCombatEnd);
+		}
+
+		[Fact]
+		public void J31_CaptureToolShowsTheCharacterAndRecordsItsFrames()
+		{
+			GameObject model = new GameObject("lu_origin");
+			model.SetActive(false);
+			model.AddComponent<Animator>();
+			model.AddComponent<LFPlayerAnimatorController>();
+			EngineLoop.RegisterResource("Capture/lu_origin", model);
+
+			CaptureToolCharRoot root = null;
+			CaptureToolCameraControl control = null;
+			EngineLoop.RegisterScene("CharCaptureScene", () =>
+			{
+				MainCamera().gameObject.AddComponent<TransparentBackgroundScreenshotRecorder>();
+				GameObject ui = new GameObject("UI Root");
+				ui.AddComponent<UIRoot>();
+				root = Add<CaptureToolCharRoot>(null, "CharRoot");
+				root.charPrefab = Resources.Load<GameObject>("Capture/lu_origin");
+				root.charNameLabel = Add<UILabel>(ui.transform, "label_char");
+				root.animNameLable = Add<UILabel>(ui.transform, "label_anim");
+				root.aninSpeedLabel = Add<UILabel>(ui.transform, "label_speed");
+				control = Add<CaptureToolCameraControl>(ui.transform, "drag");
+				control.targetTransform = root.transform;
+			});
+			SceneManager.LoadScene("CharCaptureScene");
+			EngineLoop.RunFrame();
+			EngineLoop.RunFrame();
+
+			Assert.Equal("lu_origin", root.charNameLabel.text);
+			Assert.Equal("X 1", root.aninSpeedLabel.text);
+			Animator animator = root.GetComponentInChildren<Animator>();
+			Assert.NotNull(animator);
+			Assert.Equal(new Vector3(0f, -0.2f, 0f), animator.transform.localPosition);
+
+			root.OnNextChangeAnimSpeed();
+			Assert.Equal("X 1.5", root.aninSpeedLabel.text);
+			Assert.Equal(1.5f, animator.speed);
+
+			string folder = Path.Combine(Application.persistentDataPath, "Capture", "lu_origin");
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			root.OnCapture();
+			Assert.True(EngineLoop.RunUntil(() => Directory.Exists(folder) && Directory.GetFiles(folder).Length >= 24, 200));
+			EngineLoop.RunFrame();
+			Assert.Equal(24, Directory.GetFiles(folder).Length);
+			Assert.Equal("IDLE", root.animNameLable.text);
+
+			root.OnResetTransform();
+			Assert.Equal(Vector3.one * 2f, root.transform.localScale);
+			EngineLoop.RunFrame();
+			Assert.Equal(Vector3.one * 2f, root.transform.localScale);
+		}
+	}
+}
