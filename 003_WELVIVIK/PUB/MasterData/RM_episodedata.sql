@@ -16,10 +16,10 @@ INSERT INTO LFDBep_difficulty VALUES ('ep2', 'master', 1, 30, '3', 300000, 30000
 
 -- LFDBchapter: chapters; time_limit in seconds
 CREATE TABLE LFDBchapter (chapter_code TEXT NOT NULL, map_component TEXT NOT NULL, chapter_mission TEXT NOT NULL, target_code TEXT NOT NULL, target_count TEXT NOT NULL, time_limit INTEGER NOT NULL, incount_NPC TEXT NOT NULL, direct_Startkey TEXT NOT NULL, direct_Endkey TEXT NOT NULL, bgm_sound TEXT NOT NULL);
-INSERT INTO LFDBchapter VALUES ('ep1_ch1', 'ep1_ch1', 'kill_enemy_all', 'pu_soccer_gunner;pu_zombie', '2;2', 600, 'pu_soccer_gunner;pu_zombie', '', '', '');
-INSERT INTO LFDBchapter VALUES ('ep1_ch2', 'ep1_ch2', 'boss_battle', 'BOSS_DV2', '1', 600, '', '', '', '');
-INSERT INTO LFDBchapter VALUES ('ep2_ch1', 'ep2_ch1', 'kill_enemy_all', 'pu_soccer_gunner;pu_zombie', '2;2', 600, 'pu_soccer_gunner;pu_zombie', '', '', '');
-INSERT INTO LFDBchapter VALUES ('ep2_ch2', 'ep2_ch2', 'boss_battle', 'BOSS_BlackHand', '1', 600, '', '', '', '');
+INSERT INTO LFDBchapter VALUES ('ep1_ch1', 'ep1_ch1', 'kill_enemy_all', 'pu_soccer_gunner;pu_zombie', '2;2', 600, 'pu_soccer_gunner;pu_zombie', 'DirectEpisode1Start', '', '');
+INSERT INTO LFDBchapter VALUES ('ep1_ch2', 'ep1_ch2', 'boss_battle', 'BOSS_DV2', '1', 600, '', 'DirectEpisode1Boss', '', '');
+INSERT INTO LFDBchapter VALUES ('ep2_ch1', 'ep2_ch1', 'kill_enemy_all', 'pu_soccer_gunner;pu_zombie', '2;2', 600, 'pu_soccer_gunner;pu_zombie', 'DirectEpisodeGStarStart', '', '');
+INSERT INTO LFDBchapter VALUES ('ep2_ch2', 'ep2_ch2', 'boss_battle', 'BOSS_BlackHand', '1', 600, '', 'DirectEpisode2Start', '', '');
 
 -- LFDBrandom_ratio: random room ratios, one per chapter
 CREATE TABLE LFDBrandom_ratio (chapter_code TEXT NOT NULL, room_min INTEGER NOT NULL, room_max INTEGER NOT NULL, roomratio_monster INTEGER NOT NULL, roomratio_object INTEGER NOT NULL, roomratio_time INTEGER NOT NULL, roomratio_treasure INTEGER NOT NULL);
