@@ -389,35 +389,275 @@ namespace WELVIVIK.Tests
 
 		// ---- J19 pre-match lobby room ----
 
-		[Fact]
-		public void J19_TheMatchedPlayersLoadIntoTheLobbyRoomOfTheirMode()
+		/// <summary>The characters the room spawns: the actor with its view, agent and hit box, each costume's model, the name tag.</summary>
+		private static void RegisterCharacters()
+		{
+			GameObject player = Prefab("Player_3d");
+			player.AddComponent<PhotonView>();
+			player.AddComponent<LFActor3DView>();
+			player.AddComponent<UnityEngine.AI.NavMeshAgent>();
+			player.AddComponent<BoxCollider>();
+			player.AddComponent<LFPlayer>();
+			Add<Transform>(player.transform, "Order");
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_3d", player);
+			foreach (string resource in LFMasterData.Instance.costumeData.Values.Select(c => c.resource).Distinct())
+			{
+				GameObject model = Prefab(resource);
+				model.AddComponent<PhotonView>();
+				model.AddComponent<Animator>();
+				model.AddComponent<LFPlayerAnimatorController>();
+				EngineLoop.RegisterResource("AssetBundle/Character/Pc/" + resource, model);
+			}
+			GameObject tag = Prefab("PlayerName");
+			LFPlayerNameView view = tag.AddComponent<LFPlayerNameView>();
+			foreach (FieldInfo field in typeof(LFPlayerNameView).GetFields())
+			{
+				if (field.FieldType == typeof(GameObject))
+					field.SetValue(view, Add<Transform>(tag.transform, field.Name).gameObject);
+				else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && !field.FieldType.Name.StartsWith("LF"))
+				{
+					GameObject part = Add<Transform>(tag.transform, field.Name).gameObject;
+					field.SetValue(view, part.GetComponent(field.FieldType) ?? part.AddComponent(field.FieldType));
+				}
+			}
+			view.hpSlider.foregroundWidget = Add<UISprite>(view.hpSlider.transform, "bar");
+			EngineLoop.RegisterResource("Prefabs/UI/PlayerName", tag);
+		}
+
+		/// <summary>LobbyScene: the camera, and under the UI root the lobby script with its input, character select, emoticon popup,
+		/// start dim, HUD panel (slots, timer, ready, emoticons) and character panel.</summary>
+		private static void BuildLobbyScene()
+		{
+			GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+			camera.AddComponent<Camera>();
+			camera.AddComponent<AudioListener>();
+			camera.AddComponent<UnityStandardAssets.ImageEffects.Blur>();
+			camera.AddComponent<LFCameraFollow2D>();
+			Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+			Add<Camera>(root, "Camera").gameObject.AddComponent<UICamera>();
+			LFLobbyScene lobby = Inactive<LFLobbyScene>(root, "LobbyScene");
+			Transform t = lobby.transform;
+			LFInputPanel input = Add<LFInputPanel>(t, "input");
+			input.moveController = Add<Transform>(input.transform, "move").gameObject;
+			input.attackController = Add<Transform>(input.transform, "attack").gameObject;
+			input.skillBtn = Add<UIButton>(input.transform, "skill").gameObject;
+			lobby.inputPanel = input.gameObject;
+			lobby.inputControlPanel = Add<LFChargeControlPanel>(t, "control");
+			lobby.charSelectPopup = Add<LFLobbyCharSelectPopup>(t, "popup_char_select");
+			lobby.charSelectPopup.charSelectBtns = Enumerable.Range(0, 7).Select(i => Add<UIButton>(lobby.charSelectPopup.transform, "btn_char" + i)).ToArray();
+			lobby.eIconSelectPopup = Add<LFLobbyEIconSelectPopup>(t, "popup_eicon");
+			lobby.eIconSelectPopup.eIconBtns = Enumerable.Range(0, 4).Select(i => Add<UIButton>(lobby.eIconSelectPopup.transform, "btn_eicon" + i)).ToArray();
+			lobby.startdim = Add<LFGameStartDim>(t, "dim");
+
+			LFLobbyPanel hud = lobby.lobbyPanel = Inactive<LFLobbyPanel>(t, "lobby_panel");
+			Transform h = hud.transform;
+			foreach (string list in new[] { "StoryCharList", "SurvivalCharList", "TeamBattleCharList" })
+				for (int i = 0; i < 6; i++)
+				{
+					Transform slot = Add<Animator>(h, "TopMenu/TopLeft/" + list + "/CharSlot_" + i).transform;
+					Add<UISprite>(slot, "Thumbnail");
+					Add<UILabel>(slot, "Name");
+					Add<UISprite>(slot, "HpGauge/bar");
+					Add<UILabel>(slot, "Life/Label");
+					foreach (string part in new[] { "Dead", "Cam", "Buff", "Ready" })
+						Add<Transform>(slot, part);
+					Add<UISprite>(slot, "empty_icon");
+				}
+			Add<Transform>(h, "TopMenu/TopLeft/TeamBattleCharList/VS");
+			Add<Transform>(h, "TopMenu/TopRight/BuffList");
+			Add<UILabel>(h, "TopRight/Time/Label");
+			UIButton ready = Add<UIButton>(h, "BottomMenu/Ready_btn");
+			ready.onClick.Add(new EventDelegate(hud.OnClickReady));
+			Add<Transform>(h, "BottomMenu/Ready_btn/Ready_on");
+			Add<Transform>(h, "BottomMenu/Ready_btn/Ready_off/btn_eft");
+			Add<UIButton>(h, "BottomMenu/CharSelect_btn").onClick.Add(new EventDelegate(hud.OnClickCharSelect));
+			Add<Transform>(h, "BottomMenu/CharSelect_btn/Select_off");
+			Add<UISprite>(h, "BottomMenu/Emotion_btn/btnIcon");
+			Add<UISprite>(h, "BottomMenu/EmotionList");
+			Add<UIGrid>(h, "BottomMenu/EmotionList/Grid");
+			Add<UISprite>(h, "BottomMenu/EmotionList/Emotion_Item/Icon");
+			Add<LFUIData>(h, "BottomMenu/EmotionList/Emotion_Item");
+			hud.gameObject.SetActive(true);
+
+			LFPanelCharacter panel = lobby.panelCharacter = Inactive<LFPanelCharacter>(t, "panel_character");
+			panel.gameObject.AddComponent<Animator>();
+			Transform p = panel.transform;
+			foreach (string path in new[] { "frame/btn_back", "frame/box_character/arrow_left", "frame/box_character/arrow_right", "frame/btn_equip", "frame/btn_charselect" })
+				Add<UIButton>(p, path);
+			foreach (string path in new[] { "frame/title", "frame/header/name", "frame/btn_equip/name" })
+				Add<UILabel>(p, path);
+			Add<UISprite>(p, "frame/box_character/emblem");
+			Add<UIGrid>(p, "frame/box_character/grid_page");
+			Add<UISprite>(p, "frame/box_character/page/page_on");
+			p.Find("frame/box_character/page").gameObject.SetActive(false);
+			for (int i = 0; i < 5; i++)
+				Add<UISprite>(p, "frame/header/table/star" + i);
+			Add<UITable>(p, "frame/header/table");
+			foreach (string stat in new[] { "hp", "attack", "critical" })
+			{
+				foreach (string bar in new[] { "down", "normal", "up" })
+				{
+					Add<UILabel>(p, "frame/stats/" + stat + "/guage/" + bar + "/text");
+					Add<UIProgressBar>(p, "frame/stats/" + stat + "/guage/" + bar);
+				}
+				Add<LFCostumeProgressBar>(p, "frame/stats/" + stat + "/guage");
+			}
+			for (int i = 1; i <= 3; i++)
+			{
+				Add<UISprite>(p, "frame/stats/item_" + i + "/icon");
+				LFSpeechBox box = Add<LFSpeechBox>(p, "frame/stats/item_" + i + "/speech");
+				box.labelTitle = Add<UILabel>(box.transform, "title");
+				box.labelDescription = Add<UILabel>(box.transform, "desc");
+				Add<LFCostumeSkillButton>(p, "frame/stats/item_" + i).speechBox = box;
+			}
+			Add<UIGrid>(p, "frame/character_select/grid");
+			Add<Transform>(p, "frame/RenderTextuerRoot");
+			panel.dimSprite = Add<UISprite>(p, "dim");
+			panel.patternSprite = Add<UISprite>(p, "pattern");
+			lobby.gameObject.SetActive(true);
+		}
+
+		/// <summary>A lobby map (LobbyScene_*): one player spawn marker a slot.</summary>
+		private static void BuildLobbyMap()
+		{
+			LFMapComponent map = new GameObject("Map").AddComponent<LFMapComponent>();
+			Add<LFMapItemManager>(map.transform, "Items");
+			for (int slot = 0; slot < 6; slot++)
+			{
+				LFMapTrigger marker = Add<LFMapTrigger>(map.transform, "Triggers/spawn" + slot);
+				marker.transform.position = new Vector3(slot * 3, 0, 0);
+				marker.triggerType = MapTriggerType.PLAYERSPAWN;
+				marker.triggerTeam = LFMapTrigger.TEAM.TEAM_NONE;
+				marker.triggerParams = new[] { slot.ToString(), "0" };
+			}
+			map.transform.Find("Triggers").gameObject.AddComponent<LFMapTriggerRoot>();
+		}
+
+		private static void BuildLoadingScene()
+		{
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+			LFLoadingScene loading = Inactive<LFLoadingScene>(root, "LoadingScene");
+			Add<UILabel>(loading.transform, "ProgressBar/Label");
+			Add<UIProgressBar>(loading.transform, "ProgressBar");
+			loading.gameObject.SetActive(true);
+		}
+
+		/// <summary>An event of the other matched player's client, as its lobby sends it.</summary>
+		private static void RaiseAs(PhotonPlayer other, LFGAMEPROTOCOLID code, object content, bool toAll = true)
+		{
+			RaiseEventOptions options = toAll ? new RaiseEventOptions { Receivers = ReceiverGroup.All } : new RaiseEventOptions { TargetActors = new int[1] };
+			Assert.True(PhotonNetwork.RaiseEventAs(other, (byte)code, content, options));
+		}
+
+		private int loadings;
+
+		/// <summary>Survival matching from the home screen into the lobby room, alone or with a second player whose client joins
+		/// the room and reports its load done; returns once the server plugin's start has run the lobby rule.</summary>
+		private LFLobbyScene EnterLobby(bool withRival, out PhotonPlayer other)
 		{
 			LFMainUIScene main = Home();
 			PastTutorials();
 			LFMainUIMainMenu menu = BattleMenu(main);
-			bool modeMap = false;
+			RegisterCharacters();
+			// The second loading scene is the battle's (J20): here it only marks the hand-over.
 			EngineLoop.RegisterScene("LoadingScene", () =>
 			{
-				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-				Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
-				LFLoadingScene loading = Inactive<LFLoadingScene>(root, "LoadingScene");
-				Add<UILabel>(loading.transform, "ProgressBar/Label");
-				Add<UIProgressBar>(loading.transform, "ProgressBar");
-				loading.gameObject.SetActive(true);
+				if (++loadings == 1)
+					BuildLoadingScene();
 			});
-			EngineLoop.RegisterScene("LobbyScene", () =>
-			{
-				new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-				new GameObject("UI Root").AddComponent<UIRoot>();
-			});
-			EngineLoop.RegisterScene("LobbyScene_Survival", () => modeMap = true);
+			EngineLoop.RegisterScene("LobbyScene", BuildLobbyScene);
+			EngineLoop.RegisterScene("LobbyScene_Survival", BuildLobbyMap);
+			int rivalIdx;
+			server.SeedUser("sn-Rival", "Rival", out rivalIdx);
+			GroupSocketServer.RemoteUser rival = GroupSocketServer.ConnectUser(rivalIdx.ToString());
 			Frames();
 
 			menu.btnBattle.OnClick();
 			TestWorld.Find<LFPanelBattle>().btnSurvival.OnClick();
 			TestWorld.Find<LFPopupStartBattle>().transform.Find("frame/btn_play").GetComponent<UIButton>().OnClick();
-			Assert.True(Until(() => modeMap, 900));
-			Assert.IsType<LFLobbyRule>(LFGameManager.Instance.Rule);
+			Frames(5);
+			other = null;
+			if (withRival)
+				rival.Emit("matchingStart", new JObject { { "req_id", 1 }, { "type", "survival" }, { "subtype", "" } }.ToString());
+			Assert.True(Until(() => PhotonNetwork.inRoom && PhotonNetwork.room.Name.EndsWith("_lobby"), 900));
+			if (withRival)
+			{
+				other = PhotonNetwork.AddRemotePlayer("Rival", new ExitGames.Client.Photon.Hashtable { { "uuid", rivalIdx.ToString() }, { "costumecode", "gi_train" } });
+				RaiseAs(other, LFGAMEPROTOCOLID.SERVER_PLUGIN_READY, new LFServerPluginReqData().SerializeToStr(), false);
+			}
+			LFLobbyRule rule = null;
+			Assert.True(Until(() => (rule = LFGameManager.Instance.Rule as LFLobbyRule) != null && rule.IsGameStart, 900));
+			Assert.Equal(withRival ? 2 : 1, rule.playingPlayer.Count);
+			return LFLobbyScene.instance;
+		}
+
+		[Fact]
+		public void J19_TheMatchedPlayersPickTheirCharactersInTheLobbyRoomAndStartGameHandsOverToTheBattle()
+		{
+			PhotonPlayer other;
+			LFLobbyScene lobby = EnterLobby(true, out other);
+			string roomName = LFMatchMakingManager.Instance.curMatchingInfo.data.roomName;
+
+			// The server's start opens the character select over the lobby, with the player spawned in the room.
+			Transform hud = lobby.lobbyPanel.transform;
+			Transform slots = hud.Find("TopMenu/TopLeft/SurvivalCharList");
+			LFPlayer me = LFGameManager.Instance.ActorManager.GetMyPlayer();
+			Assert.NotNull(me);
+			Transform frame = lobby.panelCharacter.transform.Find("frame");
+			Assert.True(lobby.panelCharacter.gameObject.activeSelf);
+			Assert.False(hud.Find("TopMenu").gameObject.activeSelf);
+			Assert.Equal(LFMasterData.GetString("costume_" + MasterValues.StartCostume + "_nm"), frame.Find("header/name").GetComponent<UILabel>().text);
+			Assert.Equal("Rival", slots.Find("CharSlot_1/Name").GetComponent<UILabel>().text);
+			Assert.Equal("battle_profile_gi", slots.Find("CharSlot_1/Thumbnail").GetComponent<UISprite>().spriteName);
+
+			// The picks: the room was joined with the first owned costume; the panel offers the equipped one first.
+			Assert.Equal(MasterValues.StartTrainCostume, me.actorCostumeCode);
+			frame.Find("btn_charselect").GetComponent<UIButton>().OnClick();
+			RaiseAs(other, LFGAMEPROTOCOLID.LOBBY_USER_CHAR_CHANGE, LFLobby_UserCharacterChange.Create(other.ID, "kg_train").SerializeToStr());
+			Frames();
+			Assert.Equal(MasterValues.StartCostume, me.actorCostumeCode);
+			Assert.Equal(MasterValues.StartCostume, PhotonNetwork.player.CustomProperties["costumecode"]);
+			Assert.False(lobby.panelCharacter.GetComponent<Animator>().GetBool("on"));
+			Assert.True(hud.Find("TopMenu").gameObject.activeSelf);
+			Assert.Equal("battle_profile_kg", slots.Find("CharSlot_1/Thumbnail").GetComponent<UISprite>().spriteName);
+
+			// READY alone: the other player still picks, so the room waits.
+			hud.Find("BottomMenu/Ready_btn").GetComponent<UIButton>().OnClick();
+			Frames();
+			Assert.True(hud.Find("BottomMenu/Ready_btn/Ready_on").gameObject.activeSelf);
+			Assert.True(slots.Find("CharSlot_0/Ready").gameObject.activeSelf);
+			Assert.False(slots.Find("CharSlot_1/Ready").gameObject.activeSelf);
+			Assert.Equal(roomName + "_lobby", PhotonNetwork.room.Name);
+
+			// Both READY: each lobby asks the server plugin to start the game (180), and its lobby_start moves them to the game room.
+			RaiseAs(other, LFGAMEPROTOCOLID.LOBBY_USER_STATUS, LFLobby_UserStatus.Create(other.ID, (int)LFLobbyPlayerData.UserLobbyStatus.READY).SerializeToStr());
+			Frames(1);
+			Assert.True(slots.Find("CharSlot_1/Ready").gameObject.activeSelf);
+			RaiseAs(other, LFGAMEPROTOCOLID.SERVER_PLUGIN_LOBBY_READY, string.Empty);
+			Assert.True(Until(() => loadings == 2, 300));
+			Assert.Equal(roomName + "_game", PhotonNetwork.room.Name);
+			Assert.False(LFMatchMakingManager.Instance.isLobbyConnect);
+			Assert.Equal(2, PhotonNetwork.room.CustomProperties["playercount"]);
+			Assert.Equal(MasterValues.StartCostume, PhotonNetwork.player.CustomProperties["costumecode"]);
+		}
+
+		[Fact]
+		public void J19_TheLobbyStartsTheGameByItselfWhenItsMinuteRunsOutWithoutReady()
+		{
+			PhotonPlayer other;
+			LFLobbyScene lobby = EnterLobby(false, out other);
+			Transform hud = lobby.lobbyPanel.transform;
+			for (int second = 0; second < 11; second++)
+				EngineLoop.RunFrame(1f);
+			Assert.Equal("49", hud.Find("TopRight/Time/Label").GetComponent<UILabel>().text);
+			Assert.True(hud.Find("BottomMenu/Ready_btn/Ready_off/btn_eft").gameObject.activeSelf);
+			Assert.True(PhotonNetwork.room.Name.EndsWith("_lobby"));
+
+			for (int second = 11; second < 70 && loadings < 2; second++)
+				EngineLoop.RunFrame(1f);
+			Assert.Equal(2, loadings);
+			Assert.True(PhotonNetwork.room.Name.EndsWith("_game"));
 		}
 
 		// ---- J29 cheat panel ----
