@@ -100,6 +100,17 @@ namespace WELVIVIK.Tests
 
 		static void BuildTeamBattleScene()
 		{
+			Transform triggers = BuildBattleScene();
+			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(-8, 0, -3), LFMapTrigger.TEAM.TEAM_A);
+			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(8, 0, -3), LFMapTrigger.TEAM.TEAM_B);
+			Marker(triggers, MapTriggerType.TEAMBATTLEFLAGSPAWN, new Vector3(0, 1, 0), LFMapTrigger.TEAM.TEAM_NONE);
+			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(-10, 0, 0), LFMapTrigger.TEAM.TEAM_A);
+			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(10, 0, 0), LFMapTrigger.TEAM.TEAM_B);
+		}
+
+		/// <summary>The scene objects every battle holds: camera, UI root, the scene script and the map with its spawn points.</summary>
+		static Transform BuildBattleScene()
+		{
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
@@ -115,11 +126,7 @@ namespace WELVIVIK.Tests
 			Transform triggers = Child<LFMapTriggerRoot>(map.transform, "Triggers").transform;
 			for (int slot = 0; slot < 6; slot++)
 				Marker(triggers, MapTriggerType.PLAYERSPAWN, new Vector3(slot % 2 == 0 ? -8 : 8, 0, slot), LFMapTrigger.TEAM.TEAM_NONE, slot.ToString());
-			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(-8, 0, -3), LFMapTrigger.TEAM.TEAM_A);
-			Marker(triggers, MapTriggerType.RANDOMSPAWN, new Vector3(8, 0, -3), LFMapTrigger.TEAM.TEAM_B);
-			Marker(triggers, MapTriggerType.TEAMBATTLEFLAGSPAWN, new Vector3(0, 1, 0), LFMapTrigger.TEAM.TEAM_NONE);
-			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(-10, 0, 0), LFMapTrigger.TEAM.TEAM_A);
-			Marker(triggers, MapTriggerType.TEAMBATTLEBASE, new Vector3(10, 0, 0), LFMapTrigger.TEAM.TEAM_B);
+			return triggers;
 		}
 
 		static T Child<T>(Transform parent, string name) where T : Component
@@ -230,6 +237,51 @@ namespace WELVIVIK.Tests
 			UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Single(b => b != first).SendMessage("OnTriggerEnter", enemy.hitCollider);
 			Assert.Equal(hp - 2 * damage, enemy.Hp);
 			Assert.False(first.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void J26_ABotAndAnNpcGoForThePlayerAndAttack()
+		{
+			GameObject npcPrefab = new GameObject("Player_Npc");
+			npcPrefab.SetActive(false);
+			npcPrefab.AddComponent<PhotonView>();
+			npcPrefab.AddComponent<LFActor3DView>();
+			npcPrefab.AddComponent<NavMeshAgent>();
+			npcPrefab.AddComponent<BoxCollider>();
+			npcPrefab.AddComponent<LFNpc>();
+			new GameObject("Order").transform.SetParent(npcPrefab.transform, false);
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_Npc", npcPrefab);
+			EngineLoop.RegisterResource("AssetBundle/Character/Npc/pu_soccer_gunner", Model<LFPlayerAnimatorController>("pu_soccer_gunner"));
+			// A survival map with a monster spawner 8 from the player's spawn point: in its sight, out of its range.
+			EngineLoop.RegisterScene("SurvivalScene01", () =>
+			{
+				Transform triggers = BuildBattleScene();
+				Marker(triggers, MapTriggerType.MONSTERSPAWN, new Vector3(-8, 0, -8), LFMapTrigger.TEAM.TEAM_NONE);
+				triggers.Find("MONSTERSPAWN").gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = "pu_soccer_gunner";
+			});
+
+			LFPlayer me = OpenBattle("SurvivalScene01");
+			LFGameManager manager = LFGameManager.Instance;
+			manager.GenerateAIPlayer();
+			List<LFPlayer> bots = manager.ActorManager.GetPlayerList().Where(p => p.isAI).ToList();
+			Assert.Equal(5, bots.Count);
+			foreach (LFPlayer b in bots)
+				EnterState(b, "idle");
+			LFPlayer bot = bots.Single(p => p.SlotIndex == 2);
+			me.SetPos(bot.transform.position + Vector3.back);
+			WaitForStart();
+			// The spawner calls in its monster (as the story and testbed rules do).
+			manager.CreateNpc((LFMonsterSpawnTrigger)manager.TriggerManager.GetTriggerListByType(MapTriggerType.MONSTERSPAWN).Single());
+			LFNpc npc = manager.ActorManager.GetNpcList().Single();
+			EnterState(npc, "idle");
+			LFNpcAIController fsm = (LFNpcAIController)npc.Controller;
+
+			// The NPC sees the player, chases him into its range and attacks; the bot's think chain picks the nearest enemy and attacks.
+			Assert.True(EngineLoop.RunUntil(() => fsm.fsmSystem.CurrentStateID == (int)LFNpc.ENPCFSMSTATE.ATTACK && npc.statusEffectManager.IsAttacking(), 150));
+			Assert.Same(me, npc.currentFireTarget);
+			Assert.True(Vector3.Distance(npc.transform.position, me.transform.position) < npc.GetAttackDistance());
+			Assert.Same(me, ((LFAIController)bot.Controller).aiData.targetPlayer);
+			Assert.True(bot.statusEffectManager.IsAttacking());
 		}
 	}
 }

@@ -51,6 +51,7 @@ namespace UnityEngine
 				foreach (var b in s_behaviours.ToArray())
 					if (b.m_started && b.isActiveAndEnabled)
 						b.CallIfPresent("Update");
+				AI.NavMeshAgent.StepAll(deltaTime);
 				RunInvokes();
 				ResumeCoroutines(WaitKind.Frame);
 				foreach (var b in s_behaviours.ToArray())
@@ -86,6 +87,7 @@ namespace UnityEngine
 			s_invokes.Clear();
 			s_pendingDestroy.Clear();
 			s_timedDestroy.Clear();
+			AI.NavMeshAgent.s_moving.Clear();
 			Time.ResetClock();
 			SceneManager.ResetState();
 			PlayerPrefs.ResetCache();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll): navigation.
-// Plain: the whole world is one open walkable surface; agents hold their values and move only when told to.
+// Plain: the whole world is one open walkable surface; agents hold their values, move when told to, and walk straight to a destination at their speed.
 using System;
 
 namespace UnityEngine.AI
@@ -77,7 +77,23 @@ namespace UnityEngine.AI
         {
             m_Destination = target;
             m_HasPath = true;
+            if (!s_moving.Contains(this)) s_moving.Add(this);
             return true;
+        }
+
+        internal static readonly System.Collections.Generic.List<NavMeshAgent> s_moving = new System.Collections.Generic.List<NavMeshAgent>();
+
+        // Once a frame: each agent with a destination walks the straight path toward it at its speed, unless stopped.
+        internal static void StepAll(float deltaTime)
+        {
+            foreach (NavMeshAgent agent in s_moving.ToArray())
+            {
+                if (agent == null || !agent.m_HasPath) { s_moving.Remove(agent); continue; }
+                if (agent.isStopped || !agent.isOnNavMesh) continue;
+                Vector3 offset = agent.m_Destination - agent.Position;
+                float step = agent.speed * deltaTime;
+                agent.transform.position = offset.magnitude <= step ? agent.m_Destination : agent.Position + offset.normalized * step;
+            }
         }
 
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
