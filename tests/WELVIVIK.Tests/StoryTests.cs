@@ -92,7 +92,9 @@ namespace WELVIVIK.Tests
 				go.AddComponent<LFPlayerAnimatorController>();
 				EngineLoop.RegisterResource("AssetBundle/Character/" + model, go);
 			}
-			Prefab<LFPlayerNameView>("Prefabs/UI/PlayerName");
+			LFPlayerNameView nameView = Prefab<LFPlayerNameView>("Prefabs/UI/PlayerName");
+			foreach (GameObject number in new[] { nameView.playerDamageObject, nameView.playerCriDamageObject, nameView.enemyDamageObject, nameView.enemyCriDamageObject })
+				number.AddComponent<LFDamageComponent>().damageLabel = number.AddComponent<UILabel>();
 			GameObject fade = new GameObject("Result_bg_ani");
 			fade.SetActive(false);
 			fade.AddComponent<LFResultInGameFade>().fadeAnimator = fade.AddComponent<Animator>();
@@ -234,6 +236,105 @@ namespace WELVIVIK.Tests
 		{
 			typeof(LFTrigger).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic)
 				.Invoke(trigger, new object[] { actor.GetComponent<BoxCollider>() });
+		}
+
+		/// <summary>The story scene as its file holds it: the wired scene script, three character slots with the parts
+		/// a slot reads, and the start panel's countdown.</summary>
+		static LFStoryGameScene StoryScene()
+		{
+			LFStoryGameScene scene = BattleScene<LFStoryGameScene>("videoTexture");
+			scene.charList.transform.DetachChildren();
+			for (int i = 0; i < 3; i++)
+			{
+				Transform slot = Add<Animator>(scene.charList.transform, "CharSlot_" + i).transform;
+				Add<UISprite>(slot, "Thumbnail");
+				Add<UILabel>(slot, "Name");
+				Add<UISprite>(Add<Transform>(slot, "HpGauge"), "bar");
+				Add<UILabel>(Add<Transform>(slot, "Life"), "Label");
+				foreach (string part in new[] { "Dead", "Cam", "Buff", "Ready" })
+					Add<Transform>(slot, part);
+				Add<UISprite>(slot, "empty_icon");
+			}
+			scene.videoTexture = Add<UITexture>(scene.transform, "videoTexture");
+			scene.startMapNameObj.GetComponent<LFGameStartPanel>().effectGo.AddComponent<LFStartCountPanel>();
+			new GameObject("SoundManager").AddComponent<LFSoundManager>();
+			scene.audioMixerGroup = ((UnityEngine.Audio.AudioMixer)Resources.Load("RM_Sound_Mix")).FindMatchingGroups("Master")[0];
+			return scene;
+		}
+
+		[Fact]
+		public void J24_StoryEpisodeClearsTheEnemiesThenBeatsTheBossToTheWin()
+		{
+			PatchedData();
+			BattlePrefabs();
+			GameObject hero = new GameObject("my_origin");
+			hero.SetActive(false);
+			hero.AddComponent<Animator>();
+			hero.AddComponent<LFPlayerAnimatorController>();
+			EngineLoop.RegisterResource("AssetBundle/Character/Pc/my_origin", hero);
+			foreach (string effect in new[] { "Characters/BOSS/BlackHand/eft_boss_bh_idle" })
+			{
+				GameObject go = new GameObject(effect);
+				go.SetActive(false);
+				foreach (string layer in new[] { "Top", "Mid", "Bottom" })
+					Add<Transform>(go.transform, layer);
+				go.AddComponent<LFEffectResourceRoot>();
+				EngineLoop.RegisterResource("Effects/" + effect, go);
+			}
+			LFStoryGameScene scene = null;
+			EngineLoop.RegisterScene("StoryScene01", () =>
+			{
+				scene = StoryScene();
+				scene.gameObject.SetActive(true);
+			});
+			// Chapter 1: two start spawners and an alarm that calls in one more; the boss chapter: the boss's spawn point.
+			MapScene("ep1_ch1", () =>
+			{
+				foreach (string code in new[] { "pu_soccer_gunner", "pu_zombie" })
+					Trigger(MapTriggerType.MONSTERSPAWN, new Vector3(4, 0, 3)).gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = code;
+				LFMonsterSpawnTrigger alarmed = Trigger(MapTriggerType.MONSTERSPAWN, new Vector3(6, 0, 3)).gameObject.AddComponent<LFMonsterSpawnTrigger>();
+				alarmed.enemyCode = "pu_zombie";
+				alarmed.type = LFMonsterSpawnTrigger.MonsterSpawnType.Event;
+				Trigger(MapTriggerType.INVOKE, new Vector3(3, 0, 3), "alarm").gameObject.AddComponent<LFInvokeTrigger>().triggerList.Add(alarmed);
+			});
+			MapScene("ep1_ch2", () => Trigger(MapTriggerType.BOSSSPAWN, new Vector3(1, 0, 8)).gameObject.AddComponent<LFBossSpawnTrigger>().spawnBossCode = "BOSS_DV2");
+
+			SceneManager.LoadScene("StoryScene01");
+			LFGameManager manager = LFGameManager.Instance;
+			Assert.True(EngineLoop.RunUntil(() => manager.Rule is LFStoryRule r && r.curChapterIndex == 1, 300));
+			LFStoryRule rule = (LFStoryRule)manager.Rule;
+			scene.OnClickMovieSkip();
+			Assert.True(EngineLoop.RunUntil(() => rule.IsGameStart, 900));
+			LFPlayer player = manager.ActorManager.GetMyPlayer();
+			Assert.Equal(2, manager.ActorManager.GetNpcList().Count);
+			Enter(manager.TriggerManager.GetTriggerListByType(MapTriggerType.INVOKE)[0], player);
+			Assert.Equal(3, manager.ActorManager.GetNpcList().Count);
+			Assert.True(scene.notifyMessage.activeSelf);
+			EngineLoop.RunFrame();
+			foreach (LFNpc npc in manager.ActorManager.GetNpcList().ToArray())
+				npc.OnHit(player, npc.Hp, PlayerStatus.Idle, 0f);
+
+			// The boss chapter: its entrance, then the fight through the phases the master data sets on HP.
+			Assert.True(EngineLoop.RunUntil(() => rule.curChapterIndex == 2 && rule.IsGameStart, 1500));
+			Assert.True(rule.isBossChapter);
+			LFBossPlayer boss = manager.ActorManager.BossPlayer;
+			Assert.Equal("BOSS_DV2", boss.bossData.Bosscode);
+			Assert.True(scene.bossUIObject.activeSelf);
+			LFBossCustomLogicBase logic = boss.customLogic;
+			boss.OnHit(player, 40000, PlayerStatus.Idle, 0f, null, true);
+			Assert.Equal("60000/100000", scene.bossHpLabel.text);
+			Assert.True(EngineLoop.RunUntil(() => logic.bossPhase == BossPhaseMode.SecondPhase, 400));
+			Assert.Equal("BOSS_DV2_MASKOFF", logic.curbossPhaseDataList[0].phasetype);
+			boss.OnHit(player, 40000, PlayerStatus.Idle, 0f, null, true);
+			Assert.True(EngineLoop.RunUntil(() => logic.bossPhase == BossPhaseMode.Berserk, 400));
+			boss.OnHit(player, boss.Hp, PlayerStatus.Idle, 0f, null, true);
+
+			// The death cutscene, then the win (the result scene waits for the server's results, which an episode
+			// opened offline has none of).
+			Assert.True(boss.statusEffectManager.CurrentDie());
+			Assert.True(EngineLoop.RunUntil(() => rule.IsGameFinish, 900));
+			Assert.False(manager.isGameStart);
+			Assert.False(scene.itemList.activeSelf);
 		}
 
 		[Fact]

@@ -30,26 +30,26 @@ INSERT INTO LFDBbuilding_level VALUES ('building_pp_1', 'building_pp', 1, 'badge
 INSERT INTO LFDBbuilding_level VALUES ('building_pp_2', 'building_pp', 2, 'badge', 40, 60, 2);
 INSERT INTO LFDBbuilding_level VALUES ('building_pp_3', 'building_pp', 3, 'badge', 60, 60, 3);
 
--- LFDBbuilding_product: items each building level produces; make_cost_time in seconds
+-- LFDBbuilding_product: items each building level produces, paid in badges; make_cost_time in minutes (LFPopupItemInfo)
 CREATE TABLE LFDBbuilding_product (building_level_code TEXT NOT NULL, building_code TEXT NOT NULL, product_itemcode TEXT NOT NULL, make_cost_type TEXT NOT NULL, make_cost_count INTEGER NOT NULL, make_cost_time INTEGER NOT NULL, savecount INTEGER NOT NULL);
-INSERT INTO LFDBbuilding_product VALUES ('building_ab_1', 'building_ab', 'bst_cross', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_ab_2', 'building_ab', 'bst_cross', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_ab_3', 'building_ab', 'bst_cross', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_1', 'building_my', 'pt_run', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_1', 'building_my', 'pt_skill', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_2', 'building_my', 'pt_run', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_2', 'building_my', 'pt_skill', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_3', 'building_my', 'pt_run', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_my_3', 'building_my', 'pt_skill', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_pl_1', 'building_pl', 'pt_heal', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_pl_2', 'building_pl', 'pt_heal', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_pl_3', 'building_pl', 'pt_heal', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_lu_1', 'building_lu', 'bst_shield', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_lu_2', 'building_lu', 'bst_shield', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_lu_3', 'building_lu', 'bst_shield', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_gi_1', 'building_gi', 'pt_skill', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_gi_2', 'building_gi', 'pt_skill', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_gi_3', 'building_gi', 'pt_skill', 'materion', 30, 60, 5);
-INSERT INTO LFDBbuilding_product VALUES ('building_pp_1', 'building_pp', 'pt_heal', 'materion', 10, 60, 3);
-INSERT INTO LFDBbuilding_product VALUES ('building_pp_2', 'building_pp', 'pt_heal', 'materion', 20, 60, 4);
-INSERT INTO LFDBbuilding_product VALUES ('building_pp_3', 'building_pp', 'pt_heal', 'materion', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_ab_1', 'building_ab', 'bst_cross', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_ab_2', 'building_ab', 'bst_cross', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_ab_3', 'building_ab', 'bst_cross', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_1', 'building_my', 'pt_run', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_1', 'building_my', 'pt_skill', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_2', 'building_my', 'pt_run', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_2', 'building_my', 'pt_skill', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_3', 'building_my', 'pt_run', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_my_3', 'building_my', 'pt_skill', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_pl_1', 'building_pl', 'pt_heal', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_pl_2', 'building_pl', 'pt_heal', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_pl_3', 'building_pl', 'pt_heal', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_lu_1', 'building_lu', 'bst_shield', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_lu_2', 'building_lu', 'bst_shield', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_lu_3', 'building_lu', 'bst_shield', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_gi_1', 'building_gi', 'pt_skill', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_gi_2', 'building_gi', 'pt_skill', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_gi_3', 'building_gi', 'pt_skill', 'badge', 30, 60, 5);
+INSERT INTO LFDBbuilding_product VALUES ('building_pp_1', 'building_pp', 'pt_heal', 'badge', 10, 60, 3);
+INSERT INTO LFDBbuilding_product VALUES ('building_pp_2', 'building_pp', 'pt_heal', 'badge', 20, 60, 4);
+INSERT INTO LFDBbuilding_product VALUES ('building_pp_3', 'building_pp', 'pt_heal', 'badge', 30, 60, 5);
