@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -37,6 +38,8 @@ namespace WELVIVIK.Tests
 			EngineLoop.RegisterResource("Prefabs/UI/Result/Result_bg_ani", fade);
 			EngineLoop.RegisterScene("LoadingScene", BuildLoadingScene);
 			EngineLoop.RegisterScene("SurvivalScene01", () => BuildGameScene<LFSurvivalGameScene>(6));
+			EngineLoop.RegisterScene("SquadScene01", () => BuildGameScene<LFSquadGameScene>(6));
+			EngineLoop.RegisterScene("ResultScene", BuildResultScene);
 		}
 
 		public void Dispose()
@@ -94,6 +97,53 @@ namespace WELVIVIK.Tests
 			}
 		}
 
+		/// <summary>A scene script with its panels as children, each panel's own parts filled the same way (Wire), and
+		/// the rows of panels or widgets three long.</summary>
+		static void WireTree(MonoBehaviour script)
+		{
+			foreach (var field in script.GetType().GetFields())
+			{
+				Type type = field.FieldType;
+				object value = field.GetValue(script);
+				if (field.IsStatic || value != null && (value as System.Collections.ICollection)?.Count != 0)
+					continue;
+				if (type.Name.StartsWith("LF") && typeof(MonoBehaviour).IsAssignableFrom(type))
+					field.SetValue(script, Part(script.transform, field.Name, type));
+				else if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()))
+				{
+					Array row = Array.CreateInstance(type.GetElementType(), 3);
+					for (int i = 0; i < 3; i++)
+						row.SetValue(Part(script.transform, field.Name + i, type.GetElementType()), i);
+					field.SetValue(script, row);
+				}
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Component).IsAssignableFrom(type.GetGenericArguments()[0]))
+				{
+					System.Collections.IList row = (System.Collections.IList)Activator.CreateInstance(type);
+					for (int i = 0; i < 3; i++)
+						row.Add(Part(script.transform, field.Name + i, type.GetGenericArguments()[0]));
+					field.SetValue(script, row);
+				}
+			}
+			Wire(script);
+		}
+
+		static Component Part(Transform parent, string name, Type type)
+		{
+			GameObject go = Add<Transform>(parent, name).gameObject;
+			Component part = go.GetComponent(type) ?? go.AddComponent(type);
+			if (type.Name.StartsWith("LF"))
+				WireTree((MonoBehaviour)part);
+			return part;
+		}
+
+		/// <summary>ResultScene: the result script with its panels, the six places of the characters and the animators.</summary>
+		static void BuildResultScene()
+		{
+			LFResultUIScene result = Inactive<LFResultUIScene>(UIRootWithCamera(), "ResultScene");
+			WireTree(result);
+			result.gameObject.SetActive(true);
+		}
+
 		/// <summary>A character's model: its animator and the script that hands the animation to the actor.</summary>
 		static GameObject ModelPrefab(string name)
 		{
@@ -120,6 +170,7 @@ namespace WELVIVIK.Tests
 			camera.AddComponent<Camera>();
 			camera.AddComponent<LFCameraFollow2D>();
 			camera.AddComponent<AudioListener>();
+			new GameObject("SoundManager").AddComponent<LFSoundManager>();
 			Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
 			Add<UICamera>(root, "Camera").gameObject.AddComponent<Camera>();
 			return root;
@@ -145,23 +196,24 @@ namespace WELVIVIK.Tests
 			LFWarningPanel warning = scene.warningPanel = Add<LFWarningPanel>(scene.transform, "warning");
 			warning.secStepLabel = Add<UILabel>(warning.transform, "label_sec");
 			warning.warningLabel = Add<UILabel>(warning.transform, "label_warning");
-			scene.killStatusPanel = Add<LFKillStatusPanel>(scene.transform, "kill_status");
+			scene.audioMixerGroup = ((AudioMixer)Resources.Load("RM_Sound_Mix")).FindMatchingGroups("Master")[0];
+			// The kill feed's entry: the killer's and the dead's frame, name and icon under "Tween".
+			LFKillStatusPanel kills = scene.killStatusPanel = Add<LFKillStatusPanel>(scene.transform, "kill_status");
+			kills.killObject = Add<Transform>(kills.transform, "kill").gameObject;
+			kills.killObject.SetActive(false);
+			Transform tween = Add<Transform>(kills.killObject.transform, "Tween");
+			foreach (string side in new[] { "Killer", "Die" })
+			{
+				Transform frame = Add<UISprite>(tween, side).transform;
+				Add<UILabel>(frame, "Name");
+				Add<UISprite>(frame, side + "Icon");
+			}
+			Add<UISprite>(tween, "KillerNPC");
 
 			LFSurvivalGameScene survival = scene as LFSurvivalGameScene;
 			if (survival != null)
 			{
-				survival.charList = Add<Transform>(scene.transform, "char_list").gameObject;
-				for (int i = 0; i < slots - 1; i++)
-				{
-					Transform slot = Add<Animator>(survival.charList.transform, "CharSlot_" + i).transform;
-					Add<UISprite>(slot, "Thumbnail");
-					Add<UILabel>(slot, "Name");
-					Add<UISprite>(Add<Transform>(slot, "HpGauge"), "bar");
-					Add<UILabel>(Add<Transform>(slot, "Life"), "Label");
-					foreach (string part in new[] { "Dead", "Cam", "Buff", "Ready" })
-						Add<Transform>(slot, part);
-					Add<UISprite>(slot, "empty_icon");
-				}
+				survival.charList = CharList(scene.transform, slots - 1);
 				LFSurvivalStatusComponent status = survival.myStatus = Inactive<LFSurvivalStatusComponent>(scene.transform, "my_status");
 				status.mIcon = Add<UISprite>(status.transform, "icon");
 				status.mHeart = Enumerable.Range(0, 3).Select(i => Add<UISprite>(status.transform, "heart" + i)).ToArray();
@@ -172,6 +224,15 @@ namespace WELVIVIK.Tests
 				status.mDead = Add<Transform>(status.transform, "dead").gameObject;
 				status.gameObject.SetActive(true);
 				survival.watchPanel = Add<LFSurvivalWatchModePanel>(scene.transform, "watch");
+			}
+			LFSquadGameScene squad = scene as LFSquadGameScene;
+			if (squad != null)
+			{
+				// The local player's slot, then two teammates and three enemies.
+				squad.charList = CharList(scene.transform, slots);
+				Wire(squad.blueTeamInfo = Add<LFSquadUITeamPointInfo>(scene.transform, "blue_team"));
+				Wire(squad.redTeamInfo = Add<LFSquadUITeamPointInfo>(scene.transform, "red_team"));
+				Wire(squad.timeInfo = Add<LFSquidUITimeInfo>(scene.transform, "time"));
 			}
 			scene.gameObject.SetActive(true);
 
@@ -193,6 +254,24 @@ namespace WELVIVIK.Tests
 			return scene;
 		}
 
+		/// <summary>The status slots of the players: "CharSlot_i" with the parts InGameCharSlot finds by name.</summary>
+		static GameObject CharList(Transform parent, int count)
+		{
+			GameObject list = Add<Transform>(parent, "char_list").gameObject;
+			for (int i = 0; i < count; i++)
+			{
+				Transform slot = Add<Animator>(list.transform, "CharSlot_" + i).transform;
+				Add<UISprite>(slot, "Thumbnail");
+				Add<UILabel>(slot, "Name");
+				Add<UISprite>(Add<Transform>(slot, "HpGauge"), "bar");
+				Add<UILabel>(Add<Transform>(slot, "Life"), "Label");
+				foreach (string part in new[] { "Dead", "Cam", "Buff", "Ready" })
+					Add<Transform>(slot, part);
+				Add<UISprite>(slot, "empty_icon");
+			}
+			return list;
+		}
+
 		/// <summary>The matched game as the matching server hands it to the game: the lobby callback takes the Photon
 		/// connection, joins the game room through the game's own CreateOrJoinGameRoom, and the loading scene starts.</summary>
 		static void EnterMatchedGame(LFGameManager.GameMode mode)
@@ -210,6 +289,10 @@ namespace WELVIVIK.Tests
 			data.players.Add(me);
 			data.matching.A.Add(me);
 			matching.curMatchingInfo = new LFMatchMakingResponse { data = data };
+			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, and its side
+			// from the matching (A in a team mode).
+			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName } });
+			PhotonNetwork.player.SetTeam(mode == LFGameManager.GameMode.Survival ? PunTeams.Team.none : PunTeams.Team.A);
 			matching.GetCallBack<LFLobbyRoomCallBack>().ActiveCallback();
 			PhotonNetwork.ConnectToMaster(LFGameManager.ServerManager.PhotonServerAddress, LFGameManager.ServerManager.PhotonPort,
 				LFMatchMakingManager.photonAppID, LFMatchMakingManager.gameVersion);
@@ -273,6 +356,98 @@ namespace WELVIVIK.Tests
 			Assert.True(wall.activeSelf);
 			Assert.True(RunSeconds(() => !wall.activeSelf, 10));
 			Assert.True(rule.GetRemainTime() < 900 - 120);
+		}
+
+		[Fact]
+		public void J23_SquadKillsScoreForTheKillersTeamAndTheTimeOverGivesItTheWin()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Squad, "SquadScene01");
+			LFSquadRule rule = (LFSquadRule)game.Rule;
+			LFSquadGameScene scene = (LFSquadGameScene)game.uiScene;
+			LFPlayer me = game.ActorManager.GetMyPlayer();
+			Assert.Equal(PunTeams.Team.A, me.team);
+			LFPlayer enemy = game.ActorManager.GetPlayerList().First(p => p.team == PunTeams.Team.B);
+
+			// A kill goes to the server plugin, whose count comes back as the killer's team point.
+			enemy.ReduceHp(enemy.Hp, me);
+			Assert.True(RunSeconds(() => scene.blueTeamInfo.pointLabel.text == "1", 2));
+			Assert.Equal("0", scene.redTeamInfo.pointLabel.text);
+			Assert.Equal("Fighter", scene.killStatusPanel.killerNameLabel.text);
+
+			// At the end of the time the team ahead wins; the server's end takes everyone to the result.
+			Assert.True(RunSeconds(() => rule.IsGameFinish, 310));
+			Assert.Equal(PunTeams.Team.A, rule.WinTeam);
+			Assert.Equal("0", scene.timeInfo.timeLabel.text);
+			Assert.True(RunSeconds(() => LFGameManager.resultData != null, 10));
+			Assert.Equal(LFResultData.BattleResult.Win, LFGameManager.resultData.mBattleResult);
+		}
+
+		[Fact]
+		public void J28_TheLastEliminationShowsTheResultWithItsRewardsAndTheTapGoesHome()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
+			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;
+			LFPlayer me = game.ActorManager.GetMyPlayer();
+			foreach (LFPlayer bot in game.ActorManager.GetPlayerList().Where(p => p != me).ToList())
+				while (!rule.DiePlayer(bot)) { }
+
+			// The server's end and gameover make the result data; the result scene shows the winner and the points won.
+			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));
+			LFResultUIScene result = TestWorld.Find<LFResultUIScene>();
+			Assert.Equal(1, LFGameManager.resultData.mMyRank);
+			Assert.Equal("Fighter", result.survivalVictoryResultPanel.nicknameLabel.text);
+			Assert.True(result.victoryAnimator.GetBool("on"));
+			Assert.Equal("20/99", result.resultRewardPoint.tierPointLabel.text);
+			Assert.Equal("+20 UP", result.resultRewardPoint.tierPointUpLabel.text);
+
+			// Then the rewards; the tap goes back to the home screen.
+			LFResultRewardPanel rewards = result.resultRewardPanel;
+			Assert.True(RunSeconds(() => rewards.rewardBadge[0].titleLabel.text == LFMasterData.GetString("Result_Reward_Text_WIN"), 6));
+			Assert.Equal(string.Format(LFMasterData.GetString("Result_Reward_Text_GRADE"), 1), rewards.rewardBadge[1].titleLabel.text);
+			Assert.False(rewards.rewardBadge[2].gameObject.activeSelf);
+			Assert.True(rewards.victorySign.activeSelf && !rewards.survivalOverSign.activeSelf);
+			rewards.gotoMainBtn.OnClick();
+			Assert.True(EngineLoop.RunUntil(() => LFMainUIScene.instance != null && LFMainUIScene.instance.panelWallet.labelCountBadge.text != "", 300));
+			Assert.Equal("MainUIScene", SceneManager.GetActiveScene().name);
+			Assert.False(PhotonNetwork.connected);
+		}
+
+		[Fact]
+		public void ResultShowsATierChangeBeforeTheRewards()
+		{
+			// A lost survival game whose server result moved the player up a tier, as the rule records it.
+			LFResultUserInfo mine = new LFResultUserInfo { isMine = true, userIdx = Singleton<LFUserData>.Instance.UserInfoV2.UserIdx,
+				nickName = "Fighter", costumeCode = "lu_train", rewards = new LFResultReward[0] };
+			LFGameManager.resultData = new LFResultData(LFResultData.BattleType.Survival, 2, new[] { mine });
+			LFGameManager.resultData.SetTier("ptier_02", "ptier_01", 105, 95);
+			SceneManager.LoadScene("ResultScene");
+			LFResultUIScene result = TestWorld.Find<LFResultUIScene>();
+			Assert.True(result.survivalOverAnimator.GetBool("on"));
+			Assert.Equal("result_trophy_2", result.survivalOverResultPanel.resultRankSprite.spriteName);
+			Assert.Equal("105/199", result.resultRewardPoint.tierPointLabel.text);
+
+			LFResultTierChange tier = result.resultTierChange;
+			Assert.True(RunSeconds(() => tier.gameObject.activeSelf, 6));
+			Assert.True(tier.tierAnimation.GetBool("up"));
+			Assert.Equal("tier_icon_02", tier.tierIconImage[0].spriteName);
+			Assert.Contains(LFMasterData.GetString("tier_02_nm"), tier.tierChangeLabel[0].text);
+			Assert.Equal("", result.resultRewardPanel.totalCount.text);
+			Assert.True(RunSeconds(() => result.resultRewardPanel.totalCount.text == "0", 4));
+			Assert.True(result.resultRewardPanel.survivalOverSign.activeSelf && !result.resultRewardPanel.victorySign.activeSelf);
+		}
+
+		[Fact]
+		public void SquadEndsAtOnceWhenATeamReachesTheKillLimit()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Squad, "SquadScene01");
+			LFSquadRule rule = (LFSquadRule)game.Rule;
+			// The server's kill totals as they arrive: the other side passes the master data's limit of 30.
+			rule.OnSetTeamBattlePoint(4, 31);
+			Assert.True(rule.IsGameFinish);
+			Assert.Equal(PunTeams.Team.B, rule.WinTeam);
+			Assert.Equal(30, rule.GetOtherTeamPoint());
+			Assert.True(RunSeconds(() => LFGameManager.resultData != null, 10));
+			Assert.Equal(LFResultData.BattleResult.Lose, LFGameManager.resultData.mBattleResult);
 		}
 	}
 }
