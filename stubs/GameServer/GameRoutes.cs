@@ -161,17 +161,20 @@ public partial class GameServer
 		On("POST", "/building/{code}/unlock/to/{user_idx}", r => {
 			User u = Find(r.Int("user_idx"));
 			string code = r.Path["code"];
-			if (!MasterValues.BuildingCodes.Contains(code) || u.Buildings.Any(b => b.Code == code))
+			Building building = u.Buildings.FirstOrDefault(b => b.Code == code);
+			if (building == null || building.Level > 0)
 				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "building cannot be unlocked");
-			var building = new Building { Idx = nextIdx++, Code = code };
-			u.Buildings.Add(building);
+			Spend(u, "badge", MasterValues.ConstructionBadges, SYSTEM_ERROR_VALIDATOR);
+			building.Level = 1;
 			return new { id = building.Idx, building_code = code, building_level = building.Level, mission_complete = false };
 		});
 		On("GET", "/building/{idx}", r => UpdateInfo(FindBuilding(Me(r), r.Int("idx"))));
 		On("PUT", "/building/{idx}/levelup", r => {
-			Building b = FindBuilding(Me(r), r.Int("idx"));
-			if (b.LevelUpEnd.HasValue)
-				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "already levelling up");
+			User u = Me(r);
+			Building b = FindBuilding(u, r.Int("idx"));
+			if (b.LevelUpEnd.HasValue || b.Level == 0 || b.Level >= MasterValues.MaxBuildingLevel)
+				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "cannot level up");
+			Spend(u, "badge", MasterValues.LevelUpBadges[b.Level - 1], SYSTEM_ERROR_VALIDATOR);
 			b.LevelUpStart = Now;
 			b.LevelUpEnd = Now.AddSeconds(MasterValues.LevelUpSeconds);
 			b.LevelCode = b.Code + "_" + (b.Level + 1);
@@ -180,8 +183,13 @@ public partial class GameServer
 		On("PUT", "/building/{idx}/levelup/{code}/completed", r => LevelUpDone(Me(r), r.Int("idx"), false));
 		On("PUT", "/building/{idx}/levelup/{code}/finish", r => LevelUpDone(Me(r), r.Int("idx"), true));
 		On("POST", "/building/{idx}/item/{code}", r => {
-			Building b = FindBuilding(Me(r), r.Int("idx"));
-			var slot = new Slot { ItemCode = r.Path["code"], Start = Now, End = Now.AddSeconds(MasterValues.ProduceSeconds) };
+			User u = Me(r);
+			Building b = FindBuilding(u, r.Int("idx"));
+			string code = r.Path["code"];
+			if (!b.Products.Contains(code) || b.Slots.Any(s => s.ItemCode == code))
+				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "cannot produce " + code);
+			Spend(u, "badge", MasterValues.ProduceBadges[b.Level - 1], SYSTEM_ERROR_VALIDATOR);
+			var slot = new Slot { ItemCode = code, Start = Now, End = Now.AddMinutes(MasterValues.ProduceMinutes) };
 			b.Slots.Add(slot);
 			return Produced(slot);
 		});
@@ -253,7 +261,7 @@ public partial class GameServer
 		On("GET", "/v3/ranking/prev/{user_idx}", r => Ranking(seasons[seasons.Count - 2], Find(r.Int("user_idx"))));
 
 		// V3
-		On("GET", "/v3/building/{user_idx}", r => Find(r.Int("user_idx")).Buildings.Select(BuildingV3));
+		On("GET", "/v3/building/{user_idx}", r => BuildingsV3(Find(r.Int("user_idx"))));
 		On("GET", "/v3/tutorial/{user_idx}", r => new { value = Find(r.Int("user_idx")).Tutorial, mission_complete = false });
 		On("PUT", "/v3/tutorial/{value}/to/{user_idx}", r => {
 			User u = Find(r.Int("user_idx"));
@@ -265,7 +273,7 @@ public partial class GameServer
 		On("GET", "/v3/notice/popup/{user_idx}", r => new { tier_reward = TakeTierRewards(Find(r.Int("user_idx"))) });
 		On("GET", "/v3/scene/main/{user_idx}", r => {
 			User u = Find(r.Int("user_idx"));
-			return new { buildings = u.Buildings.Select(BuildingV3).ToList(), tier_reward = TakeTierRewards(u), new_count = NewCount(u) };
+			return new { buildings = BuildingsV3(u), tier_reward = TakeTierRewards(u), new_count = NewCount(u) };
 		});
 		On("PUT", "/v3/cheat/badge/{amount}/to/{user_idx}", r => Cheat(r, "badge"));
 		On("PUT", "/v3/cheat/materion/{amount}/to/{user_idx}", r => Cheat(r, "materion"));
@@ -364,10 +372,16 @@ public partial class GameServer
 		return new { id = b.Idx, building_code = b.Code, building_level = b.Level, updateinfo = work };
 	}
 
-	object BuildingV3(Building b)
+	/// <summary>Every building of the user, with a slot per product of its level: the count the user holds, and the dates while it is made.</summary>
+	List<object> BuildingsV3(User u)
 	{
-		return new { building_idx = b.Idx, building_code = b.Code, building_level = b.Level, levelup_start_date = Time(b.LevelUpStart), levelup_end_date = Time(b.LevelUpEnd),
-			slot = b.Slots.Select(s => new { product_itemcode = s.ItemCode, item_count = s.Count, product_start_date = Time(s.Start), product_end_date = Time(s.End) }) };
+		return u.Buildings.Select(b => (object)new { building_idx = b.Idx, building_code = b.Code, building_level = b.Level,
+			levelup_start_date = Time(b.LevelUpStart), levelup_end_date = Time(b.LevelUpEnd), slot = b.Products.Select(code => {
+				Slot s = b.Slots.FirstOrDefault(x => x.ItemCode == code);
+				int have;
+				u.Inventory.TryGetValue(code, out have);
+				return new { product_itemcode = code, item_count = have, product_start_date = Time(s?.Start), product_end_date = Time(s?.End) };
+			}).ToList() }).ToList();
 	}
 
 	/// <summary>Adds a game's points and badge to the user, and a tier reward when the tier changes; returns the user's GameResult.</summary>

@@ -14,10 +14,11 @@ public partial class GameServer
 
 	class Building
 	{
-		public int Idx, Level = 1;
+		public int Idx, Level;
 		public string Code, LevelCode;
 		public DateTime? LevelUpStart, LevelUpEnd;
-		public List<Slot> Slots = new List<Slot>();
+		public List<Slot> Slots = new List<Slot>();	// the products being made or waiting to be collected
+		public IEnumerable<string> Products { get { return MasterValues.BuildingProducts.Where(p => Level > 0 && p[0] == Code).Select(p => p[1]); } }
 	}
 
 	class Slot
@@ -122,7 +123,8 @@ public partial class GameServer
 		user.Costumes.Add(MasterValues.StartCostume);
 		user.Costumes.Add(MasterValues.StartTrainCostume);
 		user.Equipped = MasterValues.StartCostume;
-		user.Buildings.Add(new Building { Idx = nextIdx++, Code = MasterValues.BuildingCodes[0] });
+		foreach (string code in MasterValues.BuildingCodes)
+			user.Buildings.Add(new Building { Idx = nextIdx++, Code = code, Level = code == MasterValues.BuildingCodes[0] ? 1 : 0 });
 		foreach (string[] m in MasterValues.Missions)
 			user.Missions.Add(new Mission { Id = nextIdx++, Group = m[0], Code = m[1], Goal = int.Parse(m[2]) });
 		foreach (string[] g in MasterValues.StartGifts)

@@ -22,10 +22,27 @@ public static class MasterValues
 	public const int LosePoint = -10;
 	public const int WinBadge = 10;
 
-	// Building codes are the names of the game's BuildingType enum; the first is unlocked for a new user.
+	// Buildings (RM_buildingdata): codes are the names of the game's BuildingType enum. The first, the soul tree, stands at level 1
+	// for a new user; the others wait at level 0 until built for ConstructionBadges.
 	public static readonly string[] BuildingCodes = { "building_ab", "building_my", "building_pl", "building_lu", "building_gi", "building_pp" };
+	public const int ConstructionBadges = 50;
+	public const int MaxBuildingLevel = 3;
+	// Badges to level up from level N (LFDBbuilding_level.upgrade_cost_count of level N, at [N - 1]), the same for every building.
+	public static readonly int[] LevelUpBadges = { 20, 40, 60 };
 	public const int LevelUpSeconds = 60;
-	public const int ProduceSeconds = 60;
+	// What each building produces at every level (LFDBbuilding_product): building code, item code. A level's slots are these, in order.
+	public static readonly string[][] BuildingProducts = {
+		new[] { "building_ab", "bst_cross" },
+		new[] { "building_my", "pt_run" },
+		new[] { "building_my", "pt_skill" },
+		new[] { "building_pl", "pt_heal" },
+		new[] { "building_lu", "bst_shield" },
+		new[] { "building_gi", "pt_skill" },
+		new[] { "building_pp", "pt_heal" },
+	};
+	// Badges to produce one item at level N (make_cost_count, at [N - 1]), and the time it takes (make_cost_time, read by the game in minutes).
+	public static readonly int[] ProduceBadges = { 10, 20, 30 };
+	public const int ProduceMinutes = 60;
 
 	// Missions by group (attend, battle, build): code (LFDBcbtmission) and the count that completes it; the reward goes to the wallet.
 	public static readonly string[][] Missions = {

@@ -543,7 +543,7 @@ namespace WELVIVIK.Tests
 
 		// ---- J14 buildings and soul tree ----
 
-		/// <summary>The level meshes a building swaps between, and the template that holds them.</summary>
+		/// <summary>The level meshes a building swaps between, the template that holds them, and the popup of a building's cost.</summary>
 		private static void BuildingPrefabs()
 		{
 			GameObject template = Prefab("BuildingTemplate");
@@ -551,12 +551,21 @@ namespace WELVIVIK.Tests
 			template.AddComponent<LFBuildingAnimationEvent>();
 			At<Transform>(template.transform, "BuildingRoot");
 			EngineLoop.RegisterResource("AssetBundle/Building/BuildingTemplate", template);
-			for (int level = 1; level <= 3; level++)
+			foreach (string code in new[] { "building_ab_1", "building_ab_2", "building_ab_3", "building_my_1" })
 			{
-				GameObject mesh = Prefab("building_ab_" + level);
+				GameObject mesh = Prefab(code);
 				mesh.AddComponent<MeshRenderer>();
-				EngineLoop.RegisterResource("AssetBundle/Building/building_ab_" + level, mesh);
+				EngineLoop.RegisterResource("AssetBundle/Building/" + code, mesh);
 			}
+			GameObject detail = Prefab("popup_yes_no_detail");
+			LFPopupYesNoDetail cost = detail.AddComponent<LFPopupYesNoDetail>();
+			cost.anim = detail.AddComponent<Animator>();
+			cost.mDescription = At<UILabel>(detail.transform, "text");
+			cost.mOKBtn = At<UIButton>(detail.transform, "btn_yes");
+			cost.mNoBtn = At<UIButton>(detail.transform, "btn_no");
+			cost.iconSprite = At<UISprite>(detail.transform, "cost/icon");
+			cost.costCountLabel = At<UILabel>(detail.transform, "cost/count");
+			EngineLoop.RegisterResource("Prefabs/UI/Popup/popup_yes_no_detail", detail);
 			GameObject guide = Prefab("TutorialGuide");
 			LFTutorialGuide script = guide.AddComponent<LFTutorialGuide>();
 			script.description = At<UILabel>(guide.transform, "box/text");
@@ -601,11 +610,17 @@ namespace WELVIVIK.Tests
 				p.completeBtn = At<UIButton>(p.transform, "btn_complete");
 				p.touchGuide = At<Transform>(p.transform, "touch_guide").gameObject;
 			});
-			GameObject go = Hidden(LFMainWorld.Instance.transform, "building_ab");
+			return MapBuilding(BuildingType.building_ab);
+		}
+
+		/// <summary>A building on the map, shown.</summary>
+		private static LFBuilding MapBuilding(BuildingType type)
+		{
+			GameObject go = Hidden(LFMainWorld.Instance.transform, type.ToString());
 			go.AddComponent<UIButton>();
 			go.AddComponent<BoxCollider>();
 			LFBuilding building = go.AddComponent<LFBuilding>();
-			building.buildingType = BuildingType.building_ab;
+			building.buildingType = type;
 			building.facePanel = At<Transform>(go.transform, "face").gameObject;
 			building.status = At<UILabel>(go.transform, "status/label");
 			building.statusPanel = building.status.transform.parent.gameObject;
@@ -621,9 +636,9 @@ namespace WELVIVIK.Tests
 			return building;
 		}
 
-		private JToken SoulTreeOnServer()
+		private JToken OnServer(string code)
 		{
-			return Call("GET", "/v3/building/" + MyIdx, MyToken).First(b => (string)b["building_code"] == "building_ab");
+			return Call("GET", "/v3/building/" + MyIdx, MyToken).First(b => (string)b["building_code"] == code);
 		}
 
 		[Fact]
@@ -644,7 +659,8 @@ namespace WELVIVIK.Tests
 			LFPopupBuildUpgrading upgrading = null;
 			Assert.True(Run(() => (upgrading = LFMainUIScene.FindOpenPanel<LFPopupBuildUpgrading>()) != null));
 			Assert.True(upgrading.upgrading.activeSelf);
-			Assert.False(string.IsNullOrEmpty((string)SoulTreeOnServer()["levelup_end_date"]));
+			Assert.False(string.IsNullOrEmpty((string)OnServer("building_ab")["levelup_end_date"]));
+			Assert.Equal(80, (int)Call("GET", "/user/" + MyIdx + "/wallet", MyToken)["badge"]);
 
 			// Later (the server's clock moved past the end), the app starts again: the tree is ready, and a tap finishes it.
 			server.Offset = TimeSpan.FromMinutes(2);
@@ -655,7 +671,100 @@ namespace WELVIVIK.Tests
 			Assert.True(upgrading.complete.activeSelf);
 			upgrading.buildingBtn.OnClick();
 			Assert.True(Run(() => tree.level.text == "[01d290]Lv.02[-]"));
-			Assert.Equal(2, (int)SoulTreeOnServer()["building_level"]);
+			Assert.Equal(2, (int)OnServer("building_ab")["building_level"]);
+		}
+
+		/// <summary>The panel of a building with its six product slots, and the popup of one slot.</summary>
+		private void BuildingPanels()
+		{
+			Panel<LFPanelBuilding>("panel_building", p =>
+			{
+				p.mySpr = At<UITexture>(p.transform, "my");
+				p.plSpr = At<UITexture>(p.transform, "pl");
+				p.levelupBtn = At<UIButton>(p.transform, "btn_levelup");
+				p.guideBtn = At<UIButton>(p.transform, "btn_guide");
+				p.closeBtn = At<UIButton>(p.transform, "btn_close");
+				p.itemUseGuideBtn = At<UIButton>(p.transform, "btn_item_guide");
+				p.guideBtnLabel = At<UILabel>(p.transform, "btn_guide/label");
+				p.guideLabel = At<UILabel>(p.transform, "guide");
+				p.titleLabel = At<UILabel>(p.transform, "title");
+				p.speechLabel = At<UILabel>(p.transform, "speech");
+				p.animator = p.GetComponent<Animator>();
+				for (int i = 1; i <= 6; i++)
+					At<Transform>(p.transform, "btn_item_" + i);
+				p.itemSlotParent = At<Transform>(p.transform, "slots");
+				GameObject item = Prefab("item_slot");
+				LFBuildingItemSlot slot = item.AddComponent<LFBuildingItemSlot>();
+				slot.lockPanel = At<Transform>(item.transform, "lock").gameObject;
+				slot.normalPanel = At<UISprite>(item.transform, "normal/icon").transform.parent.gameObject;
+				slot.makingPanel = At<UISprite>(item.transform, "making/icon").transform.parent.gameObject;
+				slot.completePanel = At<UISprite>(item.transform, "complete/icon").transform.parent.gameObject;
+				slot.getEffect = At<Transform>(item.transform, "effect").gameObject;
+				slot.btn = At<UIButton>(item.transform, "btn");
+				slot.progress = At<UISprite>(item.transform, "progress");
+				p.ItemPrefab = item;
+			});
+			Panel<LFPopupItemInfo>("popup_item_info", p =>
+			{
+				p.itemName = At<UILabel>(p.transform, "name");
+				p.itemDesc = At<UILabel>(p.transform, "desc");
+				p.count = At<UILabel>(p.transform, "count");
+				p.remainTime = At<UILabel>(p.transform, "time");
+				p.makingPrice = At<UILabel>(p.transform, "price");
+				p.makingText = At<UILabel>(p.transform, "btn_make/label");
+				p.itemIcon = At<UISprite>(p.transform, "icon");
+				p.priceIcon = At<UISprite>(p.transform, "price_icon");
+				p.maxPanel = At<Transform>(p.transform, "max").gameObject;
+				p.normalPanel = At<Transform>(p.transform, "normal").gameObject;
+				p.closeBtn = At<UIButton>(p.transform, "btn_close");
+				p.makingBtn = At<UIButton>(p.transform, "btn_make");
+			});
+		}
+
+		private LFPanelBuilding OpenPanel(LFBuilding building)
+		{
+			building.GetComponent<UIButton>().OnClick();
+			LFPanelBuilding panel = null;
+			Assert.True(Run(() => (panel = LFMainUIScene.FindOpenPanel<LFPanelBuilding>()) != null));
+			return panel;
+		}
+
+		[Fact]
+		public void J14_BuildingIsBuiltWithBadgesThenProducesAnItemThatIsCollectedLater()
+		{
+			// Miyo's room stands unbuilt; a tap asks for its badges, and yes builds it.
+			Home(prefabs: BuildingPrefabs);
+			LFBuilding miyo = MapBuilding(BuildingType.building_my);
+			Assert.Equal("[bababa]Lv.--[-]", miyo.level.text);
+			miyo.GetComponent<UIButton>().OnClick();
+			LFPopupYesNoDetail cost = TestWorld.Find<LFPopupYesNoDetail>();
+			Assert.Equal("X50", cost.costCountLabel.text);
+			EngineLoop.RunFrame();
+			cost.mOKBtn.OnClick();
+			Assert.True(Run(() => miyo.level.text == "[ffda00]Lv.01[-]"));
+			Assert.Equal(50, LFUserData.Instance.WalletV2.Badge);
+
+			// Its panel shows a slot per product of level 1; the first one's popup starts making it.
+			BuildingPanels();
+			LFPanelBuilding panel = OpenPanel(miyo);
+			Assert.True(panel.getItemSlot(1).normalPanel.activeSelf);
+			Assert.True(panel.getItemSlot(2).lockPanel.activeSelf);
+			panel.getItemSlot(0).btn.OnClick();
+			LFPopupItemInfo info = LFMainUIScene.FindOpenPanel<LFPopupItemInfo>();
+			info.makingBtn.OnClick();
+			Assert.True(Run(() => panel.getItemSlot(0).makingPanel.activeSelf));
+			Assert.Equal(40, (int)Call("GET", "/user/" + MyIdx + "/wallet", MyToken)["badge"]);
+
+			// Once the server's clock has passed the end, the app starts again: the slot is done, and a tap collects it.
+			server.Offset = TimeSpan.FromHours(2);
+			Home(prefabs: BuildingPrefabs);
+			BuildingPanels();
+			panel = OpenPanel(MapBuilding(BuildingType.building_my));
+			LFBuildingItemSlot slot = panel.getItemSlot(0);
+			Assert.True(slot.completePanel.activeSelf);
+			slot.btn.OnClick();
+			Assert.True(Run(() => slot.normalPanel.activeSelf));
+			Assert.Equal(1, (int)OnServer("building_my")["slot"][0]["item_count"]);
 		}
 
 		// ---- J17 menu tutorial ----
