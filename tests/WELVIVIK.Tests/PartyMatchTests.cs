@@ -336,6 +336,19 @@ namespace WELVIVIK.Tests
 			foreach (string path in new[] { "frame/title/name", "frame/description", "frame/btn_play/name" })
 				Add<UILabel>(start.transform, path);
 
+			LFPopupSelectChapterStoryMode story = Inactive<LFPopupSelectChapterStoryMode>(popups, "popup_select_chapter");
+			story.gameObject.AddComponent<Animator>();
+			foreach (string path in new[] { "frame/btn_arrow_left", "frame/btn_arrow_right", "frame/btn_close" })
+				Add<UIButton>(story.transform, path);
+			Transform episode = Add<Animator>(story.transform, "frame/episode").transform;
+			foreach (string path in new[] { "bg/btn_play", "bg/difficulty/btn_plus", "bg/difficulty/btn_minus" })
+				Add<UIButton>(episode, path);
+			foreach (string path in new[] { "title/name", "bg/description", "bg/btn_play/name", "bg/difficulty/name", "bg/btn_play/count/count" })
+				Add<UILabel>(episode, path);
+			story.currentEpisodePanel = episode.gameObject.AddComponent<LFItemChapterStoryMode>();
+			story.currentEpisodePanel.texTitleImg = Add<UITexture>(episode, "bg/img");
+			story.currentEpisodePanel.lockPanel = Add<Transform>(episode, "lock").gameObject;
+
 			LFPopupMatching matching = main.matchingPopup = Add<LFPopupMatching>(main.transform, "popup_matching");
 			matching.cancelButton = Add<UIButton>(matching.transform, "btn_cancel");
 			matching.testButton = Add<UIButton>(matching.transform, "btn_force");
@@ -385,6 +398,64 @@ namespace WELVIVIK.Tests
 			Assert.Equal(LFGameManager.GameMode.Survival, LFMatchMakingManager.Instance.curGameMode);
 			Assert.True(PhotonNetwork.inRoom);
 			Assert.Equal(matched.roomName + "_lobby", PhotonNetwork.room.Name);
+		}
+
+		[Fact]
+		public void J18_StoryChapterSelectMatchesIntoTheStoryLobbyRoom()
+		{
+			LFMainUIScene main = Home();
+			PastTutorials();
+			LFMainUIMainMenu menu = BattleMenu(main);
+			bool loading = false;
+			EngineLoop.RegisterScene("LoadingScene", () => loading = true);
+			GroupSocketServer.RemoteUser[] others = new[] { "Ally", "Buddy" }.Select(nick =>
+			{
+				int idx;
+				server.SeedUser("sn-" + nick, nick, out idx);
+				return GroupSocketServer.ConnectUser(idx.ToString());
+			}).ToArray();
+			int tickets = LFUserData.Instance.WalletV2.Ticket;
+			Frames();
+
+			// Story opens the chapter select once the cleared-episode list arrives: ep1 open, ep2 locked to its right.
+			menu.btnBattle.OnClick();
+			TestWorld.Find<LFPanelBattle>().btnStoryMode.OnClick();
+			LFPopupSelectChapterStoryMode popup = TestWorld.Find<LFPopupSelectChapterStoryMode>();
+			Transform current = popup.currentEpisodePanel.transform;
+			Assert.True(Until(() => current.Find("title/name").GetComponent<UILabel>().text == LFMasterData.GetString("episode_ep1_nm")));
+			Assert.False(popup.currentEpisodePanel.lockPanel.activeSelf);
+			Assert.True(popup.rightEpisodePanel.gameObject.activeSelf && popup.rightEpisodePanel.lockPanel.activeSelf);
+			Assert.False(popup.leftEpisodePanel.gameObject.activeSelf);
+
+			// Hard, then play: the matching popup shows while two more players ask for the same episode and difficulty.
+			current.Find("bg/difficulty/btn_plus").GetComponent<UIButton>().OnClick();
+			Assert.Equal(LFMasterData.GetString("Battle_Popup_Story_Level_Hard"), current.Find("bg/difficulty/name").GetComponent<UILabel>().text);
+			current.Find("bg/btn_play").GetComponent<UIButton>().OnClick();
+			Assert.True(main.matchingPopup.gameObject.activeSelf);
+			Frames(5);
+			foreach (GroupSocketServer.RemoteUser other in others)
+				other.Emit("matchingStart", new JObject { { "req_id", 1 }, { "type", "story" }, { "subtype", "ep1_2" } }.ToString());
+			Assert.True(Until(() => loading, 600));
+
+			LFMatchMakingManager matching = LFMatchMakingManager.Instance;
+			Assert.Equal(3, matching.curMatchingInfo.data.players.Count);
+			Assert.Equal(LFGameManager.GameMode.Story, matching.curGameMode);
+			Assert.Equal("ep1", matching.episodeCode);
+			Assert.Equal(EPISODEDIFFICULTY.hard, matching.episodeDifficulty);
+			Assert.Equal(matching.curMatchingInfo.data.roomName + "_lobby", PhotonNetwork.room.Name);
+			Assert.Equal((int)LFGameManager.GameMode.Story, PhotonNetwork.room.CustomProperties["gamemode"]);
+			Assert.Equal(3, PhotonNetwork.room.CustomProperties["playercount"]);
+			Assert.Equal(tickets - 1, (int)Get("/user/" + LFUserData.Instance.UserInfoV2.UserIdx + "/wallet").SelectToken("$..ticket"));
+		}
+
+		private JObject Get(string path)
+		{
+			using (HttpClient http = new HttpClient())
+			{
+				HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, server.BaseUrl + path);
+				request.Headers.TryAddWithoutValidation("Authorization", LFUserData.Instance.Token);
+				return JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+			}
 		}
 
 		// ---- J19 pre-match lobby room ----
