@@ -375,7 +375,9 @@ namespace WELVIVIK.Tests
 			LFMainUIMainMenu menu = BattleMenu(main);
 			bool loading = false;
 			EngineLoop.RegisterScene("LoadingScene", () => loading = true);
-			GroupSocketServer.RemoteUser other = GroupSocketServer.ConnectUser("777");
+			int otherIdx;
+			server.SeedUser("sn-Rival", "Rival", out otherIdx);
+			GroupSocketServer.RemoteUser other = GroupSocketServer.ConnectUser(otherIdx.ToString());
 			Frames();
 
 			menu.btnBattle.OnClick();
@@ -394,7 +396,7 @@ namespace WELVIVIK.Tests
 			Assert.True(Until(() => loading, 600));
 
 			LFMatchMakingResponse.Data matched = LFMatchMakingManager.Instance.curMatchingInfo.data;
-			Assert.Equal(new[] { LFUserData.Instance.UserInfoV2.UserIdx.ToString(), "777" }, matched.players.Select(p => p.id).OrderBy(id => id.Length).ToArray());
+			Assert.Equal(new[] { LFUserData.Instance.UserInfoV2.UserIdx, otherIdx }.OrderBy(id => id).Select(id => id.ToString()), matched.players.Select(p => p.id).OrderBy(id => int.Parse(id)));
 			Assert.Equal(LFGameManager.GameMode.Survival, LFMatchMakingManager.Instance.curGameMode);
 			Assert.True(PhotonNetwork.inRoom);
 			Assert.Equal(matched.roomName + "_lobby", PhotonNetwork.room.Name);
