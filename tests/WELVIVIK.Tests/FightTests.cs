@@ -231,11 +231,12 @@ namespace WELVIVIK.Tests
 			// The engine reports each bullet of the pair (0.1 s apart) touching the enemy's hit box.
 			LFBulletGAI first = UnityEngine.Object.FindObjectOfType<LFBulletGAI>();
 			first.SendMessage("OnTriggerEnter", enemy.hitCollider);
-			int damage = hp - enemy.Hp;
-			Assert.True(damage > 0);
+			int afterFirst = enemy.Hp;
+			Assert.True(afterFirst < hp);
 			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Any(b => b != first), 10));
+			// A hit may be critical (a random draw), so the second hit takes off HP again, not the same amount.
 			UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Single(b => b != first).SendMessage("OnTriggerEnter", enemy.hitCollider);
-			Assert.Equal(hp - 2 * damage, enemy.Hp);
+			Assert.True(enemy.Hp < afterFirst);
 			Assert.False(first.gameObject.activeSelf);
 		}
 
