@@ -31,15 +31,6 @@ public abstract class UITweener : MonoBehaviour
 	float mDirection = 1f;
 	float mFactor = 0f;
 
-	/// <summary>
-	/// How far along the tween is, 0 at from and 1 at to.
-	/// </summary>
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	protected virtual void Update()
 	{
 		DoUpdate();

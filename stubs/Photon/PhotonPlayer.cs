@@ -76,7 +76,6 @@ public class FriendInfo
 	public string UserId;
 	public bool IsOnline;
 	public string Room;
-	public bool IsInRoom { get { return IsOnline && !string.IsNullOrEmpty(Room); } }
 }
 
 public class PunTeams

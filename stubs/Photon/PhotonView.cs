@@ -80,8 +80,6 @@ public class PhotonView : MonoBehaviour
 		}
 	}
 
-	public bool isSceneView { get { return ownerId == 0; } }
-
 	public bool isOwnerActive
 	{
 		get { return ownerId != 0 && PhotonNetwork.networkingPeer.mActors.ContainsKey(ownerId); }

@@ -71,8 +71,6 @@ namespace UnityEngine
 		public void Set<T>(string fieldName, T val) => Send(fieldName, new object[] { val }, null);
 		public T GetStatic<T>(string fieldName) => (T)Send(fieldName, new object[0], typeof(T));
 		public void SetStatic<T>(string fieldName, T val) => Send(fieldName, new object[] { val }, null);
-		public IntPtr GetRawObject() => IntPtr.Zero;
-		public IntPtr GetRawClass() => IntPtr.Zero;
 
 		public void Dispose()
 		{

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 
 		static void Write(LogType type, object message, Object context = null)
 		{
@@ -101,13 +100,6 @@ namespace UnityEngine
 		Hungarian = 18
 	}
 
-	public enum NetworkReachability
-	{
-		NotReachable,
-		ReachableViaCarrierDataNetwork,
-		ReachableViaLocalAreaNetwork
-	}
-
 	public static class Application
 	{
 		static string s_data;
@@ -137,18 +129,11 @@ namespace UnityEngine
 		public static string persistentDataPath => Folder("persistent");
 		public static string streamingAssetsPath => Folder("StreamingAssets");
 		public static string dataPath => Folder("Data");
-		public static string temporaryCachePath => Folder("cache");
-		public static string absoluteURL => "file://" + dataPath;
 
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isPlaying => true;
-		public static bool isEditor => false;
-		public static bool isMobilePlatform => true;
 		public static string version { get; set; } = "1.0.0";
-		public static string identifier => "com.welvivik.game";
-		public static string bundleIdentifier => identifier;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
 

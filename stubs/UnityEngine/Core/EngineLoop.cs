@@ -23,7 +23,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method;
 			public float time;
-			public float repeat;
 		}
 
 		public static void RegisterScene(string name, Action build)
@@ -121,10 +120,7 @@ namespace UnityEngine
 				}
 				if (e.time > Time.time)
 					continue;
-				if (e.repeat > 0f)
-					e.time += e.repeat;
-				else
-					s_invokes.Remove(e);
+				s_invokes.Remove(e);
 				e.owner.CallByName(e.method, null, false);
 			}
 		}
@@ -222,12 +218,9 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float smoothDeltaTime => deltaTime;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup => unscaledTime;
-		public static float timeSinceLevelLoad => time - s_levelLoadTime;
-		static float s_levelLoadTime;
 
 		internal static void Advance(float dt)
 		{
@@ -238,14 +231,9 @@ namespace UnityEngine
 			time += deltaTime;
 		}
 
-		internal static void LevelLoaded()
-		{
-			s_levelLoadTime = time;
-		}
-
 		internal static void ResetClock()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = s_levelLoadTime = 0f;
+			deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 		}

@@ -50,7 +50,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public bool activeSelf => m_activeSelf;
 		public bool active { get => activeInHierarchy; set => SetActive(value); }
-		public bool isStatic { get; set; }
 		public Scene scene => SceneManager.GetActiveScene();
 
 		public bool activeInHierarchy
@@ -415,15 +414,6 @@ namespace UnityEngine
 				if (go.m_tag == tag && go.activeInHierarchy)
 					return go;
 			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			foreach (var go in EngineLoop.s_objects.ToArray())
-				if (go.m_tag == tag && go.activeInHierarchy)
-					list.Add(go);
-			return list.ToArray();
 		}
 
 		// ---- messages ----

@@ -11,13 +11,6 @@ namespace UnityEngine
 		internal bool m_on;
 		internal bool m_started;
 
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
-
 		// The object has become active (or the script enabled): Awake once, OnEnable, and Start before its first Update.
 		internal void Activate()
 		{
@@ -106,11 +99,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine)
-		{
-			return StartCoroutine(routine);
-		}
-
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (var c in EngineLoop.s_coroutines.ToArray())
@@ -143,13 +131,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			EngineLoop.s_invokes.Add(new EngineLoop.InvokeEntry { owner = this, method = methodName, time = Time.time + time });
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			if (repeatRate <= 0f)
-				throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
-			EngineLoop.s_invokes.Add(new EngineLoop.InvokeEntry { owner = this, method = methodName, time = Time.time + time, repeat = repeatRate });
 		}
 
 		public void CancelInvoke()

@@ -120,7 +120,6 @@ namespace UnityEngine
 		public bool isDone => Finish();
 		public float progress => isDone ? 1f : 0f;
 		public float uploadProgress => isDone ? 1f : 0f;
-		public int bytesDownloaded => bytes.Length;
 		public override bool keepWaiting => !isDone;
 
 		// The frame loop runs far faster than a wall clock; the request is awaited here so frame-time timeouts stay meaningful.
@@ -277,11 +276,8 @@ namespace UnityEngine.Networking
 		public string url { get; set; }
 		public string method { get; set; } = kHttpVerbGET;
 		public int timeout { get; set; }
-		public bool chunkedTransfer { get; set; }
 		public DownloadHandler downloadHandler { get; set; }
 		public UploadHandler uploadHandler { get; set; }
-		public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-		public bool disposeUploadHandlerOnDispose { get; set; } = true;
 
 		public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
 		public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
@@ -306,8 +302,6 @@ namespace UnityEngine.Networking
 			m_headers[name] = value;
 		}
 
-		public string GetRequestHeader(string name) => m_headers.TryGetValue(name, out var v) ? v : null;
-
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			var body = uploadHandler?.data;
@@ -331,15 +325,10 @@ namespace UnityEngine.Networking
 
 		public bool isDone => m_aborted || Finish();
 		public bool isNetworkError => m_aborted || (Finish() && m_fetch.responseCode == 0 && m_fetch.error != null);
-		public bool isHttpError => Finish() && m_fetch.responseCode >= 400;
 		public string error => m_aborted ? "Request aborted" : Finish() ? m_fetch.error : null;
 		public long responseCode => Finish() ? m_fetch.responseCode : 0;
 		public ulong downloadedBytes => Finish() ? (ulong)m_fetch.data.Length : 0;
-		public float downloadProgress => isDone ? 1f : 0f;
 		public float uploadProgress => isDone ? 1f : 0f;
-
-		public string GetResponseHeader(string name) => Finish() && m_fetch.headers.TryGetValue(name, out var v) ? v : null;
-		public Dictionary<string, string> GetResponseHeaders() => Finish() ? m_fetch.headers : null;
 
 		public void Abort()
 		{

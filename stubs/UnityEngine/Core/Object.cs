@@ -40,11 +40,6 @@ namespace UnityEngine
 			m_id = ++s_nextId;
 		}
 
-		public int GetInstanceID()
-		{
-			return m_id;
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";

@@ -245,9 +245,6 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void UnloadAsset(Object assetToUnload)
-		{
-		}
 	}
 
 	public struct Hash128
@@ -260,8 +257,6 @@ namespace UnityEngine
 			m_u0 = u0;
 			m_u1 = u1;
 		}
-
-		public bool isValid => m_u0 != 0 || m_u1 != 0;
 
 		public static Hash128 Parse(string hashString)
 		{
@@ -277,8 +272,6 @@ namespace UnityEngine
 	{
 		internal byte[] m_bytes;
 		static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
-
-		public bool isStreamedSceneAssetBundle => false;
 
 		internal static AssetBundle FromBytes(byte[] bytes, string name)
 		{
@@ -303,26 +296,6 @@ namespace UnityEngine
 		public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path);
 		public static AssetBundle LoadFromMemory(byte[] binary) => FromBytes(binary, "");
 		public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => FromBytes(binary, "");
-
-		public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-		{
-			var request = new AssetBundleCreateRequest { m_bundle = LoadFromFile(path) };
-			request.Complete();
-			return request;
-		}
-
-		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-		{
-			var request = new AssetBundleCreateRequest { m_bundle = LoadFromMemory(binary) };
-			request.Complete();
-			return request;
-		}
-
-		public static void UnloadAllAssetBundles(bool unloadAllObjects)
-		{
-			foreach (var b in s_loaded.ToArray())
-				b.Unload(unloadAllObjects);
-		}
 
 		internal string[] Lines()
 		{
@@ -362,7 +335,6 @@ namespace UnityEngine
 			return request;
 		}
 
-		public Object[] LoadAllAssets() => new Object[0];
 		public string[] GetAllAssetNames() => new string[0];
 		public string[] GetAllScenePaths() => new string[0];
 
@@ -387,9 +359,6 @@ namespace UnityEngine
 		}
 
 		public string[] GetAllAssetBundles() => (string[])m_bundles.Clone();
-		public string[] GetAllAssetBundlesWithVariant() => new string[0];
-		public string[] GetAllDependencies(string assetBundleName) => new string[0];
-		public string[] GetDirectDependencies(string assetBundleName) => new string[0];
 
 		public Hash128 GetAssetBundleHash(string assetBundleName)
 		{

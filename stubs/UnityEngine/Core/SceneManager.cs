@@ -16,21 +16,7 @@ namespace UnityEngine.SceneManagement
 		internal int m_index;
 
 		public string name => m_name;
-		public int buildIndex => m_index;
 		public bool isLoaded => m_name != null;
-		public string path => m_name == null ? "" : "Assets/Scenes/" + m_name + ".unity";
-		public int rootCount => GetRootGameObjects().Length;
-
-		public bool IsValid() => m_name != null;
-
-		public GameObject[] GetRootGameObjects()
-		{
-			var list = new List<GameObject>();
-			foreach (var go in EngineLoop.s_objects)
-				if (go.m_transform.m_parent == null)
-					list.Add(go);
-			return list.ToArray();
-		}
 
 		public override int GetHashCode() => m_index;
 		public override bool Equals(object other) => other is Scene s && s.m_name == m_name;
@@ -50,9 +36,6 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene> sceneUnloaded;
 		public static event Action<Scene, Scene> activeSceneChanged;
 
-		public static int sceneCount => s_active.isLoaded ? 1 : 0;
-		public static int sceneCountInBuildSettings => s_names.Count;
-
 		internal static void Register(string name, Action build)
 		{
 			if (!s_builders.ContainsKey(name))
@@ -69,10 +52,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static Scene GetActiveScene() => s_active;
-		public static Scene GetSceneAt(int index) => s_active;
-		public static Scene GetSceneByName(string name) => s_active.m_name == name ? s_active : default(Scene);
-		public static Scene GetSceneByBuildIndex(int index) => s_active.m_index == index ? s_active : default(Scene);
-		public static bool SetActiveScene(Scene scene) => scene.isLoaded;
 
 		static bool Lookup(string name, int index, out Scene scene)
 		{
@@ -200,7 +179,6 @@ namespace UnityEngine.SceneManagement
 				if (old.isLoaded)
 					sceneUnloaded?.Invoke(old);
 				s_active = scene;
-				Time.LevelLoaded();
 			}
 			if (!s_initialized)
 				RunInitializers(RuntimeInitializeLoadType.BeforeSceneLoad);

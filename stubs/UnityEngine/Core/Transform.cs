@@ -163,11 +163,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n)
-		{
-			return Find(n);
-		}
-
 		public bool IsChildOf(Transform p)
 		{
 			for (var t = this; t != null; t = t.m_parent)
@@ -182,11 +177,6 @@ namespace UnityEngine
 				c.SetParent(null, true);
 		}
 
-		public int GetSiblingIndex()
-		{
-			return m_parent != null ? m_parent.m_children.IndexOf(this) : Siblings().IndexOf(this);
-		}
-
 		List<Transform> Siblings()
 		{
 			var list = new List<Transform>();
@@ -194,25 +184,6 @@ namespace UnityEngine
 				if (go.m_transform.m_parent == null)
 					list.Add(go.m_transform);
 			return list;
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (m_parent == null)
-				return;
-			var list = m_parent.m_children;
-			list.Remove(this);
-			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
 		}
 
 		public IEnumerator GetEnumerator()
@@ -286,15 +257,6 @@ namespace UnityEngine
 			set => rotation = Quaternion.FromToRotation(Vector3.up, value);
 		}
 
-		public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
-		public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
-
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-		{
-			this.position = position;
-			this.rotation = rotation;
-		}
-
 		// ---- conversions ----
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -338,16 +300,6 @@ namespace UnityEngine
 		public Vector3 InverseTransformDirection(float x, float y, float z)
 		{
 			return InverseTransformDirection(new Vector3(x, y, z));
-		}
-
-		public Vector3 TransformVector(Vector3 v)
-		{
-			return TransformPoint(v) - TransformPoint(Vector3.zero);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 v)
-		{
-			return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
 		}
 
 		// ---- moves ----
@@ -420,13 +372,6 @@ namespace UnityEngine
 				rotation = q * rotation;
 		}
 
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-
 		public void LookAt(Transform target)
 		{
 			if (target != null)
@@ -454,20 +399,5 @@ namespace UnityEngine
 
 	public sealed class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition { get; set; }
-		public Vector2 sizeDelta { get; set; }
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 offsetMin { get; set; }
-		public Vector2 offsetMax { get; set; }
-
-		public Vector3 anchoredPosition3D
-		{
-			get => new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z);
-			set => anchoredPosition = new Vector2(value.x, value.y);
-		}
-
-		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 	}
 }
