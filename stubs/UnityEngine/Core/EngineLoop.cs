@@ -90,6 +90,7 @@ namespace UnityEngine
 			Time.ResetClock();
 			SceneManager.ResetState();
 			PlayerPrefs.ResetCache();
+			Input.Reset();
 		}
 
 		static void RunStarts()

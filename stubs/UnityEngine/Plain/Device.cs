@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll): screen, input, device information, quality settings, gizmos and the immediate GUI.
-// Plain: a fixed 1280x720 screen, nothing pressed or touched, GUI draws nothing.
+// Plain: a fixed 1280x720 screen, the input the host puts on the device (touches, pointer, held keys, axes), GUI draws nothing.
 using System;
 
 namespace UnityEngine
@@ -32,20 +32,44 @@ namespace UnityEngine
         public Vector2 position { get; set; }
     }
 
-    // Nothing is pressed or touched.
+    // The device's input: what the host (or a test) puts on the device stays there until it changes it.
     public static class Input
     {
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
-        public static bool touchSupported { get { return false; } }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        private static Touch[] s_Touches = new Touch[0];
+        private static readonly System.Collections.Generic.HashSet<KeyCode> s_Keys = new System.Collections.Generic.HashSet<KeyCode>();
+        private static readonly System.Collections.Generic.Dictionary<string, float> s_Axes = new System.Collections.Generic.Dictionary<string, float>();
+
+        public static int touchCount { get { return s_Touches.Length; } }
+        public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
+        public static bool touchSupported { get; set; }
+        public static Vector3 mousePosition { get; set; }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetKey(KeyCode key) { return false; }
+        public static Touch GetTouch(int index)
+        {
+            if (index < 0 || index >= s_Touches.Length)
+                throw new ArgumentException("Index out of bounds.");
+            return s_Touches[index];
+        }
+        public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxis(string axisName) { float value; return s_Axes.TryGetValue(axisName, out value) ? value : 0f; }
+
+        // Set by the host: the fingers on the screen, a key held or let go, an axis' value.
+        public static void SetTouches(params Touch[] touches) { s_Touches = (Touch[])touches.Clone(); }
+        public static void SetKey(KeyCode key, bool held) { if (held) s_Keys.Add(key); else s_Keys.Remove(key); }
+        public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
+
+        // Nothing pressed or touched, as a device starts.
+        public static void Reset()
+        {
+            s_Touches = new Touch[0];
+            s_Keys.Clear();
+            s_Axes.Clear();
+            touchSupported = false;
+            mousePosition = Vector3.zero;
+        }
     }
 
     public enum KeyCode
