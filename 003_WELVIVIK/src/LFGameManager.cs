@@ -209,6 +209,7 @@ public class LFGameManager : MonoBehaviour {
         }
 
         sleepModeFlag = false;
+        onDebugAction = DebugAction;
     }
 
     /// <summary>
