@@ -445,7 +445,7 @@ public partial class GameServer
 
 	object Cheat(Request r, string code)
 	{
-		Find(r.Int("user_idx")).Wallet[code] = r.Int("amount");
+		Find(r.Int("user_idx")).Wallet[code] += r.Int("amount");
 		return null;
 	}
 }
