@@ -443,6 +443,25 @@ namespace WELVIVIK.Tests
 			Assert.Equal(24, Directory.GetFiles(folder).Length);
 			Assert.Equal("IDLE", root.animNameLable.text);
 
+			// A drag on the capture area with Control held moves the character along the mouse's main axis (as NGUI
+			// sends the press and drag); the mouse wheel scales it, a step a frame.
+			Vector3 start = root.transform.localPosition;
+			control.SendMessage("OnPress", true);
+			Input.SetKey(KeyCode.LeftControl, true);
+			Input.SetAxis("Mouse X", 0.5f);
+			Input.SetAxis("Mouse Y", 0.1f);
+			control.SendMessage("OnDrag", new Vector2(12f, 2f));
+			control.SendMessage("OnPress", false);
+			Input.SetKey(KeyCode.LeftControl, false);
+			Assert.Equal(start + new Vector3(0.5f, 0f, 0f), root.transform.localPosition);
+			float scale = root.transform.localScale.x;
+			Input.SetAxis("Mouse ScrollWheel", 0.1f);
+			EngineLoop.RunFrame();
+			EngineLoop.RunFrame();
+			Input.SetAxis("Mouse ScrollWheel", 0f);
+			Assert.Equal(scale + 0.2f, root.transform.localScale.x, 4);
+			Console.WriteLine("Capture camera: position " + start + " -> " + root.transform.localPosition + ", scale " + scale + " -> " + root.transform.localScale.x);
+
 			root.OnResetTransform();
 			Assert.Equal(Vector3.one * 2f, root.transform.localScale);
 			EngineLoop.RunFrame();
