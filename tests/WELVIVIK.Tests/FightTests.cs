@@ -23,7 +23,19 @@ namespace WELVIVIK.Tests
 		{
 			TestWorld.NewProcess();
 			TestWorld.Patched();
-			EngineLoop.RegisterResource("AssetBundle/Character/Player_3d", PlayerPrefab<LFPlayer>("Player_3d"));
+			GameObject player = PlayerPrefab<LFPlayer>("Player_3d");
+			// The player's ground marker, with the aim indicator of each charge attack it shows.
+			LFPlayerShadowView shadow = Prefab<LFPlayerShadowView>("Shadow");
+			shadow.transform.SetParent(player.transform, false);
+			shadow.gameObject.SetActive(true);
+			player.GetComponent<LFActor3DView>().shadowView = shadow;
+			foreach (string indicator in new[] { "eft_ari_gi_phantommiss", "eft_ari_lu_chargeray" })
+			{
+				GameObject aim = new GameObject(indicator);
+				Child<Transform>(aim.transform, "Range01");
+				EngineLoop.RegisterResource("ChargeIndicator/" + indicator, aim);
+			}
+			EngineLoop.RegisterResource("AssetBundle/Character/Player_3d", player);
 			EngineLoop.RegisterResource("AssetBundle/Character/Player_AI", PlayerPrefab<LFAIPlayer>("Player_AI"));
 			foreach (string race in new[] { "lu", "gi", "kg", "pl", "pp", "my", "lk" })
 				EngineLoop.RegisterResource("AssetBundle/Character/Pc/" + race + "_train", Model<LFPlayerAnimatorController>(race + "_train"));
@@ -32,8 +44,12 @@ namespace WELVIVIK.Tests
 			foreach (GameObject number in new[] { name.playerDamageObject, name.playerCriDamageObject, name.enemyDamageObject, name.enemyCriDamageObject })
 				number.AddComponent<LFDamageComponent>().damageLabel = number.AddComponent<UILabel>();
 			EngineLoop.RegisterResource("Prefabs/UI/PlayerName", name.gameObject);
+			EngineLoop.RegisterResource("Prefabs/UI/Result/Result_bg_ani", Prefab<LFResultInGameFade>("Result_bg_ani").gameObject);
 			EngineLoop.RegisterResource("Effects/Characters/ITEM/TeamBattleFlag", Effect<LFTeamBattleFlag>("TeamBattleFlag").gameObject);
-			EngineLoop.RegisterResource("Effects/Characters/GUY/eft_character_gi_attack_missile", Effect<LFEffectResourceRoot>("eft_character_gi_attack_missile").gameObject);
+			foreach (string effect in new[] { "GUY/eft_character_gi_attack_missile", "LIU/eft_character_lu_attack_fire", "LIU/eft_character_lu_attack_missile",
+				"LIU/eft_character_lu_chargeray_fire", "LIU/eft_character_lu_chargeray_missile", "LIU/eft_character_lu_chargeray_behit",
+				"LIU/eft_character_lu_active_focus", "LIU/eft_character_lu_active_behit" })
+				EngineLoop.RegisterResource("Effects/Characters/" + effect, Effect<LFEffectResourceRoot>(effect.Substring(4)).gameObject);
 			EngineLoop.RegisterScene(TeamBattleScene, BuildTeamBattleScene);
 		}
 
@@ -51,6 +67,7 @@ namespace WELVIVIK.Tests
 			go.AddComponent<LFActor3DView>();
 			go.AddComponent<NavMeshAgent>();
 			go.AddComponent<BoxCollider>();
+			go.AddComponent<Rigidbody>();
 			go.AddComponent<T>().playerStatusEffectData = new LFPlayerStatusEffectData();
 			new GameObject("Order").transform.SetParent(go.transform, false);
 			return go;
@@ -118,8 +135,9 @@ namespace WELVIVIK.Tests
 			camera.AddComponent<LFCameraFollow2D>();
 			UIRoot ui = new GameObject("UI Root").AddComponent<UIRoot>();
 			Child<UICamera>(ui.transform, "Camera").gameObject.AddComponent<Camera>();
-			new GameObject("GameScene").AddComponent<LFScene>();
-			Child<LFStartCountPanel>(ui.transform, "StartCount");
+			// The game manager comes before the scene's script, as it does from the lobby (opened alone, the scene's name picks the rule).
+			Assert.NotNull(LFGameManager.Instance);
+			GameScene(ui.transform);
 
 			LFMapComponent map = new GameObject("Map").AddComponent<LFMapComponent>();
 			Child<LFMapItemManager>(map.transform, "Items");
@@ -127,6 +145,36 @@ namespace WELVIVIK.Tests
 			for (int slot = 0; slot < 6; slot++)
 				Marker(triggers, MapTriggerType.PLAYERSPAWN, new Vector3(slot % 2 == 0 ? -8 : 8, 0, slot), LFMapTrigger.TEAM.TEAM_NONE, slot.ToString());
 			return triggers;
+		}
+
+		/// <summary>The battle's UI script with what it drives: the input panel (touch pads and skill button), the start dim,
+		/// and the start banner whose countdown starts the game.</summary>
+		static void GameScene(Transform ui)
+		{
+			GameObject go = new GameObject("GameScene");
+			go.SetActive(false);
+			go.transform.SetParent(ui, false);
+			LFGameScene scene = go.AddComponent<LFGameScene>();
+			LFInputPanel input = Child<LFInputPanel>(go.transform, "input");
+			scene.inputPanel = input.gameObject;
+			scene.inputControlPanel = input.gameObject.AddComponent<LFChargeControlPanel>();
+			input.moveController = Child<Transform>(input.transform, "move").gameObject;
+			input.attackController = Child<Transform>(input.transform, "attack").gameObject;
+			LFSkillControllUI skill = Prefab<LFSkillControllUI>("skill");
+			skill.transform.SetParent(input.transform, false);
+			skill.skillBtn.AddComponent<UIButton>();
+			input.skillBtn = skill.skillBtn;
+			skill.gameObject.SetActive(true);
+			scene.startdim = Child<LFGameStartDim>(go.transform, "dim");
+			LFGameStartPanel start = Prefab<LFGameStartPanel>("start_map_name");
+			start.transform.SetParent(go.transform, false);
+			start.effectGo.SetActive(false);
+			start.effectGo.AddComponent<LFStartCountPanel>();
+			scene.startMapNameObj = start.gameObject;
+			scene.teamBattleNotifyPanel = Prefab<LFTeamBattleNotifyPanel>("team_notify");
+			scene.teamBattleNotifyPanel.transform.SetParent(go.transform, false);
+			scene.teamBattleNotifyPanel.gameObject.SetActive(true);
+			go.SetActive(true);
 		}
 
 		static T Child<T>(Transform parent, string name) where T : Component
@@ -211,33 +259,87 @@ namespace WELVIVIK.Tests
 			Assert.True(LFGameManager.Instance.isGameEnd);
 		}
 	
-		[Fact]
-		public void J27_AnAttackFiresBulletsThatHurtTheEnemyTheyHit()
+		/// <summary>A finger on a pad, as NGUI sends it: the touch on the device with its id current, then the press or release.</summary>
+		static void Press(LFInputControlPanel pads, Vector2 at, bool down)
 		{
+			UICamera.currentTouchID = 0;
+			Input.SetTouches(new Touch { fingerId = 0, position = at });
+			pads.SendMessage("OnPress", down);
+			if (!down)
+				Input.SetTouches();
+		}
+
+		/// <summary>What a hit of the attacker's damage times a master data ratio takes off the enemy: less its defense rate,
+		/// a critical hit first raised by the critical damage.</summary>
+		static int Loss(LFPlayer me, LFPlayer enemy, string ratio, bool critical)
+		{
+			LFMasterData data = LFMasterData.Instance;
+			int damage = Mathf.RoundToInt(me.GetDamage() * data.GetConfigDataToFloat(ratio) * 0.01f);
+			if (critical)
+				damage = Mathf.RoundToInt(damage * data.GetCriDamage(enemy.raceData.racecode, enemy.actorCostumeCode, enemy.mGrade, enemy.mCostumeLevel) * 0.001f * 0.01f);
+			return damage - Mathf.RoundToInt(damage * data.GetDefRate(enemy.raceData.racecode, enemy.actorCostumeCode, enemy.mGrade) * 0.001f);
+		}
+
+		[Fact]
+		public void J27_ThePadsMoveAndFireAndAFullChargeAndTheSkillHurtByTheMasterDataRatios()
+		{
+			// The offline test character (the costume a battle opened directly spawns): LIU, whose charge attack is the ray.
+			LFGameManager.testCharName = "lu_train";
 			LFPlayer me = OpenBattle(TeamBattleScene);
 			LFGameManager.Instance.CreateAIPlayer(1);
 			LFPlayer enemy = LFGameManager.Instance.ActorManager.GetPlayerList().Single(p => p.isAI);
 			Assert.Equal(PunTeams.Team.B, enemy.team);
 			WaitForStart();
+			LFInputControlPanel pads = LFGameManager.Instance.uiScene.inputControlPanel;
+			Input.touchSupported = true;
+
+			// The move pad (left half): a finger put down and dragged up the screen walks the player up (+z).
+			Vector3 from = me.transform.position;
+			Press(pads, new Vector2(300, 200), true);
+			Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(300, 320) });
+			pads.SendMessage("OnDrag", new Vector2(0, 120));
+			RunSeconds(() => false, 0.1f, 10);
+			Press(pads, new Vector2(300, 320), false);
+			Assert.True(me.transform.position.z > from.z + 1f);
+			Console.WriteLine("Moved: " + from + " -> " + me.transform.position);
+
+			// A tap on the attack pad (right half): the attack clip's events fire a bullet; the engine reports it touching the enemy.
 			enemy.SetPos(me.transform.position + Vector3.forward * 2f);
 			int hp = enemy.Hp;
-
-			// A tap on the attack pad (LFChargeControlPanel.OnChargeFire), then the attack clip's events.
-			me.OnAttack(0f);
+			Press(pads, new Vector2(900, 360), true);
+			Press(pads, new Vector2(900, 360), false);
 			Assert.True(me.statusEffectManager.IsAttacking());
 			LFPlayerAnimatorController clip = me.GetView<LFActor3DView>().animatorContoller;
 			clip.AttackStart(1);
 			clip.OnFireWeapon(1);
-			// The engine reports each bullet of the pair (0.1 s apart) touching the enemy's hit box.
-			LFBulletGAI first = UnityEngine.Object.FindObjectOfType<LFBulletGAI>();
-			first.SendMessage("OnTriggerEnter", enemy.hitCollider);
-			int afterFirst = enemy.Hp;
-			Assert.True(afterFirst < hp);
-			Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Any(b => b != first), 10));
-			// A hit may be critical (a random draw), so the second hit takes off HP again, not the same amount.
-			UnityEngine.Object.FindObjectsOfType<LFBulletGAI>().Single(b => b != first).SendMessage("OnTriggerEnter", enemy.hitCollider);
-			Assert.True(enemy.Hp < afterFirst);
-			Assert.False(first.gameObject.activeSelf);
+			UnityEngine.Object.FindObjectOfType<LFBulletLIU>().SendMessage("OnTriggerEnter", enemy.hitCollider);
+			Assert.True(enemy.Hp < hp);
+			Console.WriteLine("Tap: enemy HP " + hp + " -> " + enemy.Hp);
+			EnterState(me, "idle");
+
+			// Held past the charge time, the release fires the charge ray; where it ends its blast takes off the ratio's damage.
+			Press(pads, new Vector2(900, 360), true);
+			RunSeconds(() => false, 0.25f, (int)(me.chargeTime / 0.25f) + 2);
+			Press(pads, new Vector2(900, 360), false);
+			Assert.True(me.statusEffectManager.IsChargeAttack());
+			clip.OnFireWeapon(3);
+			hp = enemy.Hp;
+			UnityEngine.Object.FindObjectOfType<LFBulletLIUChargeRay>().SendMessage("OnTriggerEnter", enemy.hitCollider);
+			UnityEngine.Object.FindObjectOfType<LFWideAttackZoneLIUChargeRay>().SendMessage("OnTriggerEnter", enemy.hitCollider);
+			Console.WriteLine("Charge ray: damage " + me.GetDamage() + ", enemy HP " + hp + " -> " + enemy.Hp);
+			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "CHARGE_CHARGERAY_ATKRATIO_DMG", false), Loss(me, enemy, "CHARGE_CHARGERAY_ATKRATIO_DMG", true) });
+			EnterState(me, "idle");
+
+			// The skill button, once the skill has charged: LIU leaps onto the enemy and its landing takes off the skill's ratio.
+			LFSkillControllUI skill = UnityEngine.Object.FindObjectOfType<LFSkillControllUI>();
+			Assert.True(RunSeconds(() => skill.activeBtnSprite.gameObject.activeSelf, 1f, 60));
+			hp = enemy.Hp;
+			skill.skillBtn.GetComponent<UIButton>().OnClick();
+			LFWideAttackZoneLIUSkill landing = null;
+			Assert.True(RunSeconds(() => (landing = UnityEngine.Object.FindObjectOfType<LFWideAttackZoneLIUSkill>()) != null, 0.1f, 30));
+			landing.SendMessage("OnTriggerEnter", enemy.hitCollider);
+			Console.WriteLine("LIU skill: enemy HP " + hp + " -> " + enemy.Hp);
+			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", false), Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", true) });
 		}
 
 		[Fact]
