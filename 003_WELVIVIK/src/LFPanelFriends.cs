@@ -299,9 +299,7 @@ public class LFPanelFriends : LFPanelBase
             return;
         }
 
-        // Only the success callback is passed here. A popup opens only when the response carries a
-        // user.
-        LFUserData.Instance.GetFriendByName(nickName, OnReceiveSearchFriend);
+        LFUserData.Instance.GetFriendByName(nickName, OnReceiveSearchFriend, OnErrorSearchFriend);
     }
 
     public void OnClickBtnRequestFriend(object[] args)
@@ -391,7 +389,7 @@ public class LFPanelFriends : LFPanelBase
         var friend = response.Data.User;
         if (friend != null)
         {
-            var info = LFMasterData.GetString("Friend_Popup_FriendRequest_Text_Descirption");
+            var info = LFMasterData.Format("Friend_Popup_FriendRequest_Text_Descirption", friend.Nickname);
             addFriendPopup.Open();
             // friend.UserIdx becomes args[0] for OnClickBtnRequestFriend when the player confirms.
             addFriendPopup.Set(info, OnClickBtnRequestFriend, null, friend.UserIdx);

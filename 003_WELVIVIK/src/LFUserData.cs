@@ -427,7 +427,8 @@ public class LFUserData : Singleton<LFUserData> {
 		LFGameManager.Instance.StartCoroutine (friendApiV2.GetRecommendFriendsAsync (this.userIdx, onReceive, OnReceiveError));
 	}
 
-	public void GetFriendByName(string nickname, onCompleted<ResUserInfo> onReceive){
+	public void GetFriendByName(string nickname, onCompleted<ResUserInfo> onReceive, OnError onError = null){
+		this.onErrorSearchFriend = onError;
 		LFGameManager.Instance.StartCoroutine (friendApiV2.FindFriendByNameAsync (nickname, onReceive, OnReceiveError));
 	}
 

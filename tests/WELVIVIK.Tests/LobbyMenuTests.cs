@@ -440,8 +440,15 @@ namespace WELVIVIK.Tests
 			search.value = "Carol";
 			search.Submit();
 			Assert.True(Run(() => panel.addFriendPopup.gameObject.activeSelf));
+			Assert.Equal(LFMasterData.Format("Friend_Popup_FriendRequest_Text_Descirption", "Carol"), panel.addFriendPopup.transform.Find("frame/text").GetComponent<UILabel>().text);
 			Yes(panel.addFriendPopup);
 			Assert.True(Run(() => MyFriends()["requested"].Count() == 2, 60));
+
+			// A name nobody has: the not-found popup says so.
+			search.value = "Nobody";
+			search.Submit();
+			string notFound = LFMasterData.Format("Friend_Popup_NotExist_Text_Description", "Nobody");
+			Assert.True(Run(() => TestWorld.Find<LFPopupOK>()?.transform.Find("frame/text").GetComponent<UILabel>().text == notFound));
 
 			// Received: accept Bob, refuse Dave.
 			LFItemUserList[] received = Tab(panel, "frame/tab_detail/tab4_off", "view_request_recieved");
