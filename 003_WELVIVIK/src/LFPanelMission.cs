@@ -169,9 +169,12 @@ public class LFPanelMission : LFPanelBase
         storedMissionIdx = idx;
         isWaitMissionList = true;
         LFPanelBlock.setActive(true);
-        // The error path for this call is not handled here; if OnCompleteReward never runs, the
-        // flag stays set and the block stays up.
-        Singleton<LFUserData>.Instance.GetRewardOfMission(idx, OnCompleteReward);
+        Singleton<LFUserData>.Instance.GetRewardOfMission(idx, OnCompleteReward, OnErrorReward);
+    }
+    protected void OnErrorReward(string code, string message)
+    {
+        isWaitMissionList = false;
+        LFPanelBlock.setActive(false);
     }
     protected void OnCompleteReward( ResMission mission)
     {

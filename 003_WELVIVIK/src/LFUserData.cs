@@ -335,8 +335,9 @@ public class LFUserData : Singleton<LFUserData> {
 	/// Only one pending callback is stored, so a second request started before the first returns
 	/// replaces the first's callback.
 	/// </summary>
-	public void GetRewardOfMission(int missionIdx, onCompleted<ResMission> onReceive) {
+	public void GetRewardOfMission(int missionIdx, onCompleted<ResMission> onReceive, OnError onError = null) {
 		onCompleteMissionReward = onReceive;
+		onErrorMissionReward = onError;
 		LFGameManager.Instance.StartCoroutine (
 			missionApiV2.GetRewardOfMissionAsync (
 				missionIdx, 
@@ -1037,8 +1038,8 @@ public class LFUserData : Singleton<LFUserData> {
 					}
 				}
 				break;
-			// Pending login and registration callbacks are also cleared here. A later unrelated
-			// error would therefore not reach them again.
+			// Pending login, registration and mission reward callbacks are also cleared here. A later
+			// unrelated error would therefore not reach them again.
 			default:
 
 				{
@@ -1047,6 +1048,10 @@ public class LFUserData : Singleton<LFUserData> {
 					string message = LFMasterData.GetString(code);
 
 					LFSimpleToast.Show(message, 0f);
+				}
+				if (this.onErrorMissionReward != null) {
+					this.onErrorMissionReward (apiError.code, apiError.message);
+					this.onErrorMissionReward = null;
 				}
 				if (this.onErrorRegistUser != null) {
 					this.onErrorRegistUser (apiError.code, apiError.message);

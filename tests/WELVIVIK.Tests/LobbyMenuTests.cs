@@ -207,6 +207,9 @@ namespace WELVIVIK.Tests
 			Assert.Equal("100", cards[0].missionReward.rewardCount.text);
 			int materion = LFUserData.Instance.WalletV2.Materion;
 
+			// The battle mission is not finished: the server refuses its reward, and the panel takes claims again.
+			cards[1].btnGetReward.OnClick();
+			Assert.True(Run(() => TestWorld.Find<LFSimpleToast>()?.label.text == LFMasterData.GetString("servererror_90003")));
 			cards[0].btnGetReward.OnClick();
 			Assert.True(Run(() => cards[0].completeDim.activeSelf));
 			Assert.False(cards[0].rewardImage.activeSelf);
