@@ -163,6 +163,7 @@ public class LFMainUIScene : MonoBehaviour
 				popupRankingReward.open(tierInfo, () => { onClick = true; });
 				yield return new WaitUntil(()=>onClick==true);
 			}
+			LFUserData.Instance.tierReward.Clear();
 		}
 
 		startStatus = StartStatus.rankPopupOkay;

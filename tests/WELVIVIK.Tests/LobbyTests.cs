@@ -94,6 +94,11 @@ namespace WELVIVIK.Tests
 			Assert.Equal(LFMasterData.GetString("Ranking_AlertPopup_Title2"), rankingReward.titleText.text);
 			Tap(rankingReward.okayBtn);
 			Assert.False(rankingReward.gameObject.activeSelf);
+
+			// Back home later in the run (as after a battle): the reward was shown once and does not pop up again.
+			SceneManager.LoadScene(Scenes.MainUI);
+			Assert.True(Wait(() => TestWorld.Find<LFTutorialScriptPanel>() != null));
+			Assert.False(rankingReward.gameObject.activeSelf);
 		}
 
 		[Fact]
