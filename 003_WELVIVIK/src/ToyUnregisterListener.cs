@@ -14,6 +14,7 @@ public class ToyUnregisterListener : ToyListenerBase, WELVIVIK.INPListener
             case WELVIVIK.NPRequestTypeTag.NPRequestTypeUnregisterSVC:
                 if (errorCode == 0)
                 {
+				    Singleton<LFUserData>.Instance.Logout(null);
 				    UnityEngine.SceneManagement.SceneManager.LoadScene("StartScene");
 					LFGameManager.Instance.isLogout = true;
                 }
