@@ -15,10 +15,18 @@ namespace WELVIVIK.Host
 			EngineLoop.RegisterScene(Start, BuildStartScene);
 			EngineLoop.RegisterScene(MainUI, BuildMainUIScene);
 			// The assets the road's scripts load: the sound mixer, the input blocker, the toast that refuses a short
-			// nickname, and the dialogue panel of the first tutorial step on the home screen.
+			// nickname, the OK popup that refuses a taken one, and the dialogue panel of the first tutorial step on the
+			// home screen.
 			EngineLoop.RegisterResource("RM_Sound_Mix", AudioMixer.Create("Master", "BGM", "BGM_Music", "SFXMaster"));
 			Prefab<LFPanelBlock>("Prefabs/UI/Popup/panel_block", block => Add<UISprite>(block.transform, "Sprite"));
 			Prefab<LFSimpleToast>("Prefabs/UI/Popup/SimpleToast", toast => toast.label = Add<UILabel>(toast.transform, "label"));
+			Prefab<LFPopupOK>("Prefabs/UI/Popup/popup_ok", ok =>
+			{
+				ok.gameObject.AddComponent<Animator>();
+				Transform frame = Add<Transform>(ok.transform, "frame");
+				Add<UIButton>(frame, "btn_ok");
+				Add<UILabel>(frame, "text");
+			});
 			Prefab<LFTutorialScriptPanel>("Prefabs/UI/Tutorial/TutoriaScriptlPanel", panel =>
 			{
 				panel.skipBtn = Add<UIButton>(panel.transform, "btn_skip");

@@ -107,8 +107,9 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J5_ANewUsersNicknameIsRegisteredAndAnEmptyOneIsRefused()
+		public void J5_ANewUsersNicknameIsRegisteredAndAnEmptyOrTakenOneIsRefused()
 		{
+			server.SeedUser("other-device", "Taken", out _);
 			Assert.True(Program.RunUntil(() => Find<LFNicknamePanel>() != null && Find<LFNicknamePanel>().okBtn.onClick.Count > 0, 900));
 			LFNicknamePanel panel = Find<LFNicknamePanel>();
 
@@ -117,6 +118,15 @@ namespace WELVIVIK.Tests
 			Assert.Equal(LFMasterData.GetString("Alertpopup_makenickname"), Find<LFSimpleToast>().label.text);
 			Assert.True(panel.gameObject.activeSelf);
 			Assert.False(LFUserData.Instance.DidLogin);
+
+			// A taken name: the server refuses it, an OK popup says so, and the panel asks again.
+			Program.TypeNickname(panel, "Taken");
+			UILabel text = null;
+			Assert.True(Program.RunUntil(() => Find<LFPopupOK>() != null && !string.IsNullOrEmpty((text = Find<LFPopupOK>().transform.Find("frame/text").GetComponent<UILabel>()).text), 300));
+			Assert.Equal(LFMasterData.GetString("servererror_11002"), text.text);
+			text.transform.parent.Find("btn_ok").GetComponent<UIButton>().OnClick();
+			Assert.True(panel.gameObject.activeSelf);
+			Assert.Equal("", panel.nicknameInput.value);
 
 			Program.TypeNickname(panel, "Newcomer");
 			Assert.True(Program.Run(null));
