@@ -207,6 +207,9 @@ namespace WELVIVIK.Tests
 			Assert.Equal("100", cards[0].missionReward.rewardCount.text);
 			int materion = LFUserData.Instance.WalletV2.Materion;
 
+			// The battle mission is not finished: the server refuses its reward, and the panel takes claims again.
+			cards[1].btnGetReward.OnClick();
+			Assert.True(Run(() => TestWorld.Find<LFSimpleToast>()?.label.text == LFMasterData.GetString("servererror_90003")));
 			cards[0].btnGetReward.OnClick();
 			Assert.True(Run(() => cards[0].completeDim.activeSelf));
 			Assert.False(cards[0].rewardImage.activeSelf);
@@ -440,8 +443,15 @@ namespace WELVIVIK.Tests
 			search.value = "Carol";
 			search.Submit();
 			Assert.True(Run(() => panel.addFriendPopup.gameObject.activeSelf));
+			Assert.Equal(LFMasterData.Format("Friend_Popup_FriendRequest_Text_Descirption", "Carol"), panel.addFriendPopup.transform.Find("frame/text").GetComponent<UILabel>().text);
 			Yes(panel.addFriendPopup);
 			Assert.True(Run(() => MyFriends()["requested"].Count() == 2, 60));
+
+			// A name nobody has: the not-found popup says so.
+			search.value = "Nobody";
+			search.Submit();
+			string notFound = LFMasterData.Format("Friend_Popup_NotExist_Text_Description", "Nobody");
+			Assert.True(Run(() => TestWorld.Find<LFPopupOK>()?.transform.Find("frame/text").GetComponent<UILabel>().text == notFound));
 
 			// Received: accept Bob, refuse Dave.
 			LFItemUserList[] received = Tab(panel, "frame/tab_detail/tab4_off", "view_request_recieved");
