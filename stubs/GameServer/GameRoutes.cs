@@ -54,7 +54,7 @@ public partial class GameServer
 			User u = Find(r.Int("user_idx"));
 			if (!u.Costumes.Contains(r.Path["code"]))
 				throw new Failure(400, EQUIP_COSTUME_NOT_EQUIPABLE_COSTUME, "costume not owned");
-			u.Equipped = r.Path["code"];
+			u.Equipped[Race(r.Path["code"])] = r.Path["code"];
 			return null;
 		});
 
@@ -294,7 +294,7 @@ public partial class GameServer
 
 	object Costumes(User u)
 	{
-		return u.Costumes.Select(c => new { costume_code = c, equiped = c == u.Equipped });
+		return u.Costumes.Select(c => new { costume_code = c, equiped = u.Equipped[Race(c)] == c });
 	}
 
 	object Friends(User me)
@@ -324,8 +324,7 @@ public partial class GameServer
 		if (p[3] == "COSTUME")
 		{
 			code = MasterValues.GachaCostumes[random.Next(MasterValues.GachaCostumes.Length)];
-			if (!u.Costumes.Contains(code))
-				u.Costumes.Add(code);
+			AddCostume(u, code);
 		}
 		else if (place == "giftbox")
 			AddGift(u, productId, code, amount);

@@ -50,7 +50,7 @@ public partial class GameServer
 		public Dictionary<string, int> Wallet = new Dictionary<string, int>();
 		public Dictionary<string, int> Inventory = new Dictionary<string, int>();
 		public List<string> Costumes = new List<string>();
-		public string Equipped;
+		public Dictionary<string, string> Equipped = new Dictionary<string, string>();	// by race
 		public HashSet<int> Friends = new HashSet<int>();
 		public Dictionary<int, DateTime> Requested = new Dictionary<int, DateTime>();	// sent, by target
 		public List<Mission> Missions = new List<Mission>();
@@ -120,9 +120,8 @@ public partial class GameServer
 		user.Wallet["ticket"] = MasterValues.StartTicket;
 		user.Wallet["key_normal"] = MasterValues.StartKeyNormal;
 		user.Wallet["key_premium"] = MasterValues.StartKeyPremium;
-		user.Costumes.Add(MasterValues.StartCostume);
-		user.Costumes.Add(MasterValues.StartTrainCostume);
-		user.Equipped = MasterValues.StartCostume;
+		AddCostume(user, MasterValues.StartCostume);
+		AddCostume(user, MasterValues.StartTrainCostume);
 		foreach (string code in MasterValues.BuildingCodes)
 			user.Buildings.Add(new Building { Idx = nextIdx++, Code = code, Level = code == MasterValues.BuildingCodes[0] ? 1 : 0 });
 		foreach (string[] m in MasterValues.Missions)
@@ -149,6 +148,22 @@ public partial class GameServer
 			if (m.Count >= m.Goal)
 				m.Status = 2;
 		}
+	}
+
+	/// <summary>The race of a costume: its code's prefix (LFDBcostume.racecode).</summary>
+	static string Race(string costume)
+	{
+		return costume.Split('_')[0];
+	}
+
+	/// <summary>Adds a costume the user does not own yet; a race's first costume is equipped.</summary>
+	void AddCostume(User user, string costume)
+	{
+		if (user.Costumes.Contains(costume))
+			return;
+		user.Costumes.Add(costume);
+		if (!user.Equipped.ContainsKey(Race(costume)))
+			user.Equipped[Race(costume)] = costume;
 	}
 
 	void AddGift(User user, string title, string itemCode, int amount)

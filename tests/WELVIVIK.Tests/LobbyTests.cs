@@ -119,6 +119,43 @@ namespace WELVIVIK.Tests
 			Assert.Equal(LFMasterData.GetString("costume_" + MasterValues.StartTrainCostume + "_nm"), name.text);
 			Assert.Equal(LFMasterData.GetString("Character_Button_Wearing"), equip.text);
 			Assert.False(LFUserData.Instance.GetCostumeInfoByCode(MasterValues.StartCostume).Equiped == true);
+
+			// A drawn costume of another race is worn by that race, and the first race keeps its own.
+			Tap(frame.Find("btn_back").GetComponent<UIButton>());
+			LFPanelShop shop = OpenShop();
+			var (drawn, result) = Draw(shop);
+			Tap(result.btnGoToShop);
+			Tap(shop.btnClose);
+			Tap(mainMenu.btnCharacter);
+			int race = LFMasterData.Instance.raceData.Keys.ToList().IndexOf(LFMasterData.Instance.costumeData[drawn].racecode);
+			Tap(frame.Find("character_select/grid/" + race).GetComponent<UIButton>());
+			Assert.Equal(LFMasterData.GetString("costume_" + drawn + "_nm"), name.text);
+			Assert.Equal(LFMasterData.GetString("Character_Button_Wearing"), equip.text);
+			Assert.True(LFUserData.Instance.GetCostumeInfoByCode(drawn).Equiped == true);
+			Assert.True(LFUserData.Instance.GetCostumeInfoByCode(MasterValues.StartTrainCostume).Equiped == true);
+		}
+
+		private LFPanelShop OpenShop()
+		{
+			Tap(mainMenu.btnShop);
+			return LFMainUIScene.FindOpenPanel<LFPanelShop>();
+		}
+
+		/// <summary>The badge gacha's card, bought with yes; returns the drawn costume once the result shows it and the costumes are fetched again.</summary>
+		private (string costume, LFPanelShopGachaResult result) Draw(LFPanelShop shop)
+		{
+			int owned = LFUserData.Instance.CostumesV2.Count;
+			Tap(Card(shop).btnPurchase);
+			Assert.True(shop.popupPurchase.gameObject.activeSelf);
+			Tap(shop.popupPurchase.transform.Find("frame/btn_yes").GetComponent<UIButton>());
+			LFPanelShopGachaResult result = shop.sceneGacha.transform.Find("gacha_normal").GetComponent<LFAnimTriggerGacha>().gachaResult;
+			Assert.True(Wait(() => result.labelTitle.text != "" && LFUserData.Instance.CostumesV2.Count == owned + 1));
+			return (LFUserData.Instance.CostumesV2.Select(c => c.CostumeCode).Single(c => MasterValues.GachaCostumes.Contains(c)), result);
+		}
+
+		private static LFItemShopGacha Card(LFPanelShop shop)
+		{
+			return shop.viewGacha.grid.GetComponentsInChildren<LFItemShopGacha>().Single(i => i.productId == "badgegacha_01");
 		}
 
 		[Fact]
@@ -338,6 +375,14 @@ namespace WELVIVIK.Tests
 			At<UILabel>(t, "frame/btn_equip/name");
 			At<UIButton>(t, "frame/btn_charselect");
 			At<UIGrid>(t, "frame/character_select/grid");
+			// The race list: an icon a race, in the order of the race table.
+			for (int i = 0; i < LFMasterData.Instance.raceData.Count; i++)
+			{
+				At<UISprite>(t, "frame/character_select/grid/" + i + "/img");
+				At<UILabel>(t, "frame/character_select/grid/" + i + "/number");
+				At<UIButton>(t, "frame/character_select/grid/" + i);
+				At<LFCharacterListItem>(t, "frame/character_select/grid/" + i);
+			}
 			At<Transform>(t, "frame/RenderTextuerRoot");
 			panel.dimSprite = At<UISprite>(t, "dim");
 			panel.patternSprite = At<UISprite>(t, "pattern");
