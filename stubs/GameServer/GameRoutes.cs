@@ -311,7 +311,9 @@ public partial class GameServer
 		string[] p = MasterValues.Products.FirstOrDefault(x => x[0] == productId);
 		if (p == null)
 			throw new Failure(400, PURCHASE_ERROR_ITEM_NOT_EXISTS, "no such product");
-		int price = int.Parse(p[2]), amount = int.Parse(p[5]);
+		string[] key = MasterValues.GachaKeys.FirstOrDefault(k => k[0] == productId && u.Wallet[k[1]] > 0);
+		string spent = key == null ? p[1] : key[1];
+		int price = key == null ? int.Parse(p[2]) : 1, amount = int.Parse(p[5]);
 		if (p[1] == "time")
 		{
 			if (u.NextFreeGacha > Now)
@@ -319,7 +321,7 @@ public partial class GameServer
 			u.NextFreeGacha = Now.Date.AddDays(1);
 		}
 		else
-			Spend(u, p[1], price, PURCHASE_ERROR_DOES_NOT_HAVE_ENOUGH_RUBY);
+			Spend(u, spent, price, PURCHASE_ERROR_DOES_NOT_HAVE_ENOUGH_RUBY);
 		string code = p[4], place = p[6];
 		if (p[3] == "COSTUME")
 		{
@@ -331,7 +333,7 @@ public partial class GameServer
 		else
 			place = Give(u, code, amount);
 		return new { product_id = productId, reward = new[] { new { type = p[3], code, value = amount, location = place } },
-			consume = new[] { new { code = p[1], value = price } } };
+			consume = new[] { new { code = spent, value = price } } };
 	}
 
 	readonly Random random = new Random();

@@ -68,6 +68,8 @@ public static class MasterValues
 		new[] { "badge_p_01", "materion", "100", "badge", "badge", "10", "wallet" },
 		new[] { "badge_p_02", "materion", "500", "badge", "badge", "60", "wallet" },
 	};
+	// The key that pays for a gacha draw instead of its price while the user holds one (LFItemShopGacha shows it then): product id, key.
+	public static readonly string[][] GachaKeys = { new[] { "badgegacha_01", "key_normal" }, new[] { "materiongacha_01", "key_premium" } };
 	// Costumes a gacha draws from (the goods of LFDBfreegacha, LFDBbadgegacha and LFDBmateriongacha).
 	public static readonly string[] GachaCostumes = { "kg_101", "pl_101", "pp_101", "my_101", "gi_101", "lk_101" };
 

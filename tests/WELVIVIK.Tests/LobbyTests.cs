@@ -162,25 +162,29 @@ namespace WELVIVIK.Tests
 		public void J8_ShopGachaPurchaseShowsTheDrawnCostumeAndRefreshesTheWallet()
 		{
 			Home();
-			Tap(mainMenu.btnShop);
-			LFPanelShop shop = LFMainUIScene.FindOpenPanel<LFPanelShop>();
+			LFPanelShop shop = OpenShop();
 			Assert.NotNull(shop);
-			LFItemShopGacha item = shop.viewGacha.grid.GetComponentsInChildren<LFItemShopGacha>().Single(i => i.productId == "badgegacha_01");
-			Tap(item.btnPurchase);
-			Assert.True(shop.popupPurchase.gameObject.activeSelf);
-			Tap(shop.popupPurchase.transform.Find("frame/btn_yes").GetComponent<UIButton>());
-
-			LFPanelShopGachaResult result = shop.sceneGacha.transform.Find("gacha_normal").GetComponent<LFAnimTriggerGacha>().gachaResult;
-			Assert.True(Wait(() => result.labelTitle.text != "" && LFUserData.Instance.CostumesV2.Count == 3));
-			string drawn = LFUserData.Instance.CostumesV2.Select(c => c.CostumeCode).Single(c => MasterValues.GachaCostumes.Contains(c));
+			// Holding a silver key, the badge gacha costs the key; the draw spends it and no badge.
+			Assert.Equal("1", Card(shop).labelPrice.text);
+			Assert.Equal("shop_gacha_silver_key", Card(shop).sprCoin.spriteName);
+			var (drawn, result) = Draw(shop);
 			Assert.Equal(LFMasterData.GetString(LFMasterData.Instance.costumeData[drawn].name), result.labelTitle.text);
 			Assert.False(main.gameObject.activeSelf);
-			Assert.True(Wait(() => main.panelWallet.labelCountBadge.text == (MasterValues.StartBadge - 10).ToString()));
+			Assert.True(Wait(() => LFUserData.Instance.WalletV2.KeyNormal == 0));
+			Assert.Equal(MasterValues.StartBadge.ToString(), main.panelWallet.labelCountBadge.text);
 
 			Tap(result.btnGoToShop);
 			Assert.True(main.gameObject.activeSelf);
 			Assert.False(shop.sceneGacha.gameObject.activeSelf);
 			Assert.True(shop.gameObject.activeSelf);
+
+			// With no key left the card costs badges, and the next draw takes them.
+			Tap(shop.btnClose);
+			OpenShop();
+			Assert.Equal("10", Card(shop).labelPrice.text);
+			Tap(Card(shop).btnPurchase);
+			Tap(shop.popupPurchase.transform.Find("frame/btn_yes").GetComponent<UIButton>());
+			Assert.True(Wait(() => main.panelWallet.labelCountBadge.text == (MasterValues.StartBadge - 10).ToString()));
 		}
 
 		[Fact]
