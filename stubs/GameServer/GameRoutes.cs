@@ -198,7 +198,9 @@ public partial class GameServer
 			return new { id = b.Idx, building_code = b.Code, building_level = b.Level, produced_items = b.Slots.Select(Produced) };
 		});
 		On("PUT", "/building/{idx}/item/{code}/finish", r => {
-			Slot slot = FindSlot(FindBuilding(Me(r), r.Int("idx")), r.Path["code"]);
+			User u = Me(r);
+			Slot slot = FindSlot(FindBuilding(u, r.Int("idx")), r.Path["code"]);
+			Spend(u, "materion", FinishPrice(slot.End), SYSTEM_ERROR_VALIDATOR);
 			slot.End = Now;
 			return Produced(slot);
 		});
@@ -345,11 +347,19 @@ public partial class GameServer
 			throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "not levelling up");
 		if (!now && b.LevelUpEnd.Value > Now)
 			throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "level up not over");
+		if (now)
+			Spend(u, "materion", FinishPrice(b.LevelUpEnd.Value), SYSTEM_ERROR_VALIDATOR);
 		var done = new { item_code = b.LevelCode, status = 1, start_at = Time(b.LevelUpStart), end_at = Time(Now), count = 1, mission_complete = false };
 		b.Level++;
 		b.LevelUpStart = b.LevelUpEnd = null;
 		Progress(u, "build", 1);
 		return done;
+	}
+
+	/// <summary>The materion to finish now what ends at end, as the game prices it (LFMasterData.GetMaterionPriceByTime).</summary>
+	int FinishPrice(DateTime end)
+	{
+		return Math.Max(0, (int)(end - Now).TotalSeconds / MasterValues.TimePerMaterionSeconds);
 	}
 
 	Slot FindSlot(Building b, string code)

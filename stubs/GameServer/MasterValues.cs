@@ -43,6 +43,8 @@ public static class MasterValues
 	// Badges to produce one item at level N (make_cost_count, at [N - 1]), and the time it takes (make_cost_time, read by the game in minutes).
 	public static readonly int[] ProduceBadges = { 10, 20, 30 };
 	public const int ProduceMinutes = 60;
+	// Finishing now costs a materion for each whole timepermaterion_sec (LFDBgamesettdata) left.
+	public const int TimePerMaterionSeconds = 60;
 
 	// Missions by group (attend, battle, build): code (LFDBcbtmission) and the count that completes it; the reward goes to the wallet.
 	public static readonly string[][] Missions = {

@@ -755,6 +755,14 @@ namespace WELVIVIK.Tests
 			Assert.True(Run(() => panel.getItemSlot(0).makingPanel.activeSelf));
 			Assert.Equal(40, (int)Call("GET", "/user/" + MyIdx + "/wallet", MyToken)["badge"]);
 
+			// Finishing it now costs the materion its popup shows for the time left.
+			panel.getItemSlot(0).btn.OnClick();
+			int price = int.Parse(info.makingPrice.text);
+			Assert.True(price > 0);
+			info.makingBtn.OnClick();
+			Assert.True(Run(() => main.panelWallet.labelCountMaterion.text == (MasterValues.StartMaterion - price).ToString()));
+			Assert.Equal(MasterValues.StartMaterion - price, (int)Call("GET", "/user/" + MyIdx + "/wallet", MyToken)["materion"]);
+
 			// Once the server's clock has passed the end, the app starts again: the slot is done, and a tap collects it.
 			server.Offset = TimeSpan.FromHours(2);
 			Home(prefabs: BuildingPrefabs);
