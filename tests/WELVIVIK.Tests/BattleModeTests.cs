@@ -222,8 +222,10 @@ namespace WELVIVIK.Tests
 				status.mHpLabel = Add<UILabel>(status.transform, "label_hp");
 				status.mCamObject = Add<Transform>(status.transform, "cam").gameObject;
 				status.mDead = Add<Transform>(status.transform, "dead").gameObject;
+				status.hitAnimator = Add<Animator>(status.transform, "hit");
 				status.gameObject.SetActive(true);
 				survival.watchPanel = Add<LFSurvivalWatchModePanel>(scene.transform, "watch");
+				Wire(survival.waitingPanel = Inactive<LFIngameWaitingPanel>(scene.transform, "waiting"));
 			}
 			LFSquadGameScene squad = scene as LFSquadGameScene;
 			if (squad != null)
@@ -410,6 +412,28 @@ namespace WELVIVIK.Tests
 			Assert.True(EngineLoop.RunUntil(() => LFMainUIScene.instance != null && LFMainUIScene.instance.panelWallet.labelCountBadge.text != "", 300));
 			Assert.Equal("MainUIScene", SceneManager.GetActiveScene().name);
 			Assert.False(PhotonNetwork.connected);
+		}
+
+		[Fact]
+		public void J28_APlayerKnockedOutByBotsSeesTheirRank()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
+			LFPlayer me = game.ActorManager.GetMyPlayer();
+			List<LFPlayer> bots = game.ActorManager.GetPlayerList().Where(p => p != me).ToList();
+			// One bot takes everyone's lives in turn: a bot is out first, then the player, then the other bots.
+			List<LFPlayer> falling = new List<LFPlayer> { bots[0], me, bots[1], bots[2], bots[3] };
+			for (int life = 0; life < 3; life++)
+			{
+				Assert.True(RunSeconds(() => falling.All(p => !p.statusEffectManager.CurrentDie()), 10));
+				foreach (LFPlayer p in falling)
+					p.ReduceHp(p.Hp, bots[4]);
+			}
+
+			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));
+			LFResultUIScene result = TestWorld.Find<LFResultUIScene>();
+			Assert.Equal(5, LFGameManager.resultData.mMyRank);
+			Assert.True(result.survivalOverAnimator.GetBool("on") && !result.victoryAnimator.GetBool("on"));
+			Assert.Equal("result_trophy_5", result.survivalOverResultPanel.resultRankSprite.spriteName);
 		}
 
 		[Fact]

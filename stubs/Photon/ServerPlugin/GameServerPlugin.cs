@@ -9,7 +9,8 @@ using Newtonsoft.Json.Linq;
 public class GameServerPlugin
 {
 	public const byte ServerResponse = 150;
-	const int ItemSlots = 8, ItemRespawnSeconds = 10, WinPoint = 20, LosePoint = -10;
+	// A survival player is out at the third death (LFSurvivalPlayerData.Die).
+	const int ItemSlots = 8, ItemRespawnSeconds = 10, WinPoint = 20, LosePoint = -10, Lives = 3;
 
 	class PlayerState
 	{
@@ -193,7 +194,9 @@ public class GameServerPlugin
 		string killer = (string)data["killer"], dead = (string)data["dead"], killerTeam = (string)data["killerteam"];
 		if (killerTeam == "A") killsA++;
 		if (killerTeam == "B") killsB++;
-		State(killer).killCount++;
+		// A killer is a player (an actor or a bot) unless the game names a boss, the wall or a bomb.
+		if (!new[] { "boss", "wall", "bomb" }.Contains(killer.Split(';')[0]))
+			State(killer).killCount++;
 		State(dead).deadCount++;
 		deathOrder.Remove(dead);
 		deathOrder.Add(dead);
@@ -245,14 +248,15 @@ public class GameServerPlugin
 		Broadcast("end", new JObject { ["endType"] = (int?)data["endType"] ?? 0, ["winner"] = data["winner"], ["EpisodeCode"] = data["EpisodeCode"], ["Difficulty"] = data["Difficulty"] });
 		string winner = (string)data["winner"];
 		List<PhotonPlayer> players = Players.ToList();
-		// Players never killed rank first, then the later a player last died the higher it ranks.
-		List<PhotonPlayer> ranked = players.OrderBy(p => deathOrder.Contains(Uuid(p)) ? 1 : 0).ThenByDescending(p => deathOrder.IndexOf(Uuid(p)))
-			.ThenBy(p => State(Uuid(p)).deadCount).ThenByDescending(p => State(Uuid(p)).killCount).ToList();
+		// Every player seen, actors and bots: those still in first (fewer deaths, then more kills), then the later a player was out the higher.
+		List<string> ranked = states.Keys.OrderBy(u => Out(u) ? 1 : 0).ThenByDescending(u => Out(u) ? deathOrder.IndexOf(u) : 0)
+			.ThenBy(u => State(u).deadCount).ThenByDescending(u => State(u).killCount).ToList();
+		foreach (string uuid in ranked)
+			State(uuid).rank = ranked.IndexOf(uuid) + 1;
 		var results = new Dictionary<int, JObject>();
 		foreach (PhotonPlayer p in players)
 		{
-			int rank = ranked.IndexOf(p) + 1;
-			State(Uuid(p)).rank = rank;
+			int rank = State(Uuid(p)).rank;
 			string outcome;
 			if (Mode == "SurvivalRulePlugin")
 				outcome = rank == 1 ? "win" : "lose";
@@ -278,6 +282,11 @@ public class GameServerPlugin
 					list.Add(results[other.ID]);
 			Send("gameover", new JObject { ["resResultOfGame"] = list }, new[] { p.ID });
 		}
+	}
+
+	bool Out(string uuid)
+	{
+		return State(uuid).deadCount >= Lives;
 	}
 
 	static JObject Reward(string type, int rank)
