@@ -20,6 +20,7 @@ namespace WELVIVIK.Host
 			string scene = args.Length > 0 ? args[0] : Scenes.Logo;
 			string nickname = args.Length > 1 ? args[1] : DefaultNickname;
 			GameServer server = new GameServer(ApiPort()).Start();
+			Environment.SetEnvironmentVariable(GameServerPlugin.ApiVariable, server.BaseUrl);
 			try
 			{
 				Scenes.Register();

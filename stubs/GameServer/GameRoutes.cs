@@ -395,10 +395,12 @@ public partial class GameServer
 			}).ToList() }).ToList();
 	}
 
-	/// <summary>Adds a game's points and badge to the user, and a tier reward when the tier changes; returns the user's GameResult.</summary>
+	/// <summary>Adds a game's points and badge to the user, and a tier reward when the tier changes; returns the user's GameResult, with what
+	/// the battle server hands on to the game: the points won or lost, the tier, whether a mission got done.</summary>
 	object Score(User u, string result, int rank, bool occupy = false)
 	{
 		string tierBefore = u.Tier;
+		int pointBefore = u.Point;
 		int point = result == "Win" ? MasterValues.WinPoint : result == "Lose" ? MasterValues.LosePoint : 0;
 		int badge = result == "Win" ? MasterValues.WinBadge : 0;
 		u.Point = Math.Max(0, u.Point + point);
@@ -410,8 +412,13 @@ public partial class GameServer
 			u.SurvivalWins++;
 		if (u.Tier != tierBefore)
 			u.TierRewards.Add(new { type = "first_reward", user_tier = u.Tier });
-		Progress(u, "battle", 1);
-		return new { user_idx = u.Idx, rewards = new[] { new { type = "rank", card = (string)null, rank, badge } } };
+		bool missionDone = Progress(u, "battle", 1);
+		var rewards = new List<object>();
+		if (result != "Draw")
+			rewards.Add(new { type = result.ToLower(), card = (string)null, rank, badge });
+		if (rank > 0)
+			rewards.Add(new { type = "rank", card = (string)null, rank, badge = 0 });
+		return new { user_idx = u.Idx, updown = u.Point - pointBefore, tier = u.Tier, mission_complete = missionDone, rewards };
 	}
 
 	Season FindSeason(int idx)

@@ -140,14 +140,20 @@ public partial class GameServer
 		Progress(user, "attend", 1);
 	}
 
-	void Progress(User user, string group, int count)
+	/// <summary>Counts towards the group's missions; returns whether one of them is done by it.</summary>
+	bool Progress(User user, string group, int count)
 	{
+		bool done = false;
 		foreach (Mission m in user.Missions.Where(m => m.Group == group && m.Status == 1))
 		{
 			m.Count = Math.Min(m.Goal, m.Count + count);
 			if (m.Count >= m.Goal)
+			{
 				m.Status = 2;
+				done = true;
+			}
 		}
+		return done;
 	}
 
 	/// <summary>The race of a costume: its code's prefix (LFDBcostume.racecode).</summary>

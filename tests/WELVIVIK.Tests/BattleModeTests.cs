@@ -291,9 +291,9 @@ namespace WELVIVIK.Tests
 			data.players.Add(me);
 			data.matching.A.Add(me);
 			matching.curMatchingInfo = new LFMatchMakingResponse { data = data };
-			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, and its side
-			// from the matching (A in a team mode).
-			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName } });
+			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, its REST token,
+			// and its side from the matching (A in a team mode).
+			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName }, { "token", Singleton<LFUserData>.Instance.Token } });
 			PhotonNetwork.player.SetTeam(mode == LFGameManager.GameMode.Survival ? PunTeams.Team.none : PunTeams.Team.A);
 			matching.GetCallBack<LFLobbyRoomCallBack>().ActiveCallback();
 			PhotonNetwork.ConnectToMaster(LFGameManager.ServerManager.PhotonServerAddress, LFGameManager.ServerManager.PhotonPort,
@@ -412,6 +412,12 @@ namespace WELVIVIK.Tests
 			Assert.True(EngineLoop.RunUntil(() => LFMainUIScene.instance != null && LFMainUIScene.instance.panelWallet.labelCountBadge.text != "", 300));
 			Assert.Equal("MainUIScene", SceneManager.GetActiveScene().name);
 			Assert.False(PhotonNetwork.connected);
+
+			// The server recorded the game: the home screen shows the points, the tier and the badges won.
+			LFMainUIScene home = LFMainUIScene.instance;
+			Assert.Equal(MasterValues.WinPoint.ToString(), home.userProfile.labelPoint.text);
+			Assert.Equal(LFMasterData.Instance.playerTierData["ptier_01"].img_sprite, home.userProfile.sprTier.spriteName);
+			Assert.Equal((MasterValues.StartBadge + MasterValues.WinBadge).ToString(), home.panelWallet.labelCountBadge.text);
 		}
 
 		[Fact]

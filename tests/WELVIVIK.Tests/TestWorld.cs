@@ -52,10 +52,13 @@ namespace WELVIVIK.Tests
 			((Action)call.CreateDelegate(typeof(Action)))();
 		}
 
-		/// <summary>The stand-in game server where the shipped server.json points; Stop it when done.</summary>
+		/// <summary>The stand-in game server where the shipped server.json points, its address handed to the battle server
+		/// plugin as the host does; Stop it when done.</summary>
 		public static GameServer StartServer()
 		{
-			return new GameServer(Program.ApiPort()).Start();
+			GameServer server = new GameServer(Program.ApiPort()).Start();
+			Environment.SetEnvironmentVariable(GameServerPlugin.ApiVariable, server.BaseUrl);
+			return server;
 		}
 
 		/// <summary>A device that never ran the app: its data folder is emptied.</summary>

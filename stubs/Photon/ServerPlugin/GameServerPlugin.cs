@@ -1,16 +1,21 @@
 // Stand-in for the game's Photon server plugins (a game server, not rebuilt): one plain plugin per room that reads the requests the client
 // raises (codes 151-180, JSON under "data") and answers with event 150, {"command": ..., "data": ...}, from the room's own state.
+// At the game's end it records each player's result on the REST game server, whose address the setting WELVIVIK_API holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 public class GameServerPlugin
 {
 	public const byte ServerResponse = 150;
+	public const string ApiVariable = "WELVIVIK_API";
 	// A survival player is out at the third death (LFSurvivalPlayerData.Die).
-	const int ItemSlots = 8, ItemRespawnSeconds = 10, WinPoint = 20, LosePoint = -10, Lives = 3;
+	const int ItemSlots = 8, ItemRespawnSeconds = 10, Lives = 3;
+	static readonly HttpClient http = new HttpClient();
 
 	class PlayerState
 	{
@@ -239,7 +244,7 @@ public class GameServerPlugin
 
 	// ---- the end ----
 
-	// The first end request ends the game: "end" to all, then each actor's results with its own first.
+	// The first end request ends the game: "end" to all, then each actor's results with its own first, as the REST server recorded them.
 	void GameEnd(JObject data)
 	{
 		if (ended)
@@ -255,25 +260,7 @@ public class GameServerPlugin
 			State(uuid).rank = ranked.IndexOf(uuid) + 1;
 		var results = new Dictionary<int, JObject>();
 		foreach (PhotonPlayer p in players)
-		{
-			int rank = State(Uuid(p)).rank;
-			string outcome;
-			if (Mode == "SurvivalRulePlugin")
-				outcome = rank == 1 ? "win" : "lose";
-			else if (Mode == "StoryRulePlugin")
-				outcome = winner == "U" ? "win" : "lose";
-			else
-				outcome = winner == "D" || winner == null ? "draw" : p.GetTeam().ToString() == winner ? "win" : "lose";
-			var rewards = new JArray();
-			if (outcome != "draw")
-				rewards.Add(Reward(outcome, rank));
-			if (Mode == "SurvivalRulePlugin")
-				rewards.Add(Reward("rank", rank));
-			int userIdx;
-			int.TryParse(Uuid(p), out userIdx);
-			results[p.ID] = new JObject { ["user_idx"] = userIdx, ["tier"] = string.Empty, ["updown"] = outcome == "win" ? WinPoint : outcome == "lose" ? LosePoint : 0,
-				["mission_complete"] = false, ["rewards"] = rewards };
-		}
+			results[p.ID] = Record(p, State(Uuid(p)).rank, winner);
 		foreach (PhotonPlayer p in players)
 		{
 			var list = new JArray(results[p.ID]);
@@ -289,9 +276,31 @@ public class GameServerPlugin
 		return State(uuid).deadCount >= Lives;
 	}
 
-	static JObject Reward(string type, int rank)
+	// Posts a player's game to the REST server's game-over call of the mode, with the player's token; the answer is the player's result
+	// (points won or lost, tier, mission state, rewards). Survival answers it in "data", story and team battle under the player's "rewards".
+	JObject Record(PhotonPlayer p, int rank, string winner)
 	{
-		return new JObject { ["type"] = type, ["card"] = string.Empty, ["rank"] = rank, ["badge"] = 0, ["card_value"] = 0 };
+		int userIdx;
+		int.TryParse(Uuid(p), out userIdx);
+		string path = "/game/teambattle/over";
+		var result = new JObject { ["winner"] = winner ?? "D", ["players"] = new JArray(new JObject { ["user_idx"] = userIdx, ["group"] = p.GetTeam().ToString() }) };
+		if (Mode == "SurvivalRulePlugin")
+		{
+			path = "/game/survival/over";
+			result = new JObject { ["user_idx"] = userIdx, ["rank"] = rank };
+		}
+		else if (Mode == "StoryRulePlugin")
+		{
+			path = "/game/story/over";
+			result = new JObject { ["winner"] = winner == "U" ? "U" : "B", ["players"] = new JArray(new JObject { ["user_idx"] = userIdx }) };
+		}
+		var body = new JObject { ["room_id"] = room.Name, ["game_result"] = result };
+		var request = new HttpRequestMessage(HttpMethod.Post, Environment.GetEnvironmentVariable(ApiVariable) + path);
+		request.Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+		request.Headers.TryAddWithoutValidation("Authorization", p.CustomProperties["token"] as string);
+		JToken data = JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result)["data"];
+		JToken scored = data == null ? null : Mode == "SurvivalRulePlugin" ? data[0] : data[0]["rewards"];
+		return scored as JObject ?? new JObject { ["user_idx"] = userIdx, ["rewards"] = new JArray() };
 	}
 
 	JObject PlayersTable()
