@@ -54,7 +54,7 @@ public partial class GameServer
 			User u = Find(r.Int("user_idx"));
 			if (!u.Costumes.Contains(r.Path["code"]))
 				throw new Failure(400, EQUIP_COSTUME_NOT_EQUIPABLE_COSTUME, "costume not owned");
-			u.Equipped = r.Path["code"];
+			u.Equipped[Race(r.Path["code"])] = r.Path["code"];
 			return null;
 		});
 
@@ -198,7 +198,9 @@ public partial class GameServer
 			return new { id = b.Idx, building_code = b.Code, building_level = b.Level, produced_items = b.Slots.Select(Produced) };
 		});
 		On("PUT", "/building/{idx}/item/{code}/finish", r => {
-			Slot slot = FindSlot(FindBuilding(Me(r), r.Int("idx")), r.Path["code"]);
+			User u = Me(r);
+			Slot slot = FindSlot(FindBuilding(u, r.Int("idx")), r.Path["code"]);
+			Spend(u, "materion", FinishPrice(slot.End), SYSTEM_ERROR_VALIDATOR);
 			slot.End = Now;
 			return Produced(slot);
 		});
@@ -294,7 +296,7 @@ public partial class GameServer
 
 	object Costumes(User u)
 	{
-		return u.Costumes.Select(c => new { costume_code = c, equiped = c == u.Equipped });
+		return u.Costumes.Select(c => new { costume_code = c, equiped = u.Equipped[Race(c)] == c });
 	}
 
 	object Friends(User me)
@@ -311,7 +313,9 @@ public partial class GameServer
 		string[] p = MasterValues.Products.FirstOrDefault(x => x[0] == productId);
 		if (p == null)
 			throw new Failure(400, PURCHASE_ERROR_ITEM_NOT_EXISTS, "no such product");
-		int price = int.Parse(p[2]), amount = int.Parse(p[5]);
+		string[] key = MasterValues.GachaKeys.FirstOrDefault(k => k[0] == productId && u.Wallet[k[1]] > 0);
+		string spent = key == null ? p[1] : key[1];
+		int price = key == null ? int.Parse(p[2]) : 1, amount = int.Parse(p[5]);
 		if (p[1] == "time")
 		{
 			if (u.NextFreeGacha > Now)
@@ -319,20 +323,19 @@ public partial class GameServer
 			u.NextFreeGacha = Now.Date.AddDays(1);
 		}
 		else
-			Spend(u, p[1], price, PURCHASE_ERROR_DOES_NOT_HAVE_ENOUGH_RUBY);
+			Spend(u, spent, price, PURCHASE_ERROR_DOES_NOT_HAVE_ENOUGH_RUBY);
 		string code = p[4], place = p[6];
 		if (p[3] == "COSTUME")
 		{
 			code = MasterValues.GachaCostumes[random.Next(MasterValues.GachaCostumes.Length)];
-			if (!u.Costumes.Contains(code))
-				u.Costumes.Add(code);
+			AddCostume(u, code);
 		}
 		else if (place == "giftbox")
 			AddGift(u, productId, code, amount);
 		else
 			place = Give(u, code, amount);
 		return new { product_id = productId, reward = new[] { new { type = p[3], code, value = amount, location = place } },
-			consume = new[] { new { code = p[1], value = price } } };
+			consume = new[] { new { code = spent, value = price } } };
 	}
 
 	readonly Random random = new Random();
@@ -344,11 +347,19 @@ public partial class GameServer
 			throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "not levelling up");
 		if (!now && b.LevelUpEnd.Value > Now)
 			throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "level up not over");
+		if (now)
+			Spend(u, "materion", FinishPrice(b.LevelUpEnd.Value), SYSTEM_ERROR_VALIDATOR);
 		var done = new { item_code = b.LevelCode, status = 1, start_at = Time(b.LevelUpStart), end_at = Time(Now), count = 1, mission_complete = false };
 		b.Level++;
 		b.LevelUpStart = b.LevelUpEnd = null;
 		Progress(u, "build", 1);
 		return done;
+	}
+
+	/// <summary>The materion to finish now what ends at end, as the game prices it (LFMasterData.GetMaterionPriceByTime).</summary>
+	int FinishPrice(DateTime end)
+	{
+		return Math.Max(0, (int)(end - Now).TotalSeconds / MasterValues.TimePerMaterionSeconds);
 	}
 
 	Slot FindSlot(Building b, string code)
@@ -384,10 +395,12 @@ public partial class GameServer
 			}).ToList() }).ToList();
 	}
 
-	/// <summary>Adds a game's points and badge to the user, and a tier reward when the tier changes; returns the user's GameResult.</summary>
+	/// <summary>Adds a game's points and badge to the user, and a tier reward when the tier changes; returns the user's GameResult, with what
+	/// the battle server hands on to the game: the points won or lost, the tier, whether a mission got done.</summary>
 	object Score(User u, string result, int rank, bool occupy = false)
 	{
 		string tierBefore = u.Tier;
+		int pointBefore = u.Point;
 		int point = result == "Win" ? MasterValues.WinPoint : result == "Lose" ? MasterValues.LosePoint : 0;
 		int badge = result == "Win" ? MasterValues.WinBadge : 0;
 		u.Point = Math.Max(0, u.Point + point);
@@ -399,8 +412,13 @@ public partial class GameServer
 			u.SurvivalWins++;
 		if (u.Tier != tierBefore)
 			u.TierRewards.Add(new { type = "first_reward", user_tier = u.Tier });
-		Progress(u, "battle", 1);
-		return new { user_idx = u.Idx, rewards = new[] { new { type = "rank", card = (string)null, rank, badge } } };
+		bool missionDone = Progress(u, "battle", 1);
+		var rewards = new List<object>();
+		if (result != "Draw")
+			rewards.Add(new { type = result.ToLower(), card = (string)null, rank, badge });
+		if (rank > 0)
+			rewards.Add(new { type = "rank", card = (string)null, rank, badge = 0 });
+		return new { user_idx = u.Idx, updown = u.Point - pointBefore, tier = u.Tier, mission_complete = missionDone, rewards };
 	}
 
 	Season FindSeason(int idx)

@@ -50,7 +50,7 @@ public partial class GameServer
 		public Dictionary<string, int> Wallet = new Dictionary<string, int>();
 		public Dictionary<string, int> Inventory = new Dictionary<string, int>();
 		public List<string> Costumes = new List<string>();
-		public string Equipped;
+		public Dictionary<string, string> Equipped = new Dictionary<string, string>();	// by race
 		public HashSet<int> Friends = new HashSet<int>();
 		public Dictionary<int, DateTime> Requested = new Dictionary<int, DateTime>();	// sent, by target
 		public List<Mission> Missions = new List<Mission>();
@@ -120,9 +120,8 @@ public partial class GameServer
 		user.Wallet["ticket"] = MasterValues.StartTicket;
 		user.Wallet["key_normal"] = MasterValues.StartKeyNormal;
 		user.Wallet["key_premium"] = MasterValues.StartKeyPremium;
-		user.Costumes.Add(MasterValues.StartCostume);
-		user.Costumes.Add(MasterValues.StartTrainCostume);
-		user.Equipped = MasterValues.StartCostume;
+		AddCostume(user, MasterValues.StartCostume);
+		AddCostume(user, MasterValues.StartTrainCostume);
 		foreach (string code in MasterValues.BuildingCodes)
 			user.Buildings.Add(new Building { Idx = nextIdx++, Code = code, Level = code == MasterValues.BuildingCodes[0] ? 1 : 0 });
 		foreach (string[] m in MasterValues.Missions)
@@ -141,14 +140,36 @@ public partial class GameServer
 		Progress(user, "attend", 1);
 	}
 
-	void Progress(User user, string group, int count)
+	/// <summary>Counts towards the group's missions; returns whether one of them is done by it.</summary>
+	bool Progress(User user, string group, int count)
 	{
+		bool done = false;
 		foreach (Mission m in user.Missions.Where(m => m.Group == group && m.Status == 1))
 		{
 			m.Count = Math.Min(m.Goal, m.Count + count);
 			if (m.Count >= m.Goal)
+			{
 				m.Status = 2;
+				done = true;
+			}
 		}
+		return done;
+	}
+
+	/// <summary>The race of a costume: its code's prefix (LFDBcostume.racecode).</summary>
+	static string Race(string costume)
+	{
+		return costume.Split('_')[0];
+	}
+
+	/// <summary>Adds a costume the user does not own yet; a race's first costume is equipped.</summary>
+	void AddCostume(User user, string costume)
+	{
+		if (user.Costumes.Contains(costume))
+			return;
+		user.Costumes.Add(costume);
+		if (!user.Equipped.ContainsKey(Race(costume)))
+			user.Equipped[Race(costume)] = costume;
 	}
 
 	void AddGift(User user, string title, string itemCode, int amount)

@@ -222,8 +222,10 @@ namespace WELVIVIK.Tests
 				status.mHpLabel = Add<UILabel>(status.transform, "label_hp");
 				status.mCamObject = Add<Transform>(status.transform, "cam").gameObject;
 				status.mDead = Add<Transform>(status.transform, "dead").gameObject;
+				status.hitAnimator = Add<Animator>(status.transform, "hit");
 				status.gameObject.SetActive(true);
 				survival.watchPanel = Add<LFSurvivalWatchModePanel>(scene.transform, "watch");
+				Wire(survival.waitingPanel = Inactive<LFIngameWaitingPanel>(scene.transform, "waiting"));
 			}
 			LFSquadGameScene squad = scene as LFSquadGameScene;
 			if (squad != null)
@@ -289,9 +291,9 @@ namespace WELVIVIK.Tests
 			data.players.Add(me);
 			data.matching.A.Add(me);
 			matching.curMatchingInfo = new LFMatchMakingResponse { data = data };
-			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, and its side
-			// from the matching (A in a team mode).
-			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName } });
+			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, its REST token,
+			// and its side from the matching (A in a team mode).
+			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName }, { "token", Singleton<LFUserData>.Instance.Token } });
 			PhotonNetwork.player.SetTeam(mode == LFGameManager.GameMode.Survival ? PunTeams.Team.none : PunTeams.Team.A);
 			matching.GetCallBack<LFLobbyRoomCallBack>().ActiveCallback();
 			PhotonNetwork.ConnectToMaster(LFGameManager.ServerManager.PhotonServerAddress, LFGameManager.ServerManager.PhotonPort,
@@ -410,6 +412,34 @@ namespace WELVIVIK.Tests
 			Assert.True(EngineLoop.RunUntil(() => LFMainUIScene.instance != null && LFMainUIScene.instance.panelWallet.labelCountBadge.text != "", 300));
 			Assert.Equal("MainUIScene", SceneManager.GetActiveScene().name);
 			Assert.False(PhotonNetwork.connected);
+
+			// The server recorded the game: the home screen shows the points, the tier and the badges won.
+			LFMainUIScene home = LFMainUIScene.instance;
+			Assert.Equal(MasterValues.WinPoint.ToString(), home.userProfile.labelPoint.text);
+			Assert.Equal(LFMasterData.Instance.playerTierData["ptier_01"].img_sprite, home.userProfile.sprTier.spriteName);
+			Assert.Equal((MasterValues.StartBadge + MasterValues.WinBadge).ToString(), home.panelWallet.labelCountBadge.text);
+		}
+
+		[Fact]
+		public void J28_APlayerKnockedOutByBotsSeesTheirRank()
+		{
+			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
+			LFPlayer me = game.ActorManager.GetMyPlayer();
+			List<LFPlayer> bots = game.ActorManager.GetPlayerList().Where(p => p != me).ToList();
+			// One bot takes everyone's lives in turn: a bot is out first, then the player, then the other bots.
+			List<LFPlayer> falling = new List<LFPlayer> { bots[0], me, bots[1], bots[2], bots[3] };
+			for (int life = 0; life < 3; life++)
+			{
+				Assert.True(RunSeconds(() => falling.All(p => !p.statusEffectManager.CurrentDie()), 10));
+				foreach (LFPlayer p in falling)
+					p.ReduceHp(p.Hp, bots[4]);
+			}
+
+			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));
+			LFResultUIScene result = TestWorld.Find<LFResultUIScene>();
+			Assert.Equal(5, LFGameManager.resultData.mMyRank);
+			Assert.True(result.survivalOverAnimator.GetBool("on") && !result.victoryAnimator.GetBool("on"));
+			Assert.Equal("result_trophy_5", result.survivalOverResultPanel.resultRankSprite.spriteName);
 		}
 
 		[Fact]
