@@ -538,7 +538,10 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendPlayerPush(int      playerViewId,     int targetViewId, float angle) {
-		
+		RaiseEventOptions a = new RaiseEventOptions();
+		a.Receivers = ReceiverGroup.All;
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_PUSH, LFGame_PlayerPush.Create(playerViewId, targetViewId, angle).SerializeToStr(),
+		               true, a);
 	}
 
 	public void SendPlayerforceIdle(int playerViewId) {
