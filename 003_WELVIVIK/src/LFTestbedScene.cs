@@ -312,9 +312,7 @@ public class LFTestbedScene : LFGameScene
             case "attack":
                 float targetAngle = Util.GetDegreeFromVectors(this.bossPlayer.transform.position, this.player.transform.position);                
                 this.bossPlayer.OnAttackByAngle(attackNumber, targetAngle);
-                // Passes selectCharacter, which is a player character prefix, as the boss code;
-                // the description only fills for the "BOSS_DV2" or "BOSS_BlackHand" codes.
-                SetBossDescription(selectCharacter, key + attackNumber);
+                SetBossDescription(this.bossPlayer.bossData.Bosscode, key + attackNumber);
                 break;
             case "end":
                 // Removed from the actor manager before being destroyed so Update does not pick up
