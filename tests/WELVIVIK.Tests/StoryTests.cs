@@ -173,11 +173,26 @@ namespace WELVIVIK.Tests
 			return trigger;
 		}
 
+		/// <summary>A tap on a button of the scene file: its onClick calls the scene's handler with the argument set there.</summary>
+		static void Tap(MonoBehaviour target, string method, object arg)
+		{
+			UIButton button = Add<UIButton>(target.transform, "btn_" + method);
+			EventDelegate call = new EventDelegate(target, method);
+			call.parameters[0].value = arg;
+			button.onClick.Add(call);
+			button.OnClick();
+		}
+
 		[Fact]
 		public void J30_TestbedSpawnsTheBossAndAnNpcOffline()
 		{
 			PatchedData();
 			BattlePrefabs();
+			GameObject kuga = new GameObject("kg_origin");
+			kuga.SetActive(false);
+			kuga.AddComponent<Animator>();
+			kuga.AddComponent<LFPlayerAnimatorController>();
+			EngineLoop.RegisterResource("AssetBundle/Character/Pc/kg_origin", kuga);
 			LFTestbedScene testbed = null;
 			EngineLoop.RegisterScene("Testbed", () =>
 			{
@@ -193,12 +208,18 @@ namespace WELVIVIK.Tests
 			EngineLoop.RunFrame();
 			Assert.Contains("GUY/eft_character_gi_attack_missile", testbed.descriptionLabel.text);
 
-			testbed.OnClickNpc("pu_soccer_gunner");
+			// Another race: its origin costume (the costume buttons' default).
+			Tap(testbed, "OnClickCharacter", "kg");
+			Assert.Equal("kg_origin", player.actorCostumeCode);
+			Assert.Equal("kg", player.raceData.racecode);
+			Assert.Contains("KUGA/eft_character_kg_attack_fire", testbed.descriptionLabel.text);
+
+			Tap(testbed, "OnClickNpc", "pu_soccer_gunner");
 			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.ActorManager.GetNpcList().Count == 1, 30));
 			Assert.True(testbed.npcSet.activeSelf);
 			Assert.False(testbed.costumeSet.activeSelf);
 
-			testbed.OnClickBoss("BOSS_DV2");
+			Tap(testbed, "OnClickBoss", "BOSS_DV2");
 			Assert.True(EngineLoop.RunUntil(() => LFGameManager.Instance.ActorManager.BossPlayer != null, 30));
 			Assert.True(testbed.bossPatternSet.activeSelf);
 			LFBossPlayer boss = LFGameManager.Instance.ActorManager.BossPlayer;
@@ -206,9 +227,17 @@ namespace WELVIVIK.Tests
 			EngineLoop.RunFrame();
 			Assert.Same(player, boss.currentFireTarget);
 
+			// The first attack button: the boss punches and the panel lists the attack's effects.
+			LFUIData attack = Add<LFUIData>(testbed.transform, "btn_attack1");
+			attack.strkey = "attack";
+			attack.value = 1;
+			Tap(testbed, "OnClickBossPattern", attack);
+			Assert.True(boss.statusEffectManager.IsAttacking());
+			Assert.Contains("attack1 start : BOSS/DV2/eft_boss_kg_punch", testbed.descriptionLabel.text);
+
 			LFUIData end = Add<LFUIData>(testbed.transform, "btn_end");
 			end.strkey = "end";
-			testbed.OnClickBossPattern(end);
+			Tap(testbed, "OnClickBossPattern", end);
 			EngineLoop.RunFrame();
 			Assert.Null(LFGameManager.Instance.ActorManager.BossPlayer);
 			Assert.True(testbed.costumeSet.activeSelf);
