@@ -95,6 +95,7 @@ namespace WELVIVIK.Tests
 			LFPlayerNameView nameView = Prefab<LFPlayerNameView>("Prefabs/UI/PlayerName");
 			foreach (GameObject number in new[] { nameView.playerDamageObject, nameView.playerCriDamageObject, nameView.enemyDamageObject, nameView.enemyCriDamageObject })
 				number.AddComponent<LFDamageComponent>().damageLabel = number.AddComponent<UILabel>();
+			Wire(nameView.potionGameObject.AddComponent<LFHPComponent>());
 			GameObject fade = new GameObject("Result_bg_ani");
 			fade.SetActive(false);
 			fade.AddComponent<LFResultInGameFade>().fadeAnimator = fade.AddComponent<Animator>();
@@ -382,17 +383,81 @@ namespace WELVIVIK.Tests
 			}
 		}
 
+		/// <summary>The control panel as NGUI reports a finger on it: pressed where the pointer is, moved, let go. Its
+		/// left half is the move pad, its right half the attack pad.</summary>
+		static void Press(LFChargeControlPanel pad, Vector3 at, bool pressed = true)
+		{
+			Input.mousePosition = at;
+			pad.SendMessage("OnPress", pressed);
+		}
+
+		/// <summary>The move pad pushed toward a spot and held until the player stands there.</summary>
+		static void Walk(LFChargeControlPanel pad, LFPlayer player, Vector3 spot)
+		{
+			spot.y = player.transform.position.y;
+			Vector3 way = spot - player.transform.position;
+			Press(pad, new Vector3(300, 300));
+			Input.mousePosition += new Vector3(way.x, way.z).normalized * 100f;
+			pad.SendMessage("OnDrag", new Vector2(way.x, way.z));
+			Assert.True(EngineLoop.RunUntil(() => Vector3.Distance(player.transform.position, spot) < 0.3f, 300));
+			Press(pad, Input.mousePosition, false);
+		}
+
+		/// <summary>The attack pad held for the given seconds (0: a tap), then let go.</summary>
+		static void Attack(LFChargeControlPanel pad, float hold)
+		{
+			Press(pad, new Vector3(1000, 300));
+			EngineLoop.RunFrame(hold);
+			Press(pad, new Vector3(1000, 300), false);
+		}
+
+		/// <summary>The engine reports what touches the actor's hit box: every live bullet or attack zone of the type.</summary>
+		static void Touch<T>(LFActor actor) where T : Component
+		{
+			foreach (T hit in UnityEngine.Object.FindObjectsOfType<T>())
+				hit.SendMessage("OnTriggerEnter", actor.hitCollider);
+		}
+
 		static void CombatTutorial()
 		{
 			BattlePrefabs();
+			foreach (string effect in new[] { "ITEM/eft_ingame_item_speed", "LIU/eft_character_lu_attack_missile", "LIU/eft_character_lu_chargeray_missile",
+				"LIU/eft_character_lu_chargeray_behit", "LIU/eft_character_lu_active_behit" })
+			{
+				GameObject go = new GameObject(effect);
+				go.SetActive(false);
+				foreach (string layer in new[] { "Top", "Mid", "Bottom" })
+					Add<Transform>(go.transform, layer);
+				if (effect.StartsWith("ITEM"))
+					go.AddComponent<LFMapItem>();
+				else
+					go.AddComponent<LFEffectResourceRoot>();
+				EngineLoop.RegisterResource("Effects/Characters/" + effect, go);
+			}
+			// The character's body (its skill leaps), and its shadow with the charge indicator the charge shows.
+			GameObject pc = Resources.Load<GameObject>("AssetBundle/Character/Player_3d");
+			pc.AddComponent<Rigidbody>();
+			Wire(pc.GetComponent<LFActor3DView>().shadowView = Add<LFPlayerShadowView>(pc.transform, "Shadow"));
+			GameObject indicator = new GameObject("eft_ari_lu_chargeray");
+			indicator.SetActive(false);
+			Add<Transform>(indicator.transform, "Range01");
+			EngineLoop.RegisterResource("ChargeIndicator/eft_ari_lu_chargeray", indicator);
 			LFTutorialGameScene scene = null;
 			EngineLoop.RegisterScene("TutorialScene", () =>
 			{
 				scene = BattleScene<LFTutorialGameScene>("videoPlayer", "videoTexture");
+				// The skill button sits in the input panel; its panel script wires the tap to the scene.
+				LFInputPanel input = scene.inputControlPanel.GetComponent<LFInputPanel>();
+				input.skillBtn.AddComponent<UIButton>();
+				LFSkillControllUI skill = Add<LFSkillControllUI>(input.transform, "skill");
+				skill.skillBtn = input.skillBtn;
+				Wire(skill);
 				scene.gameObject.SetActive(true);
 			});
-			for (int chapter = 1; chapter <= 4; chapter++)
-				MapScene("tutorial_combat_chap" + chapter);
+			// The first chapter's map has an item spot, the others a zombie in front of the spawn point.
+			MapScene("tutorial_combat_chap1", () => Trigger(MapTriggerType.ITEMSPAWN, new Vector3(4, 0, 1), "type1", "0"));
+			for (int chapter = 2; chapter <= 4; chapter++)
+				MapScene("tutorial_combat_chap" + chapter, () => Trigger(MapTriggerType.MONSTERSPAWN, new Vector3(1, 0, 4)).gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = "pu_zombie");
 			bool home = false;
 			EngineLoop.RegisterScene("MainUIScene", () => home = true);
 			LFGameManager manager = LFGameManager.Instance;
@@ -400,27 +465,68 @@ namespace WELVIVIK.Tests
 			LFTutorialRule rule = manager.Rule as LFTutorialRule;
 			Assert.NotNull(rule);
 			Assert.True(EngineLoop.RunUntil(() => scene != null, 300));
+			LFChargeControlPanel pad = (LFChargeControlPanel)scene.inputControlPanel;
+			LFInputPanel input = pad.GetComponent<LFInputPanel>();
 
-			// MOVE: the guide's writing ends, the game starts, and picking up the item opens the goal.
+			// MOVE: the guide's writing ends, the game starts, and the player walks to the item spot and picks the item up.
 			Assert.True(EngineLoop.RunUntil(() => scene.guideMove.activeSelf, 600));
 			LFPlayer player = manager.ActorManager.GetMyPlayer();
 			Assert.Equal("lu_train", player.actorCostumeCode);
 			scene.OnWriteEffectEnd();
 			Assert.True(EngineLoop.RunUntil(() => rule.IsGameStart, 60));
-			rule.GetItem(null);
+			LFMapItem item = UnityEngine.Object.FindObjectOfType<LFMapItem>();
+			Walk(pad, player, item.transform.position);
+			item.SendMessage("OnTriggerEnter", player.hitCollider);
 			Assert.Equal(LFTutorialRule.eTutorialStep.Complete, rule.curStep);
 
 			foreach (LFTutorialRule.eTutorialChapter next in new[] { LFTutorialRule.eTutorialChapter.ATTACK, LFTutorialRule.eTutorialChapter.CHARGE, LFTutorialRule.eTutorialChapter.SKILL })
 			{
-				Enter(manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0], player);
+				LFTrigger goal = manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0];
+				Walk(pad, player, goal.transform.position);
+				Enter(goal, player);
 				Assert.Equal(next, rule.tutorialChapter);
 				GameObject guide = next == LFTutorialRule.eTutorialChapter.ATTACK ? scene.guideAttack : next == LFTutorialRule.eTutorialChapter.CHARGE ? scene.guideCharge : scene.guideActiveSkill;
 				Assert.True(EngineLoop.RunUntil(() => guide.activeSelf, 600));
 				scene.OnWriteEffectEnd();
-				// No enemy is left in the chapter's map: it completes as the rule checks it.
+				Assert.True(EngineLoop.RunUntil(() => rule.IsGameStart, 60));
+				// The chapter's move until the zombie is down, each one hurting it: the engine reports the shot (or the
+				// skill's landing) touching the zombie, and the attack clip's events fire the weapon.
+				LFNpc zombie = manager.ActorManager.GetNpcList().Single();
+				LFPlayerAnimatorController clip = player.GetView<LFActor3DView>().animatorContoller;
+				while (!zombie.statusEffectManager.CurrentDie())
+				{
+					int hp = zombie.Hp;
+					if (next == LFTutorialRule.eTutorialChapter.SKILL)
+					{
+						Assert.True(EngineLoop.RunUntil(() => player.skill.RemainSkillTime <= 0f, 1800));
+						input.skillBtn.GetComponent<UIButton>().OnClick();
+						Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LFWideAttackZoneLIUSkill>() != null, 60));
+						Touch<LFWideAttackZoneLIUSkill>(zombie);
+						Assert.True(EngineLoop.RunUntil(() => player.statusEffectManager.AbleMove(), 60));
+					}
+					else
+					{
+						Assert.True(EngineLoop.RunUntil(() => player.statusEffectManager.AbleAttack(), 120));
+						int combo = next == LFTutorialRule.eTutorialChapter.ATTACK ? 1 : 3;
+						Attack(pad, combo == 1 ? 0f : 1.5f);
+						Assert.Equal(combo == 3, player.statusEffectManager.IsChargeAttack());
+						clip.AttackStart(combo);
+						clip.OnFireWeapon(combo);
+						Touch<LFBulletLIU>(zombie);
+						Touch<LFBulletLIUChargeRay>(zombie);
+						Touch<LFWideAttackZoneLIUChargeRay>(zombie);
+						// The clip ends: the model's state machine goes back to idle.
+						Animator animator = clip.GetComponent<Animator>();
+						animator.Play("idle");
+						clip.OnStateEnter(animator.GetCurrentAnimatorStateInfo(0));
+					}
+					Assert.True(zombie.Hp < hp);
+				}
 				Assert.True(EngineLoop.RunUntil(() => rule.curStep == LFTutorialRule.eTutorialStep.Complete, 120));
 			}
-			Enter(manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0], player);
+			LFTrigger end = manager.TriggerManager.GetTriggerListByType(MapTriggerType.GOAL)[0];
+			Walk(pad, player, end.transform.position);
+			Enter(end, player);
 			Assert.True(EngineLoop.RunUntil(() => home, 900));
 			Assert.True(manager.tutorialCombatEnd);
 		}
