@@ -42,7 +42,7 @@ public class LFWideAttackZoneALL : LFWideAttackZone
     {
         base.OnHitActor(target);
 
-        if (mOwner.IsMine)
+        if (mOwner.IsProcessIsMine())
         {
             // Only the owner's client sends a push, and only to targets that may attack back.
             if (LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))

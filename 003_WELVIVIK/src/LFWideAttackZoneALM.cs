@@ -45,7 +45,7 @@ public class LFWideAttackZoneALM : LFWideAttackZone
     {
         base.OnHitActor(target);
 
-        if (mOwner.IsMine)
+        if (mOwner.IsProcessIsMine())
         {
             // The push is sent once from the owner's client, so it is not repeated by remote
             // copies.

@@ -42,7 +42,7 @@ public class LFWideAttackZoneBlackHandAttack1 : LFWideAttackZone
 
         // Only the owner sends the push, so each target is pushed once. Note that the arguments
         // here are the reverse of IsAttackableTarget in attack 2.
-        if (mOwner.IsMine && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
+        if (mOwner.IsProcessIsMine() && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
             Singleton<LFNetworkManager>.Instance.SendPlayerPush(mOwner.photonView.viewID, target.photonView.viewID, mOwner.CurrentRotation);
 
         // The effect is created over Photon, so it shows on all clients and removes itself after 2

@@ -40,7 +40,7 @@ public class LFWideAttackZoneBlackHandAttack3 : LFWideAttackZone
         base.OnHitActor(target);
 
         // Only the owner sends the push; remote copies only play the hit effect.
-        if (mOwner.IsMine && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
+        if (mOwner.IsProcessIsMine() && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
             Singleton<LFNetworkManager>.Instance.SendPlayerPush(mOwner.photonView.viewID, target.photonView.viewID, mOwner.CurrentRotation);
 
         GameObject damageImpactEffect = LFGameManager.EffectPrefabs.CreateGameObjectWithPhoton("COMMON/eft_character_common_behit", target.transform.position);

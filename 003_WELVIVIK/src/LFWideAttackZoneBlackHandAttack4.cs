@@ -39,7 +39,7 @@ public class LFWideAttackZoneBlackHandAttack4 : LFWideAttackZone
 
         // The push direction is the boss's facing, not away from the centre, so targets behind the
         // boss are pushed forward.
-        if (mOwner.IsMine && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
+        if (mOwner.IsProcessIsMine() && LFGameManager.Instance.Rule.IsAttackableTarget(target, mOwner))
             Singleton<LFNetworkManager>.Instance.SendPlayerPush(mOwner.photonView.viewID, target.photonView.viewID, mOwner.CurrentRotation);
 
         GameObject damageImpactEffect = LFGameManager.EffectPrefabs.CreateGameObjectWithPhoton("COMMON/eft_character_common_behit", target.transform.position);

@@ -41,7 +41,7 @@ public class LFWideAttackZoneDV2Attack1 : LFWideAttackZone
         base.OnHitActor( target );
         
         // The push is sent only from the owner's client and only for attackable targets.
-        if( mOwner.IsMine && LFGameManager.Instance.Rule.IsAttackableTarget( target, mOwner ) )
+        if( mOwner.IsProcessIsMine() && LFGameManager.Instance.Rule.IsAttackableTarget( target, mOwner ) )
         {
             Singleton<LFNetworkManager>.Instance.SendPlayerPush( mOwner.photonView.viewID, target.photonView.viewID, mOwner.CurrentRotation );
         }
