@@ -53,3 +53,4 @@ INSERT INTO LFDBenemydata VALUES ('pu_soccer_gunner', 'pu_soccer_gunner', 'enemy
 INSERT INTO LFDBenemydata VALUES ('pu_soccer', 'pu_soccer', 'enemy_pu_soccer_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
 INSERT INTO LFDBenemydata VALUES ('pu_doctor', 'pu_doctor', 'enemy_pu_doctor_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
 INSERT INTO LFDBenemydata VALUES ('pu_zombie', 'pu_zombie', 'enemy_pu_zombie_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
+INSERT INTO LFDBenemydata VALUES ('ab_medium_guard', 'ab_medium_guard', 'enemy_ab_medium_guard_nm', 3000, 1000, 1000, 100000, 3000, 0, 50, 50, 300, 100000, 1500, 10000, 500, 1000, 0, 5000, 10000, 1, '');
