@@ -155,7 +155,7 @@ namespace WELVIVIK.Tests
 			return go;
 		}
 
-		static void BuildLoadingScene()
+		internal static void BuildLoadingScene()
 		{
 			Transform root = UIRootWithCamera();
 			LFLoadingScene loading = Inactive<LFLoadingScene>(root, "LoadingScene");
@@ -274,7 +274,7 @@ namespace WELVIVIK.Tests
 
 		/// <summary>The matched game as the matching server hands it to the game: the lobby callback takes the Photon
 		/// connection, joins the game room through the game's own CreateOrJoinGameRoom, and the loading scene starts.</summary>
-		static void EnterMatchedGame(LFGameManager.GameMode mode)
+		internal static void EnterMatchedGame(LFGameManager.GameMode mode)
 		{
 			LFMatchMakingManager matching = Singleton<LFMatchMakingManager>.Instance;
 			matching.Init();

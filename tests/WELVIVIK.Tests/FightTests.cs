@@ -14,7 +14,8 @@ namespace WELVIVIK.Tests
 {
 	/// <summary>Battle play (J22 team battle flag, J26 AI bots and NPCs, J27 fighting): a battle scene opened directly, as
 	/// the game's manager starts it offline (InitGameMode, PostInit), with the map markers, the player prefabs and the
-	/// flag prefab a scene and its prefabs hold, built here (the engine stand-in does not load scene files).</summary>
+	/// flag prefab a scene and its prefabs hold, built here (the engine stand-in does not load scene files); the bots
+	/// and NPCs in a story episode matched from home, with the story scenes StoryTests builds.</summary>
 	public class FightTests : IDisposable
 	{
 		const string TeamBattleScene = "TeamBattleScene01";
@@ -241,48 +242,59 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J26_ABotAndAnNpcGoForThePlayerAndAttack()
+		public void J26_BotsFillTheMatchedStoryAndTheEpisodesNpcsGoForThePlayers()
 		{
-			GameObject npcPrefab = new GameObject("Player_Npc");
-			npcPrefab.SetActive(false);
-			npcPrefab.AddComponent<PhotonView>();
-			npcPrefab.AddComponent<LFActor3DView>();
-			npcPrefab.AddComponent<NavMeshAgent>();
-			npcPrefab.AddComponent<BoxCollider>();
-			npcPrefab.AddComponent<LFNpc>();
-			new GameObject("Order").transform.SetParent(npcPrefab.transform, false);
-			EngineLoop.RegisterResource("AssetBundle/Character/Player_Npc", npcPrefab);
-			EngineLoop.RegisterResource("AssetBundle/Character/Npc/pu_soccer_gunner", Model<LFPlayerAnimatorController>("pu_soccer_gunner"));
-			// A survival map with a monster spawner 8 from the player's spawn point: in its sight, out of its range.
-			EngineLoop.RegisterScene("SurvivalScene01", () =>
+			GameServer server = TestWorld.StartServer();
+			try
 			{
-				Transform triggers = BuildBattleScene();
-				Marker(triggers, MapTriggerType.MONSTERSPAWN, new Vector3(-8, 0, -8), LFMapTrigger.TEAM.TEAM_NONE);
-				triggers.Find("MONSTERSPAWN").gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = "pu_soccer_gunner";
-			});
+				TestWorld.NewDevice();
+				Assert.True(TestWorld.ReachHome("Botmate"));
+				StoryTests.BattlePrefabs();
+				foreach (string model in LFMasterData.Instance.costumeData.Values.Select(c => c.resource).Append("my_origin"))
+					EngineLoop.RegisterResource("AssetBundle/Character/Pc/" + model, Model<LFPlayerAnimatorController>(model));
+				EngineLoop.RegisterResource("AssetBundle/Character/Npc/ab_medium_guard", Model<LFPlayerAnimatorController>("ab_medium_guard"));
+				foreach (string effect in new[] { "NPC/eft_character_ab_medium_attack_bullet", "BOSS/BlackHand/eft_boss_bh_idle" })
+					EngineLoop.RegisterResource("Effects/Characters/" + effect, Effect<LFEffectResourceRoot>(effect).gameObject);
+				EngineLoop.RegisterScene("LoadingScene", BattleModeTests.BuildLoadingScene);
+				EngineLoop.RegisterScene("StoryScene01", () => StoryTests.StoryScene().gameObject.SetActive(true));
+				// The episode's first chapter: a spawner of a guard 8 from where the opening leaves the players, in its sight.
+				StoryTests.MapScene("ep1_ch1", () => StoryTests.Trigger(MapTriggerType.MONSTERSPAWN, new Vector3(1, 0, -4)).gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = "ab_medium_guard");
 
-			LFPlayer me = OpenBattle("SurvivalScene01");
-			LFGameManager manager = LFGameManager.Instance;
-			manager.GenerateAIPlayer();
-			List<LFPlayer> bots = manager.ActorManager.GetPlayerList().Where(p => p.isAI).ToList();
-			Assert.Equal(5, bots.Count);
-			foreach (LFPlayer b in bots)
-				EnterState(b, "idle");
-			LFPlayer bot = bots.Single(p => p.SlotIndex == 2);
-			me.SetPos(bot.transform.position + Vector3.back);
-			WaitForStart();
-			// The spawner calls in its monster (as the story and testbed rules do).
-			manager.CreateNpc((LFMonsterSpawnTrigger)manager.TriggerManager.GetTriggerListByType(MapTriggerType.MONSTERSPAWN).Single());
-			LFNpc npc = manager.ActorManager.GetNpcList().Single();
-			EnterState(npc, "idle");
-			LFNpcAIController fsm = (LFNpcAIController)npc.Controller;
+				// Matched alone into the story: the game fills the two empty slots with bots once the episode is loaded.
+				BattleModeTests.EnterMatchedGame(LFGameManager.GameMode.Story);
+				LFGameManager manager = LFGameManager.Instance;
+				Assert.True(EngineLoop.RunUntil(() => manager.Rule is LFStoryRule && manager.ActorManager.GetNpcList().Count == 1, 900));
+				Assert.True(PhotonNetwork.inRoom);
+				// The player skips the episode's opening movie; the chapter starts.
+				((LFStoryGameScene)manager.uiScene).OnClickMovieSkip();
+				Assert.True(EngineLoop.RunUntil(() => manager.Rule.IsGameStart, 900));
+				LFPlayer me = manager.ActorManager.GetMyPlayer();
+				List<LFPlayer> bots = manager.ActorManager.GetPlayerList().Where(p => p.isAI).ToList();
+				Assert.Equal(new[] { 1, 2 }, bots.Select(b => b.SlotIndex).OrderBy(s => s));
+				LFNpc npc = manager.ActorManager.GetNpcList().Single();
+				foreach (LFActor actor in manager.ActorManager.GetPlayerList().Append<LFActor>(npc))
+					EnterState(actor, "idle");
+				LFNpcAIController fsm = (LFNpcAIController)npc.Controller;
 
-			// The NPC sees the player, chases him into its range and attacks; the bot's think chain picks the nearest enemy and attacks.
-			Assert.True(EngineLoop.RunUntil(() => fsm.fsmSystem.CurrentStateID == (int)LFNpc.ENPCFSMSTATE.ATTACK && npc.statusEffectManager.IsAttacking(), 150));
-			Assert.Same(me, npc.currentFireTarget);
-			Assert.True(Vector3.Distance(npc.transform.position, me.transform.position) < npc.GetAttackDistance());
-			Assert.Same(me, ((LFAIController)bot.Controller).aiData.targetPlayer);
-			Assert.True(bot.statusEffectManager.IsAttacking());
+				// The NPC sees a player, chases him into its range and attacks; a bot's think chain takes the NPC for its target and attacks it.
+				Assert.True(EngineLoop.RunUntil(() => fsm.fsmSystem.CurrentStateID == (int)LFNpc.ENPCFSMSTATE.ATTACK && npc.statusEffectManager.IsAttacking(), 600));
+				Assert.Same(me, npc.currentFireTarget);
+				Assert.True(Vector3.Distance(npc.transform.position, me.transform.position) < npc.GetAttackDistance());
+				Assert.True(EngineLoop.RunUntil(() => bots.Any(b => ((LFAIController)b.Controller).aiData.targetPlayer == npc && b.statusEffectManager.IsAttacking()), 300));
+
+				// The guard's blow (its clip fires the weapon) reaches the player it faces, and pushes him a step along its facing.
+				npc.GetView<LFActor3DView>().animatorContoller.OnFireWeapon(1);
+				Vector3 before = me.transform.position;
+				UnityEngine.Object.FindObjectOfType<LFWideAttackZoneALM>().SendMessage("OnTriggerEnter", me.hitCollider);
+				Assert.True(me.Hp < me.MaxHp);
+				EngineLoop.RunFrame();
+				Vector2 facing = Util.DegreeToVector2(npc.CurrentRotation);
+				Assert.True(Vector3.Distance(before + new Vector3(facing.y, 0f, facing.x), me.transform.position) < 0.01f);
+			}
+			finally
+			{
+				server.Stop();
+			}
 		}
 	}
 }

@@ -82,7 +82,7 @@ namespace WELVIVIK.Tests
 
 		/// <summary>The prefabs a battle instantiates: the actors (with the parts their scripts look up) and one model
 		/// for every character, NPC and boss path.</summary>
-		static void BattlePrefabs()
+		internal static void BattlePrefabs()
 		{
 			foreach (string model in new[] { "Pc/gi_train", "Pc/lu_train", "Npc/pu_soccer_gunner", "Npc/pu_zombie", "Boss/kg_dv2_0", "Boss/kg_dv2_1", "Boss/bh_hand" })
 			{
@@ -163,7 +163,7 @@ namespace WELVIVIK.Tests
 			return scene;
 		}
 
-		static LFMapTrigger Trigger(MapTriggerType type, Vector3 pos, params string[] param)
+		internal static LFMapTrigger Trigger(MapTriggerType type, Vector3 pos, params string[] param)
 		{
 			Transform root = UnityEngine.Object.FindObjectOfType<LFMapTriggerRoot>().transform;
 			LFMapTrigger trigger = Add<LFMapTrigger>(root, type.ToString());
@@ -246,7 +246,7 @@ namespace WELVIVIK.Tests
 
 		/// <summary>A map scene loaded beside the battle scene: a spawn point for slot 0 and a goal. The engine's unload
 		/// keeps objects, so the map of the scene before goes as its unload would take it.</summary>
-		static void MapScene(string name, Action extra = null)
+		internal static void MapScene(string name, Action extra = null)
 		{
 			EngineLoop.RegisterScene(name, () =>
 			{
@@ -270,7 +270,7 @@ namespace WELVIVIK.Tests
 
 		/// <summary>The story scene as its file holds it: the wired scene script, three character slots with the parts
 		/// a slot reads, and the start panel's countdown.</summary>
-		static LFStoryGameScene StoryScene()
+		internal static LFStoryGameScene StoryScene()
 		{
 			LFStoryGameScene scene = BattleScene<LFStoryGameScene>("videoTexture");
 			scene.charList.transform.DetachChildren();
