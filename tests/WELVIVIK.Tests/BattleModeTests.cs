@@ -479,5 +479,42 @@ namespace WELVIVIK.Tests
 			Assert.True(RunSeconds(() => LFGameManager.resultData != null, 10));
 			Assert.Equal(LFResultData.BattleResult.Lose, LFGameManager.resultData.mBattleResult);
 		}
+
+		[Fact]
+		public void J29_AFourFingerHoldInBattleOpensTheCheatPanelWhoseCheatAddsBadges()
+		{
+			// The cheat panel prefab (Prefabs/UI/CheatSetting): the panel script with its close button, toggles and input.
+			GameObject prefab = new GameObject("CheatSetting");
+			prefab.SetActive(false);
+			LFCheatPanel panel = prefab.AddComponent<LFCheatPanel>();
+			panel.close = Add<UIButton>(prefab.transform, "btn_close");
+			panel.off = Add<UIToggle>(prefab.transform, "toggle_off");
+			panel.on = Add<UIToggle>(prefab.transform, "toggle_on");
+			panel.cheatInput = Add<UIInput>(prefab.transform, "input");
+			EngineLoop.RegisterResource("Prefabs/UI/CheatSetting", prefab);
+			StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
+
+			// Four fingers on the screen: held 4 s of frame time, the game opens the panel under the UI root.
+			Input.touchSupported = true;
+			Input.SetTouches(Enumerable.Range(0, 4).Select(i => new Touch { fingerId = i, position = new Vector2(200 + 200 * i, 360) }).ToArray());
+			RunSeconds(() => false, 3);
+			Assert.Null(TestWorld.Find<LFCheatPanel>());
+			Assert.True(RunSeconds(() => TestWorld.Find<LFCheatPanel>() != null, 2));
+			Input.SetTouches();
+			LFCheatPanel cheat = TestWorld.Find<LFCheatPanel>();
+			Assert.Same(UIRoot.list[0].transform, cheat.transform.parent);
+			EngineLoop.RunFrame();
+			Console.WriteLine("Cheat panel opened: " + cheat.name + " under " + cheat.transform.parent.name);
+
+			// An unknown command does nothing but clear the field; addbadge adds to the wallet through the server.
+			int badge = LFUserData.Instance.WalletV2.Badge;
+			cheat.cheatInput.value = "fly 1";
+			cheat.cheatInput.Submit();
+			Assert.Equal("", cheat.cheatInput.value);
+			cheat.cheatInput.value = "addbadge 50";
+			cheat.cheatInput.Submit();
+			Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(2); return LFUserData.Instance.WalletV2.Badge == badge + 50; }, 500));
+			Console.WriteLine("Wallet badges: " + badge + " -> " + LFUserData.Instance.WalletV2.Badge);
+		}
 	}
 }

@@ -727,57 +727,5 @@ namespace WELVIVIK.Tests
 			Assert.Equal(2, loadings);
 			Assert.True(PhotonNetwork.room.Name.EndsWith("_game"));
 		}
-
-		// ---- J29 cheat panel ----
-
-		/// <summary>The cheat panel prefab (Prefabs/UI/CheatSetting): the panel script with its close button, toggles and input.</summary>
-		private static void RegisterCheatPanel()
-		{
-			GameObject go = Prefab("CheatSetting");
-			LFCheatPanel cheat = go.AddComponent<LFCheatPanel>();
-			cheat.close = Add<UIButton>(go.transform, "btn_close");
-			cheat.off = Add<UIToggle>(go.transform, "toggle_off");
-			cheat.on = Add<UIToggle>(go.transform, "toggle_on");
-			cheat.cheatInput = Add<UIInput>(go.transform, "input");
-			EngineLoop.RegisterResource("Prefabs/UI/CheatSetting", go);
-		}
-
-		private static void Enter(UIInput input, string text)
-		{
-			input.value = text;
-			input.Submit();
-		}
-
-		[Fact]
-		public void J29_AFourFingerHoldInTheMatchOpensTheCheatPanelWhoseCheatAddsBadges()
-		{
-			PhotonPlayer other;
-			EnterLobby(false, out other);
-			RegisterCheatPanel();
-
-			// Four fingers on the screen: held 4 s of frame time, the game opens the panel under the UI root.
-			Input.touchSupported = true;
-			Input.SetTouches(Enumerable.Range(0, 4).Select(i => new Touch { fingerId = i, position = new Vector2(200 + 200 * i, 360) }).ToArray());
-			for (int second = 0; second < 3; second++)
-				EngineLoop.RunFrame(1f);
-			Assert.Null(TestWorld.Find<LFCheatPanel>());
-			for (int second = 3; second < 6 && TestWorld.Find<LFCheatPanel>() == null; second++)
-				EngineLoop.RunFrame(1f);
-			Input.SetTouches();
-			LFCheatPanel cheat = TestWorld.Find<LFCheatPanel>();
-			Assert.NotNull(cheat);
-			Assert.Same(UIRoot.list[0].transform, cheat.transform.parent);
-			EngineLoop.RunFrame();
-			Console.WriteLine("Cheat panel opened: " + cheat.name + " under " + cheat.transform.parent.name);
-
-			// An unknown command does nothing but clear the field; addbadge adds to the wallet through the server.
-			UIInput input = cheat.cheatInput;
-			int badge = LFUserData.Instance.WalletV2.Badge;
-			Enter(input, "fly 1");
-			Assert.Equal("", input.value);
-			Enter(input, "addbadge 50");
-			Assert.True(Until(() => LFUserData.Instance.WalletV2.Badge == badge + 50));
-			Console.WriteLine("Wallet badges: " + badge + " -> " + LFUserData.Instance.WalletV2.Badge);
-		}
 	}
 }
