@@ -430,7 +430,10 @@ public class LFUserData : Singleton<LFUserData> {
 
 	public void GetFriendByName(string nickname, onCompleted<ResUserInfo> onReceive, OnError onError = null){
 		this.onErrorSearchFriend = onError;
-		LFGameManager.Instance.StartCoroutine (friendApiV2.FindFriendByNameAsync (nickname, onReceive, OnReceiveError));
+		LFGameManager.Instance.StartCoroutine (friendApiV2.FindFriendByNameAsync (nickname, delegate (ResUserInfo response) {
+			this.onErrorSearchFriend = null;
+			onReceive (response);
+		}, OnReceiveError));
 	}
 
 	public void GetGiftBox(OnComplete onComplete = null, OnError onError = null) {
@@ -819,6 +822,7 @@ public class LFUserData : Singleton<LFUserData> {
 	/// This works the same way as a purchase, except that costume rewards are not reloaded.
 	/// </summary>
 	void OnReceiveRewardMission(ResMission mission) {
+		this.onErrorMissionReward = null;
 		
 		bool inventoryReward = false;
 		bool giftboxReward = false;
