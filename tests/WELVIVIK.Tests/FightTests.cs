@@ -286,9 +286,11 @@ namespace WELVIVIK.Tests
 		{
 			// The offline test character (the costume a battle opened directly spawns): LIU, whose charge attack is the ray.
 			LFGameManager.testCharName = "lu_train";
+			// Offline, Left Shift held as the battle opens fills the other slots with bots.
+			Input.SetKey(KeyCode.LeftShift, true);
 			LFPlayer me = OpenBattle(TeamBattleScene);
-			LFGameManager.Instance.CreateAIPlayer(1);
-			LFPlayer enemy = LFGameManager.Instance.ActorManager.GetPlayerList().Single(p => p.isAI);
+			Input.SetKey(KeyCode.LeftShift, false);
+			LFPlayer enemy = LFGameManager.Instance.ActorManager.GetPlayerList().Single(p => p.isAI && p.SlotIndex == 1);
 			Assert.Equal(PunTeams.Team.B, enemy.team);
 			WaitForStart();
 			LFInputControlPanel pads = LFGameManager.Instance.uiScene.inputControlPanel;
@@ -334,10 +336,10 @@ namespace WELVIVIK.Tests
 			// The skill button, once the skill has charged: LIU leaps onto the enemy and its landing takes off the skill's ratio.
 			LFSkillControllUI skill = UnityEngine.Object.FindObjectOfType<LFSkillControllUI>();
 			Assert.True(RunSeconds(() => skill.activeBtnSprite.gameObject.activeSelf, 1f, 60));
-			hp = enemy.Hp;
 			skill.skillBtn.GetComponent<UIButton>().OnClick();
 			LFWideAttackZoneLIUSkill landing = null;
 			Assert.True(RunSeconds(() => (landing = UnityEngine.Object.FindObjectOfType<LFWideAttackZoneLIUSkill>()) != null, 0.1f, 30));
+			hp = enemy.Hp;
 			landing.SendMessage("OnTriggerEnter", enemy.hitCollider);
 			Console.WriteLine("LIU skill: enemy HP " + hp + " -> " + enemy.Hp);
 			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", false), Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", true) });
