@@ -78,18 +78,16 @@ namespace WELVIVIK.Tests
 		public void J6_SeasonTierRewardPopsUpOnTheNextHomeScreen()
 		{
 			Home();
-			// A won game puts the player in the season; the season ends; the next home screen shows its reward.
-			bool scored = false;
-			var result = new IO.Swagger.V2.Models.GameResultData { UserIdx = LFUserData.Instance.UserInfoV2.UserIdx, Result = IO.Swagger.V2.Models.GameResultData.ResultEnum.Win, Rank = 1 };
-			LFUserData.Instance.GetGameResult(IO.Swagger.V2.Models.Bodygameresult.GameModeEnum.Survival,
-				new System.Collections.Generic.List<IO.Swagger.V2.Models.GameResultData> { result }, r => scored = true);
-			Assert.True(Wait(() => scored));
+			// A won game, as the battle server records it with the player's token, puts the player in the season; the season ends.
+			var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, server.BaseUrl + "/game/survival/over");
+			request.Headers.TryAddWithoutValidation("Authorization", LFUserData.Instance.Token);
+			request.Content = new System.Net.Http.StringContent("{\"room_id\":\"survival_001\",\"game_result\":{\"user_idx\":" + LFUserData.Instance.UserInfoV2.UserIdx + ",\"rank\":1}}",
+				System.Text.Encoding.UTF8, "application/json");
+			Assert.True(new System.Net.Http.HttpClient().Send(request).IsSuccessStatusCode);
 			server.EndSeason();
-			bool loaded = false;
-			LFUserData.Instance.GetMainSceneData(() => loaded = true);
-			Assert.True(Wait(() => loaded));
 
-			SceneManager.LoadScene(Scenes.MainUI);
+			// The next start of the app: the returning player's home screen shows the season's reward.
+			Assert.True(TestWorld.ReachHome(null));
 			Assert.True(Wait(() => rankingReward != null && rankingReward.gameObject.activeSelf));
 			Assert.Equal(LFMasterData.GetString("Ranking_AlertPopup_Title2"), rankingReward.titleText.text);
 			Tap(rankingReward.okayBtn);
