@@ -387,6 +387,16 @@ namespace WELVIVIK.Tests
 		[Fact]
 		public void J28_TheLastEliminationShowsTheResultWithItsRewardsAndTheTapGoesHome()
 		{
+			// Four games won before, as the battle server records them with the player's token: one more win crosses a tier.
+			for (int i = 0; i < 4; i++)
+			{
+				var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, server.BaseUrl + "/game/survival/over");
+				request.Headers.TryAddWithoutValidation("Authorization", Singleton<LFUserData>.Instance.Token);
+				request.Content = new System.Net.Http.StringContent("{\"room_id\":\"survival_" + i + "\",\"game_result\":{\"user_idx\":" + Singleton<LFUserData>.Instance.UserInfoV2.UserIdx + ",\"rank\":1}}",
+					System.Text.Encoding.UTF8, "application/json");
+				Assert.True(new System.Net.Http.HttpClient().Send(request).IsSuccessStatusCode);
+			}
+			Assert.True(TestWorld.ReachHome(null));
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
 			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;
 			LFPlayer me = game.ActorManager.GetMyPlayer();
@@ -399,11 +409,17 @@ namespace WELVIVIK.Tests
 			Assert.Equal(1, LFGameManager.resultData.mMyRank);
 			Assert.Equal("Fighter", result.survivalVictoryResultPanel.nicknameLabel.text);
 			Assert.True(result.victoryAnimator.GetBool("on"));
-			Assert.Equal("20/99", result.resultRewardPoint.tierPointLabel.text);
+			Assert.Equal(5 * MasterValues.WinPoint + "/199", result.resultRewardPoint.tierPointLabel.text);
 			Assert.Equal("+20 UP", result.resultRewardPoint.tierPointUpLabel.text);
 
-			// Then the rewards; the tap goes back to the home screen.
+			// The tier change shows before the rewards; then the rewards; the tap goes back to the home screen.
+			LFResultTierChange tier = result.resultTierChange;
 			LFResultRewardPanel rewards = result.resultRewardPanel;
+			Assert.True(RunSeconds(() => tier.gameObject.activeSelf, 6));
+			Assert.True(tier.tierAnimation.GetBool("up"));
+			Assert.Equal("tier_icon_02", tier.tierIconImage[0].spriteName);
+			Assert.Contains(LFMasterData.GetString("tier_02_nm"), tier.tierChangeLabel[0].text);
+			Assert.Equal("", rewards.totalCount.text);
 			Assert.True(RunSeconds(() => rewards.rewardBadge[0].titleLabel.text == LFMasterData.GetString("Result_Reward_Text_WIN"), 6));
 			Assert.Equal(string.Format(LFMasterData.GetString("Result_Reward_Text_GRADE"), 1), rewards.rewardBadge[1].titleLabel.text);
 			Assert.False(rewards.rewardBadge[2].gameObject.activeSelf);
@@ -415,9 +431,9 @@ namespace WELVIVIK.Tests
 
 			// The server recorded the game: the home screen shows the points, the tier and the badges won.
 			LFMainUIScene home = LFMainUIScene.instance;
-			Assert.Equal(MasterValues.WinPoint.ToString(), home.userProfile.labelPoint.text);
-			Assert.Equal(LFMasterData.Instance.playerTierData["ptier_01"].img_sprite, home.userProfile.sprTier.spriteName);
-			Assert.Equal((MasterValues.StartBadge + MasterValues.WinBadge).ToString(), home.panelWallet.labelCountBadge.text);
+			Assert.Equal((5 * MasterValues.WinPoint).ToString(), home.userProfile.labelPoint.text);
+			Assert.Equal(LFMasterData.Instance.playerTierData["ptier_02"].img_sprite, home.userProfile.sprTier.spriteName);
+			Assert.Equal((MasterValues.StartBadge + 5 * MasterValues.WinBadge).ToString(), home.panelWallet.labelCountBadge.text);
 		}
 
 		[Fact]
@@ -440,30 +456,6 @@ namespace WELVIVIK.Tests
 			Assert.Equal(5, LFGameManager.resultData.mMyRank);
 			Assert.True(result.survivalOverAnimator.GetBool("on") && !result.victoryAnimator.GetBool("on"));
 			Assert.Equal("result_trophy_5", result.survivalOverResultPanel.resultRankSprite.spriteName);
-		}
-
-		[Fact]
-		public void ResultShowsATierChangeBeforeTheRewards()
-		{
-			// A lost survival game whose server result moved the player up a tier, as the rule records it.
-			LFResultUserInfo mine = new LFResultUserInfo { isMine = true, userIdx = Singleton<LFUserData>.Instance.UserInfoV2.UserIdx,
-				nickName = "Fighter", costumeCode = "lu_train", rewards = new LFResultReward[0] };
-			LFGameManager.resultData = new LFResultData(LFResultData.BattleType.Survival, 2, new[] { mine });
-			LFGameManager.resultData.SetTier("ptier_02", "ptier_01", 105, 95);
-			SceneManager.LoadScene("ResultScene");
-			LFResultUIScene result = TestWorld.Find<LFResultUIScene>();
-			Assert.True(result.survivalOverAnimator.GetBool("on"));
-			Assert.Equal("result_trophy_2", result.survivalOverResultPanel.resultRankSprite.spriteName);
-			Assert.Equal("105/199", result.resultRewardPoint.tierPointLabel.text);
-
-			LFResultTierChange tier = result.resultTierChange;
-			Assert.True(RunSeconds(() => tier.gameObject.activeSelf, 6));
-			Assert.True(tier.tierAnimation.GetBool("up"));
-			Assert.Equal("tier_icon_02", tier.tierIconImage[0].spriteName);
-			Assert.Contains(LFMasterData.GetString("tier_02_nm"), tier.tierChangeLabel[0].text);
-			Assert.Equal("", result.resultRewardPanel.totalCount.text);
-			Assert.True(RunSeconds(() => result.resultRewardPanel.totalCount.text == "0", 4));
-			Assert.True(result.resultRewardPanel.survivalOverSign.activeSelf && !result.resultRewardPanel.victorySign.activeSelf);
 		}
 
 		[Fact]
