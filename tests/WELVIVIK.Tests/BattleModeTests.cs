@@ -389,13 +389,7 @@ namespace WELVIVIK.Tests
 		{
 			// Four games won before, as the battle server records them with the player's token: one more win crosses a tier.
 			for (int i = 0; i < 4; i++)
-			{
-				var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, server.BaseUrl + "/game/survival/over");
-				request.Headers.TryAddWithoutValidation("Authorization", Singleton<LFUserData>.Instance.Token);
-				request.Content = new System.Net.Http.StringContent("{\"room_id\":\"survival_" + i + "\",\"game_result\":{\"user_idx\":" + Singleton<LFUserData>.Instance.UserInfoV2.UserIdx + ",\"rank\":1}}",
-					System.Text.Encoding.UTF8, "application/json");
-				Assert.True(new System.Net.Http.HttpClient().Send(request).IsSuccessStatusCode);
-			}
+				TestWorld.RecordWin(server);
 			Assert.True(TestWorld.ReachHome(null));
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
 			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;

@@ -79,11 +79,7 @@ namespace WELVIVIK.Tests
 		{
 			Home();
 			// A won game, as the battle server records it with the player's token, puts the player in the season; the season ends.
-			var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, server.BaseUrl + "/game/survival/over");
-			request.Headers.TryAddWithoutValidation("Authorization", LFUserData.Instance.Token);
-			request.Content = new System.Net.Http.StringContent("{\"room_id\":\"survival_001\",\"game_result\":{\"user_idx\":" + LFUserData.Instance.UserInfoV2.UserIdx + ",\"rank\":1}}",
-				System.Text.Encoding.UTF8, "application/json");
-			Assert.True(new System.Net.Http.HttpClient().Send(request).IsSuccessStatusCode);
+			TestWorld.RecordWin(server);
 			server.EndSeason();
 
 			// The next start of the app: the returning player's home screen shows the season's reward.

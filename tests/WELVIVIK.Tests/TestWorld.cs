@@ -61,6 +61,17 @@ namespace WELVIVIK.Tests
 			return server;
 		}
 
+		/// <summary>A survival game the signed-in player won, as the battle server records it with the player's token.</summary>
+		public static void RecordWin(GameServer server)
+		{
+			var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, server.BaseUrl + "/game/survival/over");
+			request.Headers.TryAddWithoutValidation("Authorization", LFUserData.Instance.Token);
+			request.Content = new System.Net.Http.StringContent("{\"room_id\":\"survival_001\",\"game_result\":{\"user_idx\":" + LFUserData.Instance.UserInfoV2.UserIdx + ",\"rank\":1}}",
+				System.Text.Encoding.UTF8, "application/json");
+			if (!new System.Net.Http.HttpClient().Send(request).IsSuccessStatusCode)
+				throw new InvalidOperationException("the game server refused the result");
+		}
+
 		/// <summary>A device that never ran the app: its data folder is emptied.</summary>
 		public static void NewDevice()
 		{
