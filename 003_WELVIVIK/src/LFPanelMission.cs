@@ -76,6 +76,7 @@ public class LFPanelMission : LFPanelBase
     protected void OnErrorGetMissionList(string code, string message) 
     {
         isWaitMissionList = false;
+        LFPanelBlock.setActive(false);
 
         SingletonMonoBehaviour<LFPopupManager>.Instance.Popup(
             "미션리스트 획득 에러" + message,

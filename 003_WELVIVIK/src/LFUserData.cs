@@ -885,6 +885,7 @@ public class LFUserData : Singleton<LFUserData> {
 
 	void OnReceiveGetMissionList(ResEventMissions response) {
 		Debug.Log (response.ToJson ());
+		this.onErrorGetMissionList = null;
 		this.MissionData = response.Data;
 
 		if (this.onCompleteGetMissionList != null) {
@@ -1042,7 +1043,7 @@ public class LFUserData : Singleton<LFUserData> {
 					}
 				}
 				break;
-			// Pending login, registration and mission reward callbacks are also cleared here. A later
+			// Pending login, registration, mission reward and mission list callbacks are also cleared here. A later
 			// unrelated error would therefore not reach them again.
 			default:
 
@@ -1056,6 +1057,10 @@ public class LFUserData : Singleton<LFUserData> {
 				if (this.onErrorMissionReward != null) {
 					this.onErrorMissionReward (apiError.code, apiError.message);
 					this.onErrorMissionReward = null;
+				}
+				if (this.onErrorGetMissionList != null) {
+					this.onErrorGetMissionList (apiError.code, apiError.message);
+					this.onErrorGetMissionList = null;
 				}
 				if (this.onErrorRegistUser != null) {
 					this.onErrorRegistUser (apiError.code, apiError.message);
