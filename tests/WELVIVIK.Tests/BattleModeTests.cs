@@ -308,6 +308,13 @@ namespace WELVIVIK.Tests
 			return done();
 		}
 
+		/// <summary>A blow of the killer's takes the player's last HP, once the player is back from the last death.</summary>
+		static void KnockOut(LFPlayer player, LFPlayer killer)
+		{
+			Assert.True(RunSeconds(() => !player.statusEffectManager.CurrentDie(), 10));
+			player.ReduceHp(player.Hp, killer);
+		}
+
 		static LFGameManager StartedBattle(LFGameManager.GameMode mode, string scene)
 		{
 			EnterMatchedGame(mode);
@@ -340,14 +347,15 @@ namespace WELVIVIK.Tests
 			List<LFPlayer> bots = game.ActorManager.GetPlayerList().Where(p => p != me).ToList();
 
 			// A death costs a life; the third is the end of that player.
-			Assert.False(rule.DiePlayer(bots[0]));
+			KnockOut(bots[0], me);
 			Assert.Equal(2, rule.GetSurvivalPlayerData(bots[0].ID).remainLife);
-			Assert.False(rule.DiePlayer(bots[0]));
-			Assert.True(rule.DiePlayer(bots[0]));
+			KnockOut(bots[0], me);
+			KnockOut(bots[0], me);
+			Assert.True(bots[0].isGameOver);
 			Assert.Equal(5, rule.RemainPlayerCount());
 			EngineLoop.RunFrame(1f);
-			Assert.True(rule.DiePlayer(bots[1]) == false && rule.DiePlayer(bots[1]) == false && rule.DiePlayer(bots[1]));
-			List<LFSurvivalPlayerData> ranks = rule.GetPlayingPlayerRankSortList();
+			for (int life = 0; life < 3; life++)
+				KnockOut(bots[1], me);
 			Assert.Equal(5, rule.GetSurvivalPlayerData(bots[1].ID).rank);
 			Assert.Equal(6, rule.GetSurvivalPlayerData(bots[0].ID).rank);
 
@@ -392,10 +400,10 @@ namespace WELVIVIK.Tests
 				TestWorld.RecordWin(server);
 			Assert.True(TestWorld.ReachHome(null));
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
-			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;
 			LFPlayer me = game.ActorManager.GetMyPlayer();
 			foreach (LFPlayer bot in game.ActorManager.GetPlayerList().Where(p => p != me).ToList())
-				while (!rule.DiePlayer(bot)) { }
+				for (int life = 0; life < 3; life++)
+					KnockOut(bot, me);
 
 			// The server's end and gameover make the result data; the result scene shows the winner and the points won.
 			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));
