@@ -133,6 +133,7 @@ public partial class GameServer
 		}
 		catch (ObjectDisposedException) { }	// stopped while answering: the caller is gone
 		catch (HttpListenerException) { }
+		catch (InvalidOperationException) { }	// the stopped listener has already closed the response
 	}
 
 	object Dispatch(HttpListenerRequest http)
