@@ -256,7 +256,7 @@ public partial class GameServer
 			User u = Find(r.Int("user_idx"));
 			if (s == Current || !s.Points.ContainsKey(u.Idx) || !s.Rewarded.Add(u.Idx))
 				throw new Failure(400, SYSTEM_ERROR_VALIDATOR, "no reward for this season");
-			AddGift(u, "season_reward", MasterValues.SeasonRewardCode, MasterValues.SeasonRewardValue);
+			AddGift(u, "season_reward", MasterValues.SeasonRewardCode, MasterValues.SeasonRewardPerTier * u.TierNumber);
 			return null;
 		});
 		On("GET", "/v3/ranking/current/{user_idx}", r => Ranking(Current, Find(r.Int("user_idx"))));
@@ -399,7 +399,6 @@ public partial class GameServer
 	/// the battle server hands on to the game: the points won or lost, the tier, whether a mission got done.</summary>
 	object Score(User u, string result, int rank, bool occupy = false)
 	{
-		string tierBefore = u.Tier;
 		int pointBefore = u.Point;
 		int point = result == "Win" ? MasterValues.WinPoint : result == "Lose" ? MasterValues.LosePoint : 0;
 		int badge = result == "Win" ? MasterValues.WinBadge : 0;
@@ -410,8 +409,11 @@ public partial class GameServer
 			u.OccupyWins++;
 		else if (result == "Win")
 			u.SurvivalWins++;
-		if (u.Tier != tierBefore)
-			u.TierRewards.Add(new { type = "first_reward", user_tier = u.Tier });
+		if (u.TierNumber > u.Reached)
+		{
+			u.Reached = u.TierNumber;
+			TierReward(u, "first_reward", MasterValues.FirstRewardCode, MasterValues.FirstRewardPerTier);
+		}
 		bool missionDone = Progress(u, "battle", 1);
 		var rewards = new List<object>();
 		if (result != "Draw")

@@ -58,7 +58,9 @@ public partial class GameServer
 		public List<Building> Buildings = new List<Building>();
 		public List<string> Episodes = new List<string>();
 		public List<object> TierRewards = new List<object>();
-		public string Tier { get { return string.Format(MasterValues.TierKey, MasterValues.TierPoints.Count(p => Point >= p)); } }
+		public int Reached = 1;	// the highest tier number the user has reached
+		public int TierNumber { get { return MasterValues.TierPoints.Count(p => Point >= p); } }
+		public string Tier { get { return string.Format(MasterValues.TierKey, TierNumber); } }
 	}
 
 	class Season
@@ -172,6 +174,14 @@ public partial class GameServer
 			user.Equipped[Race(costume)] = costume;
 	}
 
+	/// <summary>Notices a tier reward ("season_reward" or "first_reward", as LFPopupRankingReward shows it) and puts it in the gift box:
+	/// the reward per tier times the user's tier number (LFDBPlayertier).</summary>
+	void TierReward(User user, string type, string itemCode, int perTier)
+	{
+		user.TierRewards.Add(new { type, user_tier = user.Tier });
+		AddGift(user, type, itemCode, perTier * user.TierNumber);
+	}
+
 	void AddGift(User user, string title, string itemCode, int amount)
 	{
 		user.Gifts.Add(new Gift { Id = nextIdx++, Title = title, ItemCode = itemCode, Amount = amount, Start = Now, Expire = Now.AddDays(30) });
@@ -248,13 +258,17 @@ public partial class GameServer
 		}
 	}
 
-	/// <summary>Ends the current season and starts the next one (what the calendar does on the real server); its players get a season reward notice.</summary>
+	/// <summary>Ends the current season and starts the next one (what the calendar does on the real server); its players get the season
+	/// reward of their tier, and its notice.</summary>
 	public void EndSeason()
 	{
 		lock (gate)
 		{
 			foreach (int idx in Current.Points.Keys)
-				users[idx].TierRewards.Add(new { type = "season_reward", user_tier = users[idx].Tier });
+			{
+				TierReward(users[idx], "season_reward", MasterValues.SeasonRewardCode, MasterValues.SeasonRewardPerTier);
+				Current.Rewarded.Add(idx);
+			}
 			StartSeason(Now);
 		}
 	}

@@ -75,8 +75,11 @@ public static class MasterValues
 	// Costumes a gacha draws from (the goods of LFDBfreegacha, LFDBbadgegacha and LFDBmateriongacha).
 	public static readonly string[] GachaCostumes = { "kg_101", "pl_101", "pp_101", "my_101", "gi_101", "lk_101" };
 
-	// Reward of a finished season, by gift.
-	public const string SeasonRewardCode = "badge";
-	public const int SeasonRewardValue = 50;
+	// Tier rewards, by gift (LFDBPlayertier): tier N gives N times these, when a season ends in it (season_reward_*) and when it is first
+	// reached (first_reward_*).
+	public const string SeasonRewardCode = "materion";
+	public const int SeasonRewardPerTier = 10;
+	public const string FirstRewardCode = "badge";
+	public const int FirstRewardPerTier = 5;
 	public const int SeasonDays = 30;
 }

@@ -82,10 +82,13 @@ namespace WELVIVIK.Tests
 			TestWorld.RecordWin(server);
 			server.EndSeason();
 
-			// The next start of the app: the returning player's home screen shows the season's reward.
+			// The next start of the app: the returning player's home screen shows the season's reward, which the gift box holds.
 			Assert.True(TestWorld.ReachHome(null));
 			Assert.True(Wait(() => rankingReward != null && rankingReward.gameObject.activeSelf));
 			Assert.Equal(LFMasterData.GetString("Ranking_AlertPopup_Title2"), rankingReward.titleText.text);
+			LFDBPlayertier tier = LFMasterData.Instance.playerTierData["ptier_01"];
+			Assert.Equal("x" + tier.season_reward_cnt, rankingReward.rewardCountLabel.text);
+			Assert.Contains(LFUserData.Instance.GiftsV2, g => g.ItemCode == tier.season_reward_type && g.RewardAmount == tier.season_reward_cnt);
 			Tap(rankingReward.okayBtn);
 			Assert.False(rankingReward.gameObject.activeSelf);
 
