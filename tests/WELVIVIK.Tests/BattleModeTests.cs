@@ -444,13 +444,13 @@ namespace WELVIVIK.Tests
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
 			LFPlayer me = game.ActorManager.GetMyPlayer();
 			List<LFPlayer> bots = game.ActorManager.GetPlayerList().Where(p => p != me).ToList();
-			// One bot takes everyone's lives in turn: a bot is out first, then the player, then the other bots.
+			// Each takes the lives of the one before it in turn: a bot is out first, then the player, then the other bots; the last bot is in no fight.
 			List<LFPlayer> falling = new List<LFPlayer> { bots[0], me, bots[1], bots[2], bots[3] };
 			for (int life = 0; life < 3; life++)
 			{
 				Assert.True(RunSeconds(() => falling.All(p => !p.statusEffectManager.CurrentDie()), 10));
-				foreach (LFPlayer p in falling)
-					p.ReduceHp(p.Hp, bots[4]);
+				for (int i = 0; i < falling.Count; i++)
+					falling[i].ReduceHp(falling[i].Hp, falling[(i + 1) % falling.Count]);
 			}
 
 			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));

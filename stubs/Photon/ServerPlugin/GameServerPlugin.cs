@@ -253,6 +253,10 @@ public class GameServerPlugin
 		Broadcast("end", new JObject { ["endType"] = (int?)data["endType"] ?? 0, ["winner"] = data["winner"], ["EpisodeCode"] = data["EpisodeCode"], ["Difficulty"] = data["Difficulty"] });
 		string winner = (string)data["winner"];
 		List<PhotonPlayer> players = Players.ToList();
+		// The room's seats that no request named are bots still in, with no deaths and no kills.
+		if (Mode == "SurvivalRulePlugin")
+			for (int i = states.Count; i < room.MaxPlayers; i++)
+				State("unseen;" + i);
 		// Every player seen, actors and bots: those still in first (fewer deaths, then more kills), then the later a player was out the higher.
 		List<string> ranked = states.Keys.OrderBy(u => Out(u) ? 1 : 0).ThenByDescending(u => Out(u) ? deathOrder.IndexOf(u) : 0)
 			.ThenBy(u => State(u).deadCount).ThenByDescending(u => State(u).killCount).ToList();
