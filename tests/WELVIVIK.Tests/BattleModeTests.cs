@@ -286,7 +286,6 @@ namespace WELVIVIK.Tests
 			LFMatchPlayerInfo me = new LFMatchPlayerInfo { id = matching.UserName, nick = matching.NickName };
 			LFMatchMakingResponse.Data data = new LFMatchMakingResponse.Data { roomName = "battle_001", type = LFMatchMakingManager.GetModeName(mode, false),
 				subtype = LFMatchMakingManager.GetModeName(mode), matching = new LFMatchTeamInfo() };
-			data.properties["type"] = 2;
 			data.properties["mode"] = LFMatchMakingManager.GetModeName(mode);
 			data.players.Add(me);
 			data.matching.A.Add(me);

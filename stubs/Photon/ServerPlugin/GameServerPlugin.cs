@@ -14,7 +14,7 @@ public class GameServerPlugin
 	public const byte ServerResponse = 150;
 	public const string ApiVariable = "WELVIVIK_API";
 	// A survival player is out at the third death (LFSurvivalPlayerData.Die).
-	const int ItemSlots = 8, ItemRespawnSeconds = 10, Lives = 3;
+	const int ItemSlots = 8, ItemRespawnSeconds = 10, Lives = 3, SurvivalSlots = 6;
 	static readonly HttpClient http = new HttpClient();
 
 	class PlayerState
@@ -253,9 +253,9 @@ public class GameServerPlugin
 		Broadcast("end", new JObject { ["endType"] = (int?)data["endType"] ?? 0, ["winner"] = data["winner"], ["EpisodeCode"] = data["EpisodeCode"], ["Difficulty"] = data["Difficulty"] });
 		string winner = (string)data["winner"];
 		List<PhotonPlayer> players = Players.ToList();
-		// The room's seats that no request named are bots still in, with no deaths and no kills.
+		// Survival's six slots, players and bots, that no request named are bots still in, with no deaths and no kills.
 		if (Mode == "SurvivalRulePlugin")
-			for (int i = states.Count; i < room.MaxPlayers; i++)
+			for (int i = states.Count; i < SurvivalSlots; i++)
 				State("unseen;" + i);
 		// Every player seen, actors and bots: those still in first (fewer deaths, then more kills), then the later a player was out the higher.
 		List<string> ranked = states.Keys.OrderBy(u => Out(u) ? 1 : 0).ThenByDescending(u => Out(u) ? deathOrder.IndexOf(u) : 0)
