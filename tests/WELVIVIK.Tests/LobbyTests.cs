@@ -92,8 +92,8 @@ namespace WELVIVIK.Tests
 			Tap(rankingReward.okayBtn);
 			Assert.False(rankingReward.gameObject.activeSelf);
 
-			// Back home later in the run (as after a battle): the reward was shown once and does not pop up again.
-			SceneManager.LoadScene(Scenes.MainUI);
+			// Back home later in the run, as the result screen's button takes the player: the reward was shown once and does not pop up again.
+			LFGameManager.Instance.LoadingManager.LoadMainUIScene();
 			Assert.True(Wait(() => TestWorld.Find<LFTutorialScriptPanel>() != null));
 			Assert.False(rankingReward.gameObject.activeSelf);
 		}
