@@ -523,7 +523,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J15_SettingsAndLanguageAreSavedForTheNextStart()
+		public void J15_SettingsAndLanguageAreSavedForTheNextStartAndWithdrawalSignsOut()
 		{
 			Home();
 			LFMainUISystemMenu menu = SystemMenu();
@@ -549,6 +549,17 @@ namespace WELVIVIK.Tests
 			Assert.True(Program.Run("Lobby"));
 			Assert.Equal(LFSystemInfo.TypeLanguage.KR, LFDataManager.systemInfo.typeLanguage);
 			Assert.False(LFGameManager.Instance.GetBGMStatus());
+
+			// Withdrawal, once the sign-in SDK confirms it, signs the user out before the start scene.
+			main = LFMainUIScene.instance;
+			menu = SystemMenu();
+			panel = SettingPanel();
+			menu.btnSetting.OnClick();
+			Assert.True(Run(() => panel.gameObject.activeSelf));
+			panel.btnUnregist.OnClick();
+			panel.transform.Find("popup_yes_no_unregist/frame/btn_yes").GetComponent<UIButton>().OnClick();
+			Assert.True(Run(() => SceneManager.GetActiveScene().name == Scenes.Start, 30));
+			Assert.False(LFUserData.Instance.DidLogin);
 		}
 
 		// ---- J14 buildings and soul tree ----
