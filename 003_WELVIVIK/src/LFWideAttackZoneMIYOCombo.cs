@@ -46,7 +46,7 @@ public class LFWideAttackZoneMIYOCombo : LFWideAttackZone
 		LFPlayer player = mOwner as LFPlayer;
 
 		// Only the owner's client sends the push, so it goes out over the network once.
-		if (player.IsMine && LFGameManager.Instance.Rule.IsAttackableTarget(target , player)) {
+		if (player.IsProcessIsMine() && LFGameManager.Instance.Rule.IsAttackableTarget(target , player)) {
 			Singleton<LFNetworkManager>.Instance.SendPlayerPush(player.photonView.viewID , target.photonView.viewID , player.CurrentRotation);
 		}
 		
