@@ -135,6 +135,14 @@ namespace WELVIVIK.Tests
 			Assert.Equal(LFMasterData.GetString("Character_Button_Wearing"), equip.text);
 			Assert.True(LFUserData.Instance.GetCostumeInfoByCode(drawn).Equiped == true);
 			Assert.True(LFUserData.Instance.GetCostumeInfoByCode(MasterValues.StartTrainCostume).Equiped == true);
+
+			// Wearing the first race's other costume again leaves the drawn one on.
+			Tap(frame.Find("character_select/grid/" + LFMasterData.Instance.raceData.Keys.ToList().IndexOf(LFMasterData.Instance.costumeData[MasterValues.StartCostume].racecode)).GetComponent<UIButton>());
+			Tap(frame.Find("box_character/arrow_right").GetComponent<UIButton>());
+			Assert.Equal(LFMasterData.GetString("costume_" + MasterValues.StartCostume + "_nm"), name.text);
+			Tap(frame.Find("btn_equip").GetComponent<UIButton>());
+			Assert.True(Wait(() => LFUserData.Instance.GetCostumeInfoByCode(MasterValues.StartCostume).Equiped == true));
+			Assert.True(LFUserData.Instance.GetCostumeInfoByCode(drawn).Equiped == true);
 		}
 
 		private LFPanelShop OpenShop()
