@@ -42,10 +42,6 @@ namespace WELVIVIK.Tests
 			block.AddComponent<LFPanelBlock>();
 			At<UISprite>(block.transform, "Sprite");
 			EngineLoop.RegisterResource("Prefabs/UI/Popup/panel_block", block);
-			GameObject ok = Prefab("popup_ok");
-			YesNoParts(ok.transform, "frame/btn_ok");
-			ok.AddComponent<LFPopupOK>();
-			EngineLoop.RegisterResource("Prefabs/UI/Popup/popup_ok", ok);
 			prefabs?.Invoke();
 			SceneManager.LoadScene(Scenes.Logo);
 			Assert.True(Program.Run(nickname));

@@ -525,7 +525,7 @@ namespace WELVIVIK.Tests
 			panel.giftItem = item.gameObject;
 		}
 
-		/// <summary>Prefabs the lobby loads by path: the icon toast, the OK popup, and the costume models of the preview.</summary>
+		/// <summary>Prefabs the lobby loads by path: the icon toast and the costume models of the preview.</summary>
 		private static void RegisterPrefabs()
 		{
 			GameObject toast = Prefab("IconToast");
@@ -533,13 +533,6 @@ namespace WELVIVIK.Tests
 			iconToast.icon = At<UISprite>(toast.transform, "icon");
 			iconToast.count = At<UILabel>(toast.transform, "count");
 			EngineLoop.RegisterResource("Prefabs/UI/Popup/IconToast", toast);
-
-			GameObject ok = Prefab("popup_ok");
-			ok.AddComponent<Animator>();
-			At<UIButton>(ok.transform, "frame/btn_ok");
-			At<UILabel>(ok.transform, "frame/text");
-			ok.AddComponent<LFPopupOK>();
-			EngineLoop.RegisterResource("Prefabs/UI/Popup/popup_ok", ok);
 
 			// The costume codes the lobby shows are also their model resources (LFDBcostume.resource).
 			foreach (string costume in new[] { MasterValues.StartCostume, MasterValues.StartTrainCostume }.Concat(MasterValues.GachaCostumes))

@@ -59,19 +59,13 @@ namespace WELVIVIK.Tests
 
 		private static void RegisterPrefabs()
 		{
-			foreach (string name in new[] { "popup_ok", "popup_yes_no" })
-			{
-				GameObject popup = Prefab(name);
-				popup.AddComponent<Animator>();
-				Add<UILabel>(popup.transform, "frame/text");
-				Add<UIButton>(popup.transform, name == "popup_ok" ? "frame/btn_ok" : "frame/btn_yes");
-				Add<UIButton>(popup.transform, "frame/btn_no");
-				if (name == "popup_ok")
-					popup.AddComponent<LFPopupOK>();
-				else
-					popup.AddComponent<LFPopupYesNo>();
-				EngineLoop.RegisterResource("Prefabs/UI/Popup/" + name, popup);
-			}
+			GameObject popup = Prefab("popup_yes_no");
+			popup.AddComponent<Animator>();
+			Add<UILabel>(popup.transform, "frame/text");
+			Add<UIButton>(popup.transform, "frame/btn_yes");
+			Add<UIButton>(popup.transform, "frame/btn_no");
+			popup.AddComponent<LFPopupYesNo>();
+			EngineLoop.RegisterResource("Prefabs/UI/Popup/popup_yes_no", popup);
 
 			GameObject block = Prefab("panel_block");
 			block.AddComponent<LFPanelBlock>();
