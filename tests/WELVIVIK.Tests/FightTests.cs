@@ -330,6 +330,7 @@ namespace WELVIVIK.Tests
 			UnityEngine.Object.FindObjectOfType<LFBulletLIUChargeRay>().SendMessage("OnTriggerEnter", enemy.hitCollider);
 			UnityEngine.Object.FindObjectOfType<LFWideAttackZoneLIUChargeRay>().SendMessage("OnTriggerEnter", enemy.hitCollider);
 			Console.WriteLine("Charge ray: damage " + me.GetDamage() + ", enemy HP " + hp + " -> " + enemy.Hp);
+			Assert.True(enemy.Hp < hp);
 			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "CHARGE_CHARGERAY_ATKRATIO_DMG", false), Loss(me, enemy, "CHARGE_CHARGERAY_ATKRATIO_DMG", true) });
 			EnterState(me, "idle");
 
@@ -342,6 +343,7 @@ namespace WELVIVIK.Tests
 			hp = enemy.Hp;
 			landing.SendMessage("OnTriggerEnter", enemy.hitCollider);
 			Console.WriteLine("LIU skill: enemy HP " + hp + " -> " + enemy.Hp);
+			Assert.True(enemy.Hp < hp);
 			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", false), Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", true) });
 		}
 
@@ -394,6 +396,7 @@ namespace WELVIVIK.Tests
 				EngineLoop.RunFrame();
 				Vector2 facing = Util.DegreeToVector2(npc.CurrentRotation);
 				Assert.True(Vector3.Distance(before + new Vector3(facing.y, 0f, facing.x), me.transform.position) < 0.01f);
+				Console.WriteLine("Pushed: " + before + " -> " + me.transform.position);
 			}
 			finally
 			{

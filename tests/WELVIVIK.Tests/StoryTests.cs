@@ -213,6 +213,7 @@ namespace WELVIVIK.Tests
 			Tap(testbed, "OnClickCharacter", "kg");
 			Assert.Equal("kg_origin", player.actorCostumeCode);
 			Assert.Equal("kg", player.raceData.racecode);
+			Console.WriteLine("Testbed character: " + player.actorCostumeCode);
 			Assert.Contains("KUGA/eft_character_kg_attack_fire", testbed.descriptionLabel.text);
 
 			Tap(testbed, "OnClickNpc", "pu_soccer_gunner");
@@ -235,6 +236,7 @@ namespace WELVIVIK.Tests
 			Tap(testbed, "OnClickBossPattern", attack);
 			Assert.True(boss.statusEffectManager.IsAttacking());
 			Assert.Contains("attack1 start : BOSS/DV2/eft_boss_kg_punch", testbed.descriptionLabel.text);
+			Console.WriteLine("Boss attack: " + testbed.descriptionLabel.text);
 
 			LFUIData end = Add<LFUIData>(testbed.transform, "btn_end");
 			end.strkey = "end";
