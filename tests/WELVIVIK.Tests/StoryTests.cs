@@ -580,6 +580,13 @@ namespace WELVIVIK.Tests
 			Assert.Equal(24, Directory.GetFiles(folder).Length);
 			Assert.Equal("IDLE", root.animNameLable.text);
 
+			// PageDown held over two frames steps to the next animation once.
+			Input.SetKey(KeyCode.PageDown, true);
+			EngineLoop.RunFrame();
+			EngineLoop.RunFrame();
+			Input.SetKey(KeyCode.PageDown, false);
+			Assert.Equal("MOVE", root.animNameLable.text);
+
 			// A drag on the capture area with Control held moves the character along the mouse's main axis (as NGUI
 			// sends the press and drag); the mouse wheel scales it, a step a frame.
 			Vector3 start = root.transform.localPosition;

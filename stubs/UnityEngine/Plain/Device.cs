@@ -38,6 +38,8 @@ namespace UnityEngine
         private static Touch[] s_Touches = new Touch[0];
         private static readonly System.Collections.Generic.HashSet<KeyCode> s_Keys = new System.Collections.Generic.HashSet<KeyCode>();
         private static readonly System.Collections.Generic.Dictionary<string, float> s_Axes = new System.Collections.Generic.Dictionary<string, float>();
+        // The frame in which each key last went down or up: the first frame after the host changed it.
+        private static readonly System.Collections.Generic.Dictionary<KeyCode, int> s_KeyFrames = new System.Collections.Generic.Dictionary<KeyCode, int>();
 
         public static int touchCount { get { return s_Touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
@@ -52,13 +54,14 @@ namespace UnityEngine
             return s_Touches[index];
         }
         public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return GetKey(key) && ChangedThisFrame(key); }
+        public static bool GetKeyUp(KeyCode key) { return !GetKey(key) && ChangedThisFrame(key); }
+        private static bool ChangedThisFrame(KeyCode key) { int frame; return s_KeyFrames.TryGetValue(key, out frame) && frame == Time.frameCount; }
         public static float GetAxis(string axisName) { float value; return s_Axes.TryGetValue(axisName, out value) ? value : 0f; }
 
         // Set by the host: the fingers on the screen, a key held or let go, an axis' value.
         public static void SetTouches(params Touch[] touches) { s_Touches = (Touch[])touches.Clone(); }
-        public static void SetKey(KeyCode key, bool held) { if (held) s_Keys.Add(key); else s_Keys.Remove(key); }
+        public static void SetKey(KeyCode key, bool held) { if (held ? s_Keys.Add(key) : s_Keys.Remove(key)) s_KeyFrames[key] = Time.frameCount + 1; }
         public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
         // Nothing pressed or touched, as a device starts.
@@ -66,6 +69,7 @@ namespace UnityEngine
         {
             s_Touches = new Touch[0];
             s_Keys.Clear();
+            s_KeyFrames.Clear();
             s_Axes.Clear();
             touchSupported = false;
             mousePosition = Vector3.zero;
