@@ -9,9 +9,9 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>A battle as a matched player meets it (J20 loading, J21 survival, J23 squad, J28 result): logged in at home,
-	/// the game's matchmaking joins the Photon game room, the loading scene loads the mode's scene, the server plugin
-	/// stand-in answers ready/start/end/gameover. The scenes' root objects and the prefabs the game instantiates are
+	/// <summary>A battle as a matched player meets it (J20 loading, J21 survival, J23 squad, J28 result, J29 cheat panel):
+	/// logged in at home, the game's matchmaking joins the Photon game room, the loading scene loads the mode's scene, the
+	/// server plugin stand-in answers ready/start/end/gameover. The scenes' root objects and the prefabs the game instantiates are
 	/// built here with only what their scripts read (the engine stand-in loads no scene files).</summary>
 	public class BattleModeTests : IDisposable
 	{

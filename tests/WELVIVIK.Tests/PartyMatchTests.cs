@@ -14,7 +14,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>Party and chat (J16), matchmaking (J18), the pre-match lobby room (J19) and the cheat panel (J29), from the
+	/// <summary>Party and chat (J16), matchmaking (J18) and the pre-match lobby room (J19), from the
 	/// home screen after login. The MainUIScene panels beyond the host's, and the loading and lobby scenes, are built here
 	/// with only the objects and fields their scripts read.</summary>
 	public class PartyMatchTests : IDisposable
