@@ -2,8 +2,8 @@
 
 -- LFDBbossdata: bosses; LFBossPlayer picks its logic by "BOSS_DV2" / "BOSS_BlackHand" in the code
 CREATE TABLE LFDBbossdata (Bosscode TEXT NOT NULL, thumbnailcode TEXT NOT NULL, modelcode TEXT NOT NULL, colider_width INTEGER NOT NULL, colider_height INTEGER NOT NULL, modelscale INTEGER NOT NULL, startphasename TEXT NOT NULL, name TEXT NOT NULL, PhaseChange INTEGER NOT NULL, stat_hp INTEGER NOT NULL, stat_aim_rate INTEGER NOT NULL, stat_mov INTEGER NOT NULL, stat_def_rate INTEGER NOT NULL, stat_cri_rate INTEGER NOT NULL, stat_avo_rate INTEGER NOT NULL, stat_atk INTEGER NOT NULL, time_limit INTEGER NOT NULL);
-INSERT INTO LFDBbossdata VALUES ('BOSS_DV2', 'thumb_boss_dv2', 'kg_dv2_0', 3000, 3000, 100, 'BOSS_DV2_NORMAL', 'boss_dv2_nm', 3, 100000, 900, 3000, 50, 50, 0, 1000, 300000);
-INSERT INTO LFDBbossdata VALUES ('BOSS_BlackHand', 'thumb_boss_bh', 'bh_hand', 3000, 3000, 100, 'BOSS_BlackHand_NORMAL', 'boss_blackhand_nm', 3, 100000, 900, 3000, 50, 50, 0, 1000, 300000);
+INSERT INTO LFDBbossdata VALUES ('BOSS_DV2', 'thumb_boss_dv2', 'kg_dv2_0', 3000, 3000, 100, 'BOSS_DV2_NORMAL', 'boss_dv2_nm', 3, 100000, 100000, 3000, 50, 50, 0, 1000, 300000);
+INSERT INTO LFDBbossdata VALUES ('BOSS_BlackHand', 'thumb_boss_bh', 'bh_hand', 3000, 3000, 100, 'BOSS_BlackHand_NORMAL', 'boss_blackhand_nm', 3, 100000, 100000, 3000, 50, 50, 0, 1000, 300000);
 
 -- LFDBbossphasedata: boss phases; value1 of an HP condition is the HP percent x 100
 CREATE TABLE LFDBbossphasedata (BossCode TEXT NOT NULL, modelcode TEXT NOT NULL, phasetype TEXT NOT NULL, phasenumber INTEGER NOT NULL, phasechangecondition TEXT NOT NULL, value1 INTEGER NOT NULL, value2 INTEGER NOT NULL, nextphasetype TEXT NOT NULL, BossPattern TEXT NOT NULL);

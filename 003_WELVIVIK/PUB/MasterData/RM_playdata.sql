@@ -20,6 +20,8 @@ INSERT INTO LFDBsquad VALUES ('squad_01', 'mode_squad_01_map', 3000, 20, 5, 5, 3
 CREATE TABLE LFDBitemdata (itemcode TEXT NOT NULL, itemtype TEXT NOT NULL, item_nm TEXT NOT NULL, item_desc TEXT NOT NULL, ui_item_s TEXT NOT NULL, ui_item_m TEXT NOT NULL, ui_item_l TEXT NOT NULL);
 INSERT INTO LFDBitemdata VALUES ('badge', 'badge', 'item_badge_nm', 'item_badge_dc', 'icon_badge_s', 'icon_badge_m', 'icon_badge_l');
 INSERT INTO LFDBitemdata VALUES ('materion', 'materion', 'item_materion_nm', 'item_materion_dc', 'icon_materion_s', 'icon_materion_m', 'icon_materion_l');
+INSERT INTO LFDBitemdata VALUES ('badge_f', 'badge', 'item_badge_nm', 'item_badge_dc', 'icon_badge_f_s', 'icon_badge_f_m', 'icon_badge_f_l');
+INSERT INTO LFDBitemdata VALUES ('materion_f', 'materion', 'item_materion_nm', 'item_materion_dc', 'icon_materion_f_s', 'icon_materion_f_m', 'icon_materion_f_l');
 INSERT INTO LFDBitemdata VALUES ('ticket', 'ticket', 'item_ticket_nm', 'item_ticket_dc', 'icon_ticket_s', 'icon_ticket_m', 'icon_ticket_l');
 INSERT INTO LFDBitemdata VALUES ('key_normal', 'gachakey', 'item_key_normal_nm', 'item_key_normal_dc', 'icon_key_normal_s', 'icon_key_normal_m', 'icon_key_normal_l');
 INSERT INTO LFDBitemdata VALUES ('key_premium', 'gachakey', 'item_key_premium_nm', 'item_key_premium_dc', 'icon_key_premium_s', 'icon_key_premium_m', 'icon_key_premium_l');

@@ -167,7 +167,7 @@ INSERT INTO LFDBstringdatanew SELECT column1, column2, column2, column2, column2
 ('Friend_Popup_FullMyFriend_Text_Description', 'Friend popup fullmyfriend text description.'),
 ('Friend_Popup_FullReceiveList_Text_Description', 'Friend popup fullreceivelist text description.'),
 ('Friend_Popup_FullSendList_Text_Description', 'Friend popup fullsendlist text description.'),
-('Friend_Popup_NotExist_Text_Description', 'Friend popup notexist text description.'),
+('Friend_Popup_NotExist_Text_Description', 'No player is named {0}.'),
 ('Main_Popup_Group_Host_Delegate', 'Main popup group host delegate.'),
 ('Main_Popup_Group_Host_Kick', 'Main popup group host kick.'),
 ('Main_Popup_Group_Mine_Exit', 'Main popup group mine exit.'),
