@@ -76,7 +76,6 @@ public class LFPanelMission : LFPanelBase
     protected void OnErrorGetMissionList(string code, string message) 
     {
         isWaitMissionList = false;
-        LFPanelBlock.setActive(false);
 
         SingletonMonoBehaviour<LFPopupManager>.Instance.Popup(
             "미션리스트 획득 에러" + message,
@@ -175,7 +174,6 @@ public class LFPanelMission : LFPanelBase
     protected void OnErrorReward(string code, string message)
     {
         isWaitMissionList = false;
-        LFPanelBlock.setActive(false);
     }
     protected void OnCompleteReward( ResMission mission)
     {

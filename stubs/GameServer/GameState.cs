@@ -187,7 +187,7 @@ public partial class GameServer
 		user.Gifts.Add(new Gift { Id = nextIdx++, Title = title, ItemCode = itemCode, Amount = amount, Start = Now, Expire = Now.AddDays(30) });
 	}
 
-	/// <summary>Puts an amount where its code belongs: the wallet for currencies, the costume list for costumes, else the inventory. Returns the place.</summary>
+	/// <summary>Puts an amount where its code belongs: the wallet for currencies, else the inventory. Returns the place.</summary>
 	string Give(User user, string code, int amount)
 	{
 		if (user.Wallet.ContainsKey(code))
