@@ -448,6 +448,8 @@ namespace WELVIVIK.Tests
 			search.Submit();
 			string notFound = LFMasterData.Format("Friend_Popup_NotExist_Text_Description", "Nobody");
 			Assert.True(Run(() => TestWorld.Find<LFPopupOK>()?.transform.Find("frame/text").GetComponent<UILabel>().text == notFound));
+			Assert.Contains("Nobody", notFound);
+			Console.WriteLine("Not found: " + notFound);
 
 			// Received: accept Bob, refuse Dave.
 			LFItemUserList[] received = Tab(panel, "frame/tab_detail/tab4_off", "view_request_recieved");
@@ -583,6 +585,12 @@ namespace WELVIVIK.Tests
 			cost.iconSprite = At<UISprite>(detail.transform, "cost/icon");
 			cost.costCountLabel = At<UILabel>(detail.transform, "cost/count");
 			EngineLoop.RegisterResource("Prefabs/UI/Popup/popup_yes_no_detail", detail);
+			GuidePrefab();
+		}
+
+		/// <summary>The tutorial's pointer with its speech box.</summary>
+		private static void GuidePrefab()
+		{
 			GameObject guide = Prefab("TutorialGuide");
 			LFTutorialGuide script = guide.AddComponent<LFTutorialGuide>();
 			script.description = At<UILabel>(guide.transform, "box/text");
@@ -756,6 +764,8 @@ namespace WELVIVIK.Tests
 			miyo.GetComponent<UIButton>().OnClick();
 			LFPopupYesNoDetail cost = TestWorld.Find<LFPopupYesNoDetail>();
 			Assert.Equal("X50", cost.costCountLabel.text);
+			Assert.Equal("icon_badge_f_m", cost.iconSprite.spriteName);
+			Console.WriteLine("Cost icon: " + cost.iconSprite.spriteName);
 			EngineLoop.RunFrame();
 			cost.mOKBtn.OnClick();
 			Assert.True(Run(() => miyo.level.text == "[ffda00]Lv.01[-]"));
@@ -794,8 +804,10 @@ namespace WELVIVIK.Tests
 
 		// ---- J17 menu tutorial ----
 
-		private static void TutorialPrefabs()
+		/// <summary>The tutorial's dialogue panel, the costume present and the guide.</summary>
+		internal static void TutorialPrefabs()
 		{
+			GuidePrefab();
 			GameObject panel = Prefab("TutorialScriptPanel");
 			LFTutorialScriptPanel script = panel.AddComponent<LFTutorialScriptPanel>();
 			script.skipBtn = At<UIButton>(panel.transform, "btn_skip");

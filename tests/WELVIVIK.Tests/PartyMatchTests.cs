@@ -298,7 +298,7 @@ namespace WELVIVIK.Tests
 
 		/// <summary>The battle menu of MainUI: the main menu's battle button, the battle panel, the start-battle popup,
 		/// the matching popup and the party tooltip.</summary>
-		private static LFMainUIMainMenu BattleMenu(LFMainUIScene main)
+		internal static LFMainUIMainMenu BattleMenu(LFMainUIScene main)
 		{
 			Transform popups = main.transform.Find("popup");
 			LFMainUIMainMenu menu = Inactive<LFMainUIMainMenu>(main.transform, "main_menu");

@@ -7,12 +7,14 @@ using System.Reflection.Emit;
 using Cyletix.Pub.Native;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using WELVIVIK.Host;
 using Xunit;
 
 namespace WELVIVIK.Tests
 {
 	/// <summary>The offline battle scenes and the tools (J24, J25, J30, J31): each scene is opened as the game opens it
-	/// directly, with only the scene objects and prefabs its scripts read built here.</summary>
+	/// directly (the combat tutorial from a new account's home screen), with only the scene objects and prefabs its
+	/// scripts read built here.</summary>
 	public class StoryTests : IDisposable
 	{
 		public StoryTests()
@@ -304,7 +306,8 @@ namespace WELVIVIK.Tests
 			hero.AddComponent<Animator>();
 			hero.AddComponent<LFPlayerAnimatorController>();
 			EngineLoop.RegisterResource("AssetBundle/Character/Pc/my_origin", hero);
-			foreach (string effect in new[] { "Characters/BOSS/BlackHand/eft_boss_bh_idle" })
+			foreach (string effect in new[] { "Characters/BOSS/BlackHand/eft_boss_bh_idle", "Characters/BOSS/DV2/eft_boss_kg_punch",
+				"Characters/BOSS/DV2/eft_boss_kg_stom_bullet", "Characters/BOSS/DV2/eft_boss_kg_wrath", "Characters/BOSS/DV2/eft_boss_kg_energyball_missile" })
 			{
 				GameObject go = new GameObject(effect);
 				go.SetActive(false);
@@ -353,6 +356,26 @@ namespace WELVIVIK.Tests
 			Assert.Equal("BOSS_DV2", boss.bossData.Bosscode);
 			Assert.True(scene.bossUIObject.activeSelf);
 			LFBossCustomLogicBase logic = boss.customLogic;
+
+			// The boss's blows: its AI picks a pattern, the clip's events fire it, and the engine reports its zones and
+			// bullets touching the player, until one gets past the player's evasion (a rush hits nothing here).
+			LFPlayerAnimatorController bossClip = boss.GetView<LFActor3DView>().animatorContoller;
+			Animator bossAnimator = bossClip.GetComponent<Animator>();
+			int before = player.Hp;
+			for (int blow = 0; blow < 100 && player.Hp == before; blow++)
+			{
+				Assert.True(EngineLoop.RunUntil(() => boss.statusEffectManager.IsAttacking(), 900));
+				bossClip.AttackStart(logic.bossPatternNumber);
+				bossClip.OnFireWeapon(logic.bossPatternNumber);
+				Touch<LFWideAttackZone>(player);
+				Touch<LFBullet>(player);
+				bossClip.OnFireWeaponFinish(logic.bossPatternNumber);
+				bossAnimator.Play("idle");
+				bossClip.OnStateEnter(bossAnimator.GetCurrentAnimatorStateInfo(0));
+				Assert.True(EngineLoop.RunUntil(() => !boss.statusEffectManager.IsAttacking() && !boss.statusEffectManager.IsRush(), 300));
+			}
+			Assert.True(player.Hp < before);
+			Console.WriteLine("Boss blow: player HP " + before + " -> " + player.Hp);
 			boss.OnHit(player, 40000, PlayerStatus.Idle, 0f, null, true);
 			Assert.Equal("60000/100000", scene.bossHpLabel.text);
 			Assert.True(EngineLoop.RunUntil(() => logic.bossPhase == BossPhaseMode.SecondPhase, 400));
@@ -376,13 +399,44 @@ namespace WELVIVIK.Tests
 			try
 			{
 				TestWorld.NewDevice();
-				Assert.True(TestWorld.ReachHome("tutee"));
+				TestWorld.NewProcess();
+				LobbyMenuTests.TutorialPrefabs();
+				SceneManager.LoadScene(Scenes.Logo);
+				Assert.True(Program.Run("tutee"));
 				CombatTutorial();
 			}
 			finally
 			{
 				server.Stop();
 			}
+		}
+
+		/// <summary>A new account's home screen as the player reads it: the intro, the costume present and the closing
+		/// line, then the battle button the guide points at, and the battle panel's dialogue to its end.</summary>
+		static void GoToBattle()
+		{
+			new GameObject("SoundManager").AddComponent<LFSoundManager>();
+			LFMainUIMainMenu menu = PartyMatchTests.BattleMenu(LFMainUIScene.instance);
+			ReadDialogue();
+			TestWorld.Find<LFPresentPopup>().transform.Find("frame/btn_ok").GetComponent<UIButton>().OnClick();
+			ReadDialogue();
+			Assert.NotNull(menu.btnBattle.GetComponentInChildren<LFTutorialGuide>(true));
+			menu.btnBattle.OnClick();
+			ReadDialogue();
+			Console.WriteLine("Tutorial steps done: 0x" + ((int)LFTutorialManager.Instance.tutorialStep).ToString("X"));
+		}
+
+		/// <summary>The dialogue panel that shows next, tapped through to its last line.</summary>
+		static void ReadDialogue()
+		{
+			LFTutorialScriptPanel panel = null;
+			Assert.True(Program.RunUntil(() => (panel = TestWorld.Find<LFTutorialScriptPanel>()) != null, 300));
+			for (int i = 0; i < 10 && panel != null; i++)
+			{
+				panel.nextBtn.OnClick();
+				EngineLoop.RunFrame();
+			}
+			Assert.True(panel == null);
 		}
 
 		/// <summary>The control panel as NGUI reports a finger on it: pressed where the pointer is, moved, let go. Its
@@ -463,7 +517,7 @@ namespace WELVIVIK.Tests
 			bool home = false;
 			EngineLoop.RegisterScene("MainUIScene", () => home = true);
 			LFGameManager manager = LFGameManager.Instance;
-			manager.LoadingManager.LoadTutorialScene();
+			GoToBattle();
 			LFTutorialRule rule = manager.Rule as LFTutorialRule;
 			Assert.NotNull(rule);
 			Assert.True(EngineLoop.RunUntil(() => scene != null, 300));
