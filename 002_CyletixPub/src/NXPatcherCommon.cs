@@ -142,6 +142,15 @@ namespace Cyletix.Pub
 							yield return new WaitForSeconds(0.1f);
 						}
 
+						if (request.isNetworkError)
+						{
+							Error error = new Error();
+							error.Code = Convert.ToInt32(request.responseCode);
+							error.Msg = request.error;
+							onGetAssetBundleResultHandler.OnError(error);
+							yield break;
+						}
+
 						// If no bytes were ever reported, one last update at full progress is
 						// still sent, so listeners always see 1.
 						if ((request.isNetworkError == false) && request.downloadedBytes == 0)
