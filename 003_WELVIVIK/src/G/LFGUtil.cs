@@ -338,7 +338,7 @@ namespace G
 		public static string GetAssetBundlePath( bool streamingAssetsPath )
 		{
 			if ( streamingAssetsPath )
-				return Application.streamingAssetsPath + s_CurrentFolderName;
+				return Application.streamingAssetsPath + "/" + s_CurrentFolderName;
 			else
 				return Application.persistentDataPath + "/PUB/Resource/";
 		}
