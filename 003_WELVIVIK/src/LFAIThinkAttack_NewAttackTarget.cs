@@ -34,10 +34,9 @@ public class LFAIThinkAttack_NewAttackTarget : LFAIThinkBase {
 				continue;
 			}
 			
-			// One unattackable enemy in view ends the whole search with no target, not just a skip
-			// of that enemy.
+			// An unattackable enemy in view is skipped; the search goes on with the others.
 			if (LFGameManager.Instance.Rule.IsAttackableTarget(mOwner, mAIData.otherteams[i]) == false) {
-				return false;
+				continue;
 			}
 			
 			UnityEngine.AI.NavMeshHit hit;
