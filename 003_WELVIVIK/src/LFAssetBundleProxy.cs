@@ -45,11 +45,13 @@ public class LFAssetBundleProxy
     /// </summary>
     public void DestroyRequested()
     {
-        // The dictionary is not cleared, so the destroyed entries stay in it.
+        // The dictionary is cleared afterwards, so a later request loads the asset again.
         Dictionary<int, AssetBundleRequest>.Enumerator enumerator = _Requests.GetEnumerator();
 
         while (enumerator.MoveNext())
             GameObject.Destroy(enumerator.Current.Value.asset);
+
+        _Requests.Clear();
     }
 
     /// <summary>
@@ -61,6 +63,12 @@ public class LFAssetBundleProxy
     {
         if (_WebAccessor != null && _WebAccessor.assetBundle != null)
             _WebAccessor.assetBundle.Unload(unloadAll);
+
+        if (_DecryptedAssetBundle != null)
+        {
+            _DecryptedAssetBundle.Unload(unloadAll);
+            _DecryptedAssetBundle = null;
+        }
     }
 
     /// <summary>
