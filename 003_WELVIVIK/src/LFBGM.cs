@@ -66,7 +66,8 @@ public class LFBGM : MonoBehaviour
     
     public void BGMSet(bool tf)
     {
-        audioSource.volume = tf ? 1 : 0;
+        bgmVolume = tf ? 1f : 0f;
+        audioSource.volume = bgmVolume;
     }
 
     private void PlayBGM(string name, bool loop = true, bool applyFadeIn = true)
@@ -179,13 +180,13 @@ public class LFBGM : MonoBehaviour
     }
 
 	/// <summary>
-	/// Eases volume from 1 down to value over duration. Example: the defaults go 1 to 0.7 in 0.5 s,
-	/// passed in by ReduceBGMVolume.
+	/// Eases volume from bgmVolume down to value times it over duration. Example: with music on,
+	/// the defaults go 1 to 0.7 in 0.5 s, passed in by ReduceBGMVolume.
 	/// </summary>
 	IEnumerator ReduceBGMVolumeFadeCo(float value = 0.7f, float duration = 0.1f)
 	{
 		float elapsed = 0f;
-		AnimationCurve cu = AnimationCurve.EaseInOut(0f, 1f, duration, value); 
+		AnimationCurve cu = AnimationCurve.EaseInOut(0f, bgmVolume, duration, value * bgmVolume); 
 
 		while (elapsed < duration)
 		{
@@ -207,13 +208,13 @@ public class LFBGM : MonoBehaviour
     }
 
     /// <summary>
-    /// Eases back to full volume from the current level, so it also works after a partial
+    /// Eases back to bgmVolume from the current level, so it also works after a partial
     /// reduction.
     /// </summary>
     IEnumerator RecoverBGMVolumeFade(float duration = 0.5f)
     {
         float elapsed = 0f;
-        AnimationCurve cu = AnimationCurve.EaseInOut(0f, instance.audioSource.volume, duration, 1f);
+        AnimationCurve cu = AnimationCurve.EaseInOut(0f, instance.audioSource.volume, duration, bgmVolume);
 
         while (elapsed < duration)
         {
