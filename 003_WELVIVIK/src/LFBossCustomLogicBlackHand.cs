@@ -675,7 +675,8 @@ public class LFBossCustomLogicBlackHand : LFBossCustomLogicBase
     {
         if (bossAttack4Co != null)
         {
-            StopCoroutine(bossAttack4Co);
+            bossPlayer.StopCoroutine(bossAttack4Co);
+            bossAttack4Co = null;
         }
 
         bossPlayer.PlayAnimation("phase1", true);
