@@ -275,7 +275,7 @@ public class LFBossPlayer : LFActor {
             customLogic.CheckBossPhase();
         }
 
-        if (Input.GetKey (KeyCode.Z)) {
+        if (IsProcessIsMine() && Input.GetKey (KeyCode.Z)) {
             ReduceHp (10, null);
 
         }
