@@ -42,10 +42,11 @@ public class LFBulletLIUChargeRay : LFBullet
 
     override protected void BulletFinish(bool hitted)
     {
-        // Remote copies return before isStart is cleared and stay active; the owner's RPC does not
-        // clear it either.
+        // Remote copies only stop here, on their own timeout or the owner's RPC, and stay active
+        // until the owner's network destroy or their self delete.
         if (!mOwner.IsProcessIsMine())
         {
+            isStart = false;
             return;
         }
         if (hitted == true)
