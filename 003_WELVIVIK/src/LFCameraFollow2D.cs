@@ -622,6 +622,7 @@ public class LFCameraFollow2D : MonoBehaviour
 	{
 		shakeX.End ();
 		shakeZ.End ();
+		cameraOffset = Vector3.zero;
 	}
 
 	#endregion
