@@ -32,8 +32,8 @@ public class LFCharacterCardWide : MonoBehaviour {
         var levelData = LFMasterData.Instance.raceLevelData[info.Level - 1];
         // The fill rate is CharacterExp / req_exp. For example, 150 / 300 gives a half-filled
         // gauge.
-        AddGauge("Guage_a", info.CharacterExp / levelData.req_exp);
-        AddGauge("Guage_b", info.CharacterExp / levelData.req_exp);
+        AddGauge("Guage_a", (float)info.CharacterExp / levelData.req_exp);
+        AddGauge("Guage_b", (float)info.CharacterExp / levelData.req_exp);
 
         string expText = string.Format("{0} / {1}", info.CharacterExp.ToString(), levelData.req_exp);
         Transform expTransform = Util.FindDeepChild(gameObject.transform, "EXP");
@@ -128,9 +128,11 @@ public class LFCharacterCardWide : MonoBehaviour {
     void AddGauge(string gaugeName, float rate)
     {
         UISprite foreground = Util.FindDeepChild(gameObject.transform, gaugeName).GetComponent<UISprite>();
-        // Every call adds a new UIProgressBar to the card, so each Set or ResetData leaves more of
-        // them on the object.
-        UIProgressBar bar = gameObject.AddComponent<UIProgressBar>();
+        // The UIProgressBar already driving this gauge is reused; one is added only the first time.
+        UIProgressBar bar = null;
+        foreach (UIProgressBar existing in gameObject.GetComponents<UIProgressBar>())
+            if (existing.foregroundWidget == foreground) bar = existing;
+        if (bar == null) bar = gameObject.AddComponent<UIProgressBar>();
         bar.foregroundWidget = foreground;
         bar.value = rate;
     }
