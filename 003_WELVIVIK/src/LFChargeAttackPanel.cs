@@ -142,7 +142,8 @@ public class LFChargeAttackPanel : MonoBehaviour
             progressBar.value = percent;
         }
 
-        gaugeSprite.gameObject.SetActive(false);
+        gaugeSprite.gameObject.SetActive(percent < 1.0f);
+        gaugeMaxSprite.gameObject.SetActive(percent >= 1.0f);
         // The aim is the drag from the press point to the current touch, measured in world space.
         Vector3 dir = Camera.main.ScreenToWorldPoint(curInputPos) - Camera.main.ScreenToWorldPoint(chargeStartPostion);
         Vector3 v = dir;
