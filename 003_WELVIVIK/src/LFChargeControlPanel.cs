@@ -401,6 +401,7 @@ public class LFChargeControlPanel : LFInputControlPanel
         // The move is re-sent every frame, so a finger held still keeps the player walking.
         if (isDrag && isMove)
         {
+            moveZoneTouchIndex = FindMoveTouchIndex();
             Vector3 diff = GetTouchPos(moveZoneTouchIndex) - startDragMovePos;
             OnMove(diff);
         }
@@ -418,6 +419,16 @@ public class LFChargeControlPanel : LFInputControlPanel
         }
     }
 
+
+    int FindMoveTouchIndex()
+    {
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(i).fingerId == moveZoneTouchId)
+                return i;
+        }
+        return moveZoneTouchIndex;
+    }
 
     void UpdateKeyTest()
     {
