@@ -532,11 +532,11 @@ public class LFCostumePopup : MonoBehaviour
 	/// </summary>
 	public void changeAnimation()
 	{
-		charController.ChangeCharAnimationByIndex(++iAnimantion);
-		if (iAnimantion >= charController.GetCharAnimationCount())
+		if (++iAnimantion >= charController.GetCharAnimationCount())
 		{
 			iAnimantion = 0;
 		}
+		charController.ChangeCharAnimationByIndex(iAnimantion);
 	}
 
 	/// <summary>
