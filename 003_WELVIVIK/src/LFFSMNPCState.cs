@@ -131,11 +131,11 @@ public class LFFSMNpcAttack : LFFSMGenericState<LFNpc>
         }
         else
         {
-            // Once a follow-up attack is due, the target switches to the living actor with the
+            // Once an attack is due, a follow-up attack's target switches to the living actor with the
             // most aggro, and the state chases if it is outside the min/max ring.
-            if (!firstAttack && updateTime >= stateTime)
+            if (updateTime >= stateTime)
             {
-                LFActor baseActor = mOwner.aggroManager.GetMostAggroActor();
+                LFActor baseActor = firstAttack ? mOwner.currentFireTarget : mOwner.aggroManager.GetMostAggroActor();
                 if (baseActor == null)
                 {
                     // 쳐다보지도 않은 적은 타겟으로 하지 않는다. 왜냐하면 공격을 보고 추적하는 것이기 때문이다.
