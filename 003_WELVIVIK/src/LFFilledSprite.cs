@@ -170,7 +170,7 @@ public class LFFilledSprite : MonoBehaviour
         // one.
         this.ClearMeshInfo();
 
-        mesh = this.GetComponent<Mesh>();
+        mesh = new Mesh();
         if (mesh == null)
         {
             mesh = new Mesh();
