@@ -213,8 +213,8 @@ public class LFGameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Scales the screen down to a 720-tall render. Example: 2560x1440 with ratio 0.5 gives width
-    /// 1280 and height 720. The width ratio only matches when the height is exactly 1440 or 1080.
+    /// Scales the screen down by a height band ratio. Example: 2560x1440 with ratio 0.5 gives width
+    /// 1280 and height 720. The render is 720 tall only when the height is exactly 1440 or 1080.
     /// </summary>
     public void InitResolution(){
         float heightRatio = 1.0f;
@@ -225,7 +225,7 @@ public class LFGameManager : MonoBehaviour {
             heightRatio = 0.6666667f;
 
         int width = Mathf.RoundToInt((float)Screen.width * heightRatio);
-        int height = 720;
+        int height = Mathf.RoundToInt((float)Screen.height * heightRatio);
 
         Screen.SetResolution(width, height, true);
         Debug.LogFormat("Width = {0}, Height = {1}", width, height);                        
