@@ -125,7 +125,7 @@ public class LFGameStartDim : MonoBehaviour
         float endAlpha = 0f;
         float duration = 1f;
         // DialogueHide and BossStartDim have already faded to 0, so they start the fade-out from 0
-        // or 1 without a visible jump. Any type not listed fades from 1 over 1 s.
+        // without a visible jump. Any type not listed fades from 1 over 1 s.
         switch (dimType)
         {
             case DimType.StartDim:
@@ -144,6 +144,9 @@ public class LFGameStartDim : MonoBehaviour
             case DimType.DialogueShow:
                 startAlpha = 0.5f;
                 duration = 0.5f;
+                break;
+            case DimType.DialogueHide:
+                startAlpha = 0f;
                 break;
         }
         float elapsed = 0.0f;
