@@ -78,7 +78,7 @@ public class LFGroupInvitePopup : LFPanelBase
         // 친구 or 최근 상대 불러오기
         if (friendToggle.value)
         {
-            LFSocketManager.Instance.SendGetUsersState(GetUsersStateAck);
+            LFSocketManager.Instance.SendGetUsersState(json => { if (friendToggle.value) GetUsersStateAck(json); });
             friendLabel.color = LFColorDefine.YELLOW;
             recentLabel.color = Color.white;
             friendCheckObj.SetActive(true);
@@ -86,7 +86,7 @@ public class LFGroupInvitePopup : LFPanelBase
         }
         else if (recentToggle.value)
         {
-            LFSocketManager.Instance.SendGetRecentUsersState(GetUsersStateAck);
+            LFSocketManager.Instance.SendGetRecentUsersState(json => { if (!friendToggle.value) GetUsersStateAck(json); });
             recentLabel.color = LFColorDefine.YELLOW;
             friendLabel.color = Color.white;
             friendCheckObj.SetActive(false);
@@ -107,7 +107,7 @@ public class LFGroupInvitePopup : LFPanelBase
         // their tracking and stay on screen.
         friendsObject = new List<GameObject>();
         // Users come from the locally cached friend or recent list, while only their states come
-        // from this reply; every cached user needs a key in states or the lookup throws.
+        // from this reply; a cached user without a key in states is shown as Offline.
         List<UserInfo> group = GetUsers();
 
         for (int i = 0; i < group.Count; i++)
@@ -118,7 +118,12 @@ public class LFGroupInvitePopup : LFPanelBase
             LFGroupInviteItem itemInfo = groupInviteItem.GetComponent<LFGroupInviteItem>();
             LFGroupInviteItem.Status status;
             // Unknown state strings fall back to Offline, so such users cannot be invited.
-            switch (extra_data.payload.states[group[i].UserIdx.ToString()])
+            string state;
+            if (!extra_data.payload.states.TryGetValue(group[i].UserIdx.ToString(), out state))
+            {
+                state = null;
+            }
+            switch (state)
             {
                 case "disconnected":
                     status = LFGroupInviteItem.Status.Offline;
