@@ -72,6 +72,7 @@ public class LFGroupTooltip : MonoBehaviour
             label2.text = LFMasterData.GetString("Main_Popup_Group_Host_Kick");
             btn1.onClick.Add(new EventDelegate(OnClickGroupEntrust));
             btn2.onClick.Add(new EventDelegate(OnClickGroupBan));
+            btn2.gameObject.SetActive(true);
         }
         else
         {
