@@ -10,6 +10,8 @@ public class LFInputPanel : MonoBehaviour
 
     public AudioSource skillUseAudio;
 
+    bool attackHiddenByEffect;
+
     void Start()
     {
         SetPosition();
@@ -38,10 +40,17 @@ public class LFInputPanel : MonoBehaviour
             return;
         }
 
-        // This only hides the attack pad; it is not re-shown here when the effect ends.
+        // This hides the attack pad while the effect is active and re-shows it when the effect
+        // ends; a pad hidden by other code, such as the combat tutorial, stays hidden.
         if (player.statusEffectManager.totalEffectData.noAttackInput)
         {
-            attackController.SetActiveSafe(false);
+            if (attackController.SetActiveSafe(false))
+                attackHiddenByEffect = true;
+        }
+        else if (attackHiddenByEffect)
+        {
+            attackHiddenByEffect = false;
+            attackController.SetActiveSafe(true);
         }
         skillBtn.SetActiveSafe(!player.statusEffectManager.totalEffectData.noSkillInput);
     }
