@@ -29,11 +29,13 @@ public class LFKillStatusPanel : MonoBehaviour {
 	
 	void Update () 
 	{
-		// Pressing A spawns a sample kill entry for trying out the layout.
+#if UNITY_EDITOR
+		// In the editor, pressing A spawns a sample kill entry for trying out the layout.
 		if( Input.GetKeyDown( KeyCode.A ) )
 		{
 			ShowKill( PunTeams.Team.A, "Killer", "kg", PunTeams.Team.B, "Die", "pp" );
 		}
+#endif
 	}
 
 	public void ShowKill( PunTeams.Team killerTeam, string killerName, string killerRace, PunTeams.Team dieTeam, string dieName, string dieRace )
