@@ -173,6 +173,7 @@ public class LFLobbyPanel : MonoBehaviour
 		// Slots are rebuilt from scratch in Photon player-list order; the index of each depends on
 		// the players added before it.
 		charSlotDic.Clear();
+		myPlayerAdd = false;
 
 		for (int i = 0; i < uiCharSlotList.Count; i++)
 		{
