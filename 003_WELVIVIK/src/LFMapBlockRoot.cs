@@ -11,8 +11,7 @@ public class LFMapBlockRoot : MonoBehaviour {
     /*****************************************************************/
     [HideInInspector] public List<UIAtlas> atlasList = new List<UIAtlas>();
     /// <summary>
-    /// Rebuilt from scratch on each AddTileSet call, so it only holds the sprites of the most
-    /// recently added atlas.
+    /// Holds the sprites of every added atlas.
     /// </summary>
     [HideInInspector] public List<LFTileSetData> tileSetList = new List<LFTileSetData>();
 
@@ -24,9 +23,6 @@ public class LFMapBlockRoot : MonoBehaviour {
     /// </summary>
     /// <param name="atlas">TileSet</param>
     public void AddTileSet(UIAtlas atlas) {
-        // The clear happens before the duplicate check, so adding an atlas that is already present
-        // still empties the list.
-        tileSetList.Clear();
         //Exception
         if (GetAtlas(atlas.name) != null) return;
 
@@ -73,8 +69,7 @@ public class LFMapBlockRoot : MonoBehaviour {
 
     //a_가 붙은 스프라이트인지
     private bool IsAniSprite(string name) {
-        // Throws on names shorter than two characters; callers reach it only for longer names.
-        if (name.Substring(0, 2) == "a_") return true;
+        if (name.StartsWith("a_", StringComparison.Ordinal)) return true;
         return false;
     } //IsAniSprite
 
@@ -122,8 +117,8 @@ public class LFMapBlockRoot : MonoBehaviour {
     } //RemoveTileSet(UIAtlas atlas)
 
     public LFTileSetData GetTileSetData(string atlasname, string spritename) {
-        // Removes every a_ in the name, not only a leading one.
-        spritename = spritename.Replace("a_", string.Empty);
+        // Removes a leading a_ from the name.
+        if (spritename.StartsWith("a_", StringComparison.Ordinal)) spritename = spritename.Substring(2);
         for (var i = 0; i < tileSetList.Count; i++)
             if (tileSetList[i].tileAtlasName == atlasname && tileSetList[i].spriteName == spritename)
                 return tileSetList[i];
