@@ -427,8 +427,8 @@ public class LFMasterData
         }
         catch (Exception e)
         {
-            // Closes everything opened so far and sets dic_Sqlite to null before rethrowing; any
-            // later open through this instance then needs the map recreated.
+            // Closes everything opened so far and empties dic_Sqlite before rethrowing, so a later
+            // open through this instance can fill the map again.
             DestroySqlite();
 
             Debug.LogError("master data loading error. exception : " + e.Message);
@@ -471,8 +471,7 @@ public class LFMasterData
     // access the data base ( close connection ) 
     public void DestroySqlite()
     {
-        // After this dic_Sqlite is null, so ReadSqlite and ReadSqlitePUB throw on insert until it
-        // is assigned again.
+        // After this dic_Sqlite is an empty map, so ReadSqlite and ReadSqlitePUB can fill it again.
         if (null != dic_Sqlite)
         {
             foreach (var sqlite in dic_Sqlite)
@@ -480,7 +479,7 @@ public class LFMasterData
                 sqlite.Value.CloseSqlite();
             }
 
-            dic_Sqlite = null;
+            dic_Sqlite = new Dictionary<string, Sqlite>();
         }
     }
 
