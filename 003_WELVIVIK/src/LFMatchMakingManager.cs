@@ -580,6 +580,7 @@ public class LFMatchMakingManager : Singleton<LFMatchMakingManager>
 		if (isStartedMatching)
 			return;
 		isStartedMatching = true;
+		bStartMatching = false;
 		SetMatchingUserInfo(mode);
 
 		Debug.Log("ConnectSocketMatching" + mode + ":" + curGameMode);
@@ -883,7 +884,7 @@ public class LFMatchMakingManager : Singleton<LFMatchMakingManager>
 			}
 
 			LFMainUIScene.instance.SendMatchingMessage("OnEndMatching", string.Empty);
-			bStartMatching = false;
+			bStartMatching = true;
 
 			// Story runs that cost tickets connect to Photon only after the ticket spend succeeds;
 			// on failure OnErrorUseTicket reports the error and no connection is made.
@@ -906,6 +907,7 @@ public class LFMatchMakingManager : Singleton<LFMatchMakingManager>
 	private void OnErrorUseTicket(string code, string msg)
 	{
 		bStartMatching = false;
+		isStartedMatching = false;
 		Debug.Log("OnErrorUseTicket :" +  code + ":" + msg);
 		DisconnectMatchingSocket();
 		string strErrMsg = LFMasterData.Format("Alertpopup_bt_ng1") + "[UT001]";
