@@ -67,14 +67,16 @@ public class LFNetworkCallBack : Photon.PunBehaviour
     }
     
     /// <summary>
-    /// The null check uses the next target set, but the removal is done on the current set.
+    /// Removes this object from the next target set and, if present, from the current set.
     /// </summary>
     public void DelCallback(){
         if (PhotonNetwork.NextSendMonoMessageTargets == null){
             return;
         }
 
-        if (PhotonNetwork.SendMonoMessageTargets.Contains(gameObject)){
+        PhotonNetwork.NextSendMonoMessageTargets.Remove(gameObject);
+
+        if (PhotonNetwork.SendMonoMessageTargets != null && PhotonNetwork.SendMonoMessageTargets.Contains(gameObject)){
             PhotonNetwork.SendMonoMessageTargets.Remove(gameObject);
         }
     }
