@@ -1034,7 +1034,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 
 	private void SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID protocolid, object content) {
 		RaiseEventOptions option = new RaiseEventOptions() {TargetActors = new int[1]};
-		SendRaiseEvent(protocolid, content, false, option);
+		SendRaiseEvent(protocolid, content, true, option);
 	}
 	
 	public void SendServerPluginGameReady() {
