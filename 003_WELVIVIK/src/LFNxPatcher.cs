@@ -91,6 +91,7 @@ public class LFNxPatcher : MonoBehaviour, ICheckVersionResultHandler, IDownloadR
 		}
 		else if (patchStatus == PatchSkipped)
 		{
+			step = PatchStep.PatchComplete;
 		}
 		else if (patchStatus == PatchPaused)
 		{
@@ -170,10 +171,9 @@ public class LFNxPatcher : MonoBehaviour, ICheckVersionResultHandler, IDownloadR
 		if (filesInfo != null)
 		{
 			Debug.Log(string.Format("OnDownloadResultOnError CheckVersion Count: {0}, Size: {1}", filesInfo.Count, filesInfo.Size));
-			// Only a failure with file info re-runs the version check; a failure without it leaves
-			// step at Download.
-			NXPatcher.CheckVersion();
 		}
+		// Any download failure re-runs the version check.
+		NXPatcher.CheckVersion();
 	}
 
 	private void GotoMarket(object[] args)
