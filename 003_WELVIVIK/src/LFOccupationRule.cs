@@ -16,6 +16,7 @@ public class LFOccupationRule : LFGameRule
     public float redTeamOccupyingTime;
     public bool isBattle;           //전투중인가?
     double startTime;
+    bool finishSent;
     List<LFPlayer> occupyingTeamPlayers;
     /// <summary>
     /// Uses the network time, so the value is the same on every client, unlike RealElapseTime.
@@ -124,6 +125,7 @@ public class LFOccupationRule : LFGameRule
         isBattle = false;
 
         startTime = PhotonNetwork.time;
+        finishSent = false;
     }
 
     void CheckOccupationZone()
@@ -274,9 +276,10 @@ public class LFOccupationRule : LFGameRule
         }
         #endregion
 
-        // Runs on every frame once the limit is reached, since nothing here stops Update.
-        if (blueTeamOccupyingTime >= OCCUPATION_TIME)
+        // Runs once when the limit is reached.
+        if (!finishSent && blueTeamOccupyingTime >= OCCUPATION_TIME)
         {
+            finishSent = true;
             //승리 처리(블루팀)
             if (onGameFinish != null)
             {
@@ -285,8 +288,9 @@ public class LFOccupationRule : LFGameRule
             }
             LFGameManager.Instance.gameProcess = LFGameManager.GameProcess.Finish;
         }
-        else if (redTeamOccupyingTime >= OCCUPATION_TIME)
+        else if (!finishSent && redTeamOccupyingTime >= OCCUPATION_TIME)
         {
+            finishSent = true;
             //승리 처리(레드팀)
             if (onGameFinish != null)
             {
