@@ -140,8 +140,8 @@ public class LFPanelGift : LFPanelBase {
     }
 
     /// <summary>
-    /// Looks at the first gift row in grid order only: its type decides the result, and later rows
-    /// are never checked.
+    /// Looks at the gift rows in grid order: the first claimable type found makes the result true,
+    /// and non-claimable rows are passed over.
     /// </summary>
     bool CheckGetRewardAvailable ()
     {
@@ -161,11 +161,10 @@ public class LFPanelGift : LFPanelBase {
             case "boost":
                 return true;
             case "igitem":
-                // These types return false at once even when a claimable gift follows further
-                // down.
-                return false;
+                // These types are skipped so a claimable gift further down is still found.
+                break;
             case "gacha":
-                return false;
+                break;
             }
         }
         // An empty grid or only unlisted types gives false, which shows the "cannot receive all"
