@@ -684,7 +684,7 @@ public class LFPlayer : LFActor
 		// A negative combo means the combo reserved by the last OnComboFire.
 		if ( combo < 0 )
 		{
-			combo = this.reservedComboValue;
+			combo = this.reservedComboValue + 1;
 		}
 
 		float angle = Fire( combo, this.reservedAngleValue );
