@@ -685,7 +685,7 @@ public class LFPlayerAnimatorController : Photon.PunBehaviour
             owner.statusEffectManager.ApplyStatus(PlayerStatus.Run, 1.0f);
             attacking = false;
         }
-        else if (stateInfo.IsName("att1") || stateInfo.IsName("att1") || stateInfo.IsName("att1"))
+        else if (stateInfo.IsName("att1") || stateInfo.IsName("att2") || stateInfo.IsName("att3"))
         {
             owner.curAttackAniTimeLength = stateInfo.length;
         }
