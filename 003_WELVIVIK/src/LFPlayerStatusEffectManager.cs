@@ -711,6 +711,9 @@ public class LFPlayerStatusEffectManager : MonoBehaviour
             case PlayerEffect.SelfBomber:
                 removeEffect = HasEffect<LFPlayerEffectSelfBomber>();
                 break;
+            case PlayerEffect.Fever:
+                removeEffect = HasEffect<LFPlayerEffectFever>();
+                break;
             case PlayerEffect.Shield:
                 removeEffect = HasEffect<LFPlayerEffectShield>();
                 break;
