@@ -27,20 +27,20 @@ public class LFPopupOK : MonoBehaviour {
 
 	/// <summary>
 	/// The popup is deactivated before the callback, so a callback that calls Open shows it again,
-	/// and the second Close after it hides it once more.
+	/// and it stays shown.
 	/// </summary>
 	private void OnClickOK()
 	{
 		Close();
 		
-		if( m_OnClickBtnYes != null )
+		Popup.OnClickOk onClickOk = m_OnClickBtnYes;
+		m_OnClickBtnYes = null;
+
+		if( onClickOk != null )
 		{
 			Debug.Log("Excute OnClickOKBtn");
-			m_OnClickBtnYes();
-			m_OnClickBtnYes = null;
+			onClickOk();
 		}
-
-		Close();
 	}
 
 	public void Open()
