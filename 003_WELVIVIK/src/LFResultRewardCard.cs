@@ -40,27 +40,26 @@ public class LFResultRewardCard : MonoBehaviour {
 		if (userInfo.isMine)
 		{
 			cardImage.spriteName = "result_team_card";
-			// Color takes 0 to 1 floats, so values like 144 are clamped and these colors render
-			// near white or pure primaries.
-			nicknameLabel.color = new Color(144, 231, 53);
-			cardnameLabel.color = new Color(118, 202, 255);
-			scoreTitleLabel.color = new Color(118, 202, 255);
+			// Color32 takes 0 to 255 byte values.
+			nicknameLabel.color = new Color32(144, 231, 53, 255);
+			cardnameLabel.color = new Color32(118, 202, 255, 255);
+			scoreTitleLabel.color = new Color32(118, 202, 255, 255);
 		}
 		else
 		{
 			if (userInfo.isMyTeam)
 			{
 				cardImage.spriteName = "result_team_card";
-				nicknameLabel.color = new Color(0, 210, 255);
-				cardnameLabel.color = new Color(118, 202, 255);
-				scoreTitleLabel.color = new Color(118, 202, 255);
+				nicknameLabel.color = new Color32(0, 210, 255, 255);
+				cardnameLabel.color = new Color32(118, 202, 255, 255);
+				scoreTitleLabel.color = new Color32(118, 202, 255, 255);
 			}
 			else
 			{
 				cardImage.spriteName = "result_enemy_card";
-				nicknameLabel.color = new Color(255, 151, 88);
-				cardnameLabel.color = new Color(255, 151, 88);
-				scoreTitleLabel.color = new Color(118, 202, 255);
+				nicknameLabel.color = new Color32(255, 151, 88, 255);
+				cardnameLabel.color = new Color32(255, 151, 88, 255);
+				scoreTitleLabel.color = new Color32(118, 202, 255, 255);
 			}
 		}
 
