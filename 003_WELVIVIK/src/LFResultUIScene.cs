@@ -115,16 +115,15 @@ public class LFResultUIScene : MonoBehaviour
                 {
                     victoryAnimator.SetBool("on", true);
                     LFSoundManager.Instance.Play(SoundName.ResultSVictoryMFX);
-                    // This reads mUserInfos[0] directly rather than the arranged list, so the
-                    // local player is not guaranteed to be shown here.
-                    survivalVictoryResultPanel.Init(resultData.mMyRank, resultData.mUserInfos[0]);
+                    // This reads the arranged list, so the local player is shown here.
+                    survivalVictoryResultPanel.Init(resultData.mMyRank, resultUserInfo[0]);
                     LFGameManager.Instance.failBattleRoyalContinuesCount = 0;
                 }
                 else
                 {
                     survivalOverAnimator.SetBool("on", true);
                     LFSoundManager.Instance.Play(SoundName.ResultSOverMFX);
-                    survivalOverResultPanel.Init(resultData.mMyRank, resultData.mUserInfos[0]);
+                    survivalOverResultPanel.Init(resultData.mMyRank, resultUserInfo[0]);
                     LFGameManager.Instance.failBattleRoyalContinuesCount++;
                     if (LFGameManager.Instance.failBattleRoyalContinuesCount == 3)
                     {
