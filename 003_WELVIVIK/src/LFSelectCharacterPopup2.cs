@@ -123,9 +123,9 @@ public class LFSelectCharacterPopup2 : MonoBehaviour
                 break;
             }
         }
-        // The card unticked above has already removed this code by name, so this RemoveAt(0) can
-        // drop a second entry.
-        playerQueue.RemoveAt(0);        
+        // The card unticked above may have already removed this code by name, so it is removed
+        // by name here and nothing else is dropped.
+        playerQueue.Remove(costume);        
     }
 
 	private void SetCards()
