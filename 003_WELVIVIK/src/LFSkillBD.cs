@@ -48,6 +48,7 @@ public class LFSkillBD : LFSkillBase
         {
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
     IEnumerator cOnUseSkill()
@@ -81,7 +82,8 @@ public class LFSkillBD : LFSkillBase
 
         // The lock stays on for 2s after the effect ends, so UseSkill cannot start a new run until
         // then.
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         yield return new WaitForSeconds(2.0f);
 
