@@ -59,12 +59,13 @@ public class LFSkillGUY : LFSkillBase
         {
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
     IEnumerator cOnUseSkill()
     {
         // ApplySkill here is paired with the OnEndSkill call below. Stopping this coroutine
-        // through OnClearSkill skips OnEndSkill.
+        // through OnClearSkill also calls OnEndSkill.
         mOwner.statusEffectManager.ApplySkill();
 
         yield return new WaitForSeconds(0.3f);
@@ -75,7 +76,8 @@ public class LFSkillGUY : LFSkillBase
     }
     IEnumerator SkillStartCo()
     {
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         //사라지게
         mOwner.statusEffectManager.AllEffectRemove(false);
