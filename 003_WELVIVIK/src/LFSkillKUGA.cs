@@ -76,7 +76,8 @@ public class LFSkillKUGA : LFSkillBase
 
     IEnumerator SkillStartCo()
     {
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         // PowerUp is granted only after the blast sequence has finished.
         mOwner.statusEffectManager.GetEffect(PlayerEffect.PowerUp, LFMasterData.Instance.GetConfigDataToFloat("ACTIVE_KG_REMAIN_TIME"));
@@ -97,6 +98,7 @@ public class LFSkillKUGA : LFSkillBase
         {
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
 }
