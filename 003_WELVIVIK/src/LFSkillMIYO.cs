@@ -91,15 +91,16 @@ public class LFSkillMIYO : LFSkillBase
 
     IEnumerator SkillStartCo()
     {
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         // Clearing the handle here re-enables UseSkill once the effect has been spawned.
         skillCoroutine = null;
     }
 
     /// <summary>
-    /// Stops both runs, so a skill interrupted during the 0.1 second wait never spawns its effect
-    /// or calls OnEndSkill.
+    /// Stops both runs, so a skill interrupted during the 0.1 second wait never spawns its effect;
+    /// the skill state is ended here instead.
     /// </summary>
     public override void OnClearSkill()
     {
@@ -113,6 +114,7 @@ public class LFSkillMIYO : LFSkillBase
         {        
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
 }
@@ -185,7 +187,8 @@ public class LFSkillPALA : LFSkillBase
     */
     IEnumerator SkillStartCo()
     {
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         // Existing effects are removed before the invulnerability is applied, so it starts from a
         // clean status.
@@ -213,6 +216,7 @@ public class LFSkillPALA : LFSkillBase
         {
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
 }
@@ -312,7 +316,7 @@ public class LFSkillPOPO : LFSkillBase
 
             if( mOwner.statusEffectManager.IsMoveOrRun() == true )
             {            
-                mOwner.statusEffectManager.RemoveEffect(PlayerEffect.PopoSkill1);
+                mOwner.statusEffectManager.RemoveEffect(PlayerEffect.Ice);
 
                 mOwner.ForceIdle();
 
@@ -327,7 +331,7 @@ public class LFSkillPOPO : LFSkillBase
 
             if( mOwner.statusEffectManager.IsAttacking() == true )
             {
-                mOwner.statusEffectManager.RemoveEffect(PlayerEffect.PopoSkill1);
+                mOwner.statusEffectManager.RemoveEffect(PlayerEffect.Ice);
 
                 skillCoroutine = null;
 
@@ -339,7 +343,7 @@ public class LFSkillPOPO : LFSkillBase
 
         // Reached only when the full duration runs out. The effect is removed and the owner is
         // forced idle locally.
-        mOwner.statusEffectManager.RemoveEffect(PlayerEffect.PopoSkill1);
+        mOwner.statusEffectManager.RemoveEffect(PlayerEffect.Ice);
 
         mOwner.ForceIdle();
 
