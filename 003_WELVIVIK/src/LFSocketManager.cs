@@ -48,14 +48,14 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
             // The socket is created only once; later calls reuse it even if the token or user id
             // have changed since the first connect.
             socket = Socket.Connect(connectUrl + parameter);
+
+            // 서버에 연결되었을 때.
+            socket.On("connected", OnConnect);
         }
 
         // Sets the library-wide timeout, so it affects every socket made through SocketManager,
         // not just this one.
         SocketManager.Instance.TimeOut = 5000;
-
-        // 서버에 연결되었을 때.
-        socket.On("connected", OnConnect);
 
         // Replaces any existing party state on every call that gets past the connected check.
         groupData = new LFGroupData();
@@ -79,9 +79,10 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
         Debug.Log("On echo : " + msg);
     }
 
+    bool eventsRegistered = false;
+
     /// <summary>
-    /// Runs on each "connected" event; if it fires again on the same socket, every handler below is
-    /// registered again.
+    /// Runs on each "connected" event; the handlers below are registered only on the first one.
     /// </summary>
     void OnConnect(string msg)
     {
@@ -89,6 +90,10 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
 
         // Friends are refreshed as soon as the link is up so their online state can be queried.
         LFUserData.Instance.GetFriends();
+
+        if (eventsRegistered)
+            return;
+        eventsRegistered = true;
 
         socket.On(SystemEvents.reconnect, OnReconnect);
         socket.On(SystemEvents.reconnecting, OnReconnecting);
