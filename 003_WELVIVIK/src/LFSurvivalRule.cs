@@ -253,6 +253,7 @@ public class LFSurvivalRule : LFGameRule
                 if (remainPlayer <= 1 && onGameFinish != null)
                 {
                     onGameFinish(0, PunTeams.Team.none);
+                    IsGameFinish = true;
                 }
             }
             List<LFSurvivalPlayerData> playerlist = GetPlayingPlayerRankSortList();
