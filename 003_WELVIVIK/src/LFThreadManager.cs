@@ -40,12 +40,13 @@ public class LFThreadManager : MonoBehaviour
 
     void Start()
     {
-        if (thread == null)
+        lock (lockObject)
         {
-            waitTaskQueue.Clear();
-            endTaskQueue.Clear();
-            thread = new Thread(RunThread);
-            thread.Start();
+            if (thread == null)
+            {
+                thread = new Thread(RunThread);
+                thread.Start();
+            }
         }
     }
 
@@ -82,11 +83,22 @@ public class LFThreadManager : MonoBehaviour
                 {
                     task = waitTaskQueue.Dequeue();
                 }
+                else
+                {
+                    thread = null;
+                }
             }
 
             if (task != null)
             {
-                task.TaskFunc();
+                try
+                {
+                    task.TaskFunc();
+                }
+                catch (System.Exception e)
+                {
+                    Debug.LogException(e);
+                }
                 lock (lockObject)
                 {
                     endTaskQueue.Enqueue(task);
@@ -97,7 +109,6 @@ public class LFThreadManager : MonoBehaviour
                 break;
             }
         }
-        thread = null;
     }
 
     public static void StartThread(LFTaskBase task)
@@ -110,14 +121,14 @@ public class LFThreadManager : MonoBehaviour
         lock (lockObject)
         {
             waitTaskQueue.Enqueue(task);
-        }
 
-        // The check is outside the lock, so a worker exiting at the same moment may leave a task
-        // queued until the next call.
-        if (thread == null)
-        {
-            thread = new Thread(RunThread);
-            thread.Start();
+            // The check is inside the lock, so a worker exiting at the same moment cannot leave a
+            // task queued.
+            if (thread == null)
+            {
+                thread = new Thread(RunThread);
+                thread.Start();
+            }
         }
     }
 
