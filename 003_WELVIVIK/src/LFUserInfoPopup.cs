@@ -87,6 +87,7 @@ public class LFUserInfoPopup : SingletonMonoBehaviour<LFUserInfoPopup>
 				// Assumes list has no more entries than m_CharacterMax and that each card prefab
 				// carries an LFCharacterCard.
 				LFCharacterCard	card = m_Table.transform.GetChild( ii ).GetComponent<LFCharacterCard>();
+				card.gameObject.SetActive( true );
 				card.Set( list[ii] );
 			}
 
