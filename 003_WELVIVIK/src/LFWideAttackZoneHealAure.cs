@@ -114,6 +114,7 @@ public class LFWideAttackZoneHealAure : LFWideAttackZone
 		if (targetInfo == null)
 		{
 			targetInfo = LFWideAttackTargetInfo.Create(0f, actor, null);
+			targetInfo.lastHitTime = Time.time;
 			this.targets.Add(targetInfo);
 			this.OnHitActor(actor);
 		}
