@@ -77,6 +77,7 @@ public class PhotonObjectPool : IDisposable
 			
 			// Without the immediate flag the item reaches the stack through a coroutine, so it may
 			// not be reusable in the same frame.
+			activeItems.Add( item );
 			RemoveItem( item );
 		}
 		
@@ -112,6 +113,7 @@ public class PhotonObjectPool : IDisposable
 
 			// Pushed straight onto the stack so pre-warmed items are available as soon as Init
 			// returns.
+			activeItems.Add( item );
 			RemoveItem( item, true );
 		}
 
@@ -194,13 +196,18 @@ public class PhotonObjectPool : IDisposable
 		if (activeItems == null) {
 			Debug.LogError("RemoveItem Error :" + item.name);
 		}
+		bool found = false;
 		for(int i=0;i<activeItems.Count;i++)
 		{
 			if(activeItems[i] == item)
 			{
 				activeItems.Remove(item);
+				found = true;
 				break;
 			}
+		}
+		if (!found) {
+			return;
 		}
 		
 		// Cleanup hooks run while the object is still active, before it is moved under the
