@@ -69,7 +69,7 @@ public class PrefabLoader : Singleton<PrefabLoader>
 		Object[] objects = Resources.LoadAll(path);
 		// Every loaded asset is treated as a GameObject; entries are keyed by asset name, so a
 		// later name overwrites an earlier one.
-		foreach (GameObject obj in objects) {
+		foreach (GameObject obj in objects.OfType<GameObject>()) {
 			_cache [obj.name] = obj;
 		}
 	}
