@@ -128,7 +128,19 @@ public class SecurityPlayerPrefs
 		}
 		else
 		{
-			string readValue = Decrypt( fromData );
+			string readValue;
+			try
+			{
+				readValue = Decrypt( fromData );
+			}
+			catch( FormatException )
+			{
+				return string.Empty;
+			}
+			catch( CryptographicException )
+			{
+				return string.Empty;
+			}
 			// Decrypted text shorter than a hash cannot be valid and is treated as missing.
 			if( _hashLen > readValue.Length )
 			{
