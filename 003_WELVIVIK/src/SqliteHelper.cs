@@ -471,7 +471,7 @@ public class SqliteHelper
             }
             else
             {
-                query += value.ToString();
+                query += System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             bFirst = false;
@@ -517,7 +517,7 @@ public class SqliteHelper
             }
             else
             {
-                query += value.ToString();
+                query += System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             bFirst = false;
@@ -537,10 +537,17 @@ public class SqliteHelper
         parameters.Add("@tablename", tablename);
 
         QueryResult result = sqlite.ExecuteQuery(query, parameters);
-        result.reader.Read();
-        // count() comes back from SQLite as long, hence the double cast.
-        int count = (int)(long)result.reader[0];
-        return (count != 0);
+        try
+        {
+            result.reader.Read();
+            // count() comes back from SQLite as long, hence the double cast.
+            int count = (int)(long)result.reader[0];
+            return (count != 0);
+        }
+        finally
+        {
+            result.Dispose();
+        }
     }
 
     /// <summary>
