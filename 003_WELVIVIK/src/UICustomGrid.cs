@@ -198,7 +198,7 @@ public class UICustomGrid : UIGrid
 
 			if( forceMoveDir == UIWidget.Pivot.Right)
 			{
-				yamt = 1f;
+				xamt = 1f;
 			}
 
 			GameObject parent = base.gameObject.transform.parent.gameObject;
@@ -249,6 +249,7 @@ public class UICustomGrid : UIGrid
 				scrollAnimPostEnd();
 			}
 
+			GameObject target = scrollAnimTarget;
 			scrollAnimCoroutine = null;
 			scrollAnimPostCoroutine = null;
 			scrollAnimTarget = null;
@@ -256,7 +257,14 @@ public class UICustomGrid : UIGrid
 
 			UIScrollView scroll = transform.parent.gameObject.GetComponent<UIScrollView>();
 
-			ScrollLeftFromItem( scroll, scrollAnimTarget, 0f,null,null);
+			if ( scroll != null )
+			{
+				scroll.restrictWithinPanel = true;
+				scroll.enabled = true;
+				scroll.dragEffect = UIScrollView.DragEffect.MomentumAndSpring;
+			}
+
+			ScrollLeftFromItem( scroll, target, 0f,null,null);
 
 
 		}
