@@ -464,7 +464,8 @@ public static class Util
 
     /// <summary>
     /// Measured from +y toward +x, not from +x like DegreeToVector2. (1, 1) gives 45, (-1, 1) gives
-    /// -45 and (1, -1) gives 135. The range is (-90, 270), and y == 0 gives 180 whatever x is.
+    /// -45 and (1, -1) gives 135. The range is (-90, 270]; y == 0 gives 90 for positive x, 270 for
+    /// negative x and 180 when x is also 0.
     /// </summary>
     public static float Vector2ToDegree(Vector2 vec)
     {
@@ -474,6 +475,8 @@ public static class Util
         }
         else if (vec.y == 0)
         {
+            if (vec.x > 0) return 90;
+            if (vec.x < 0) return 270;
             return Mathf.Atan(0) * Mathf.Rad2Deg + 180;
         }
         else
