@@ -116,7 +116,8 @@ namespace WELVIVIK {
                 NPOptions npOptions = new NPOptions();
 
                 try {
-                    NPOptionSerializableWrapper warpperFromJson = JsonUtility.FromJson<NPOptionSerializableWrapper>(jsonRaw);
+                    NPOptionSerializableWrapper warpperFromJson = new NPOptionSerializableWrapper(npOptions);
+                    JsonUtility.FromJsonOverwrite(jsonRaw, warpperFromJson);
 
                     // Fields are copied only after parsing returns, so a parse failure leaves all
                     // of them at defaults.
