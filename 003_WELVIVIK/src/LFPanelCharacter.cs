@@ -485,12 +485,11 @@ public class LFPanelCharacter : LFPanelBase
         // For the "lu" race, animation index 2 is skipped: after index 1 the next one played is 3.
         if (mSelectedRaceCode == "lu" && iAnimantion == 1)
             iAnimantion = 2;
-        // The index is raised before it is used, so the clip played can equal the animation count
-        // before the wrap back to 0 happens. The idle pose returns two seconds later through
-        // StopAnimaition.
-        charController.ChangeCharAnimationByIndex(++iAnimantion);
-        if (iAnimantion >= charController.GetCharAnimationCount())
+        // The index wraps back to 0 before it is used. The idle pose returns two seconds later
+        // through StopAnimaition.
+        if (++iAnimantion >= charController.GetCharAnimationCount())
             iAnimantion = 0;
+        charController.ChangeCharAnimationByIndex(iAnimantion);
 
         Invoke("StopAnimaition", 2.0f);
     }
