@@ -136,7 +136,8 @@ public class LFSkillLONKY : LFSkillBase
 
     IEnumerator SkillStartCo()
     {
-        yield return StartCoroutine(cOnUseSkill());
+        useSkillCoroutine = StartCoroutine(cOnUseSkill());
+        yield return useSkillCoroutine;
 
         for (int i = 0; i < 4; ++i)
         {
@@ -175,6 +176,7 @@ public class LFSkillLONKY : LFSkillBase
         {
             StopCoroutine(useSkillCoroutine);
             useSkillCoroutine = null;
+            mOwner.statusEffectManager.OnEndSkill();
         }
     }
 }
