@@ -306,6 +306,31 @@ namespace WELVIVIK.Tests
 			Assert.True(me.transform.position.z > from.z + 1f);
 			Console.WriteLine("Moved: " + from + " -> " + me.transform.position);
 
+			// Two thumbs: the attack finger goes down first and lifts while the move finger drags up; the walk keeps
+			// following the move finger, now the device's first touch.
+			Touch attackFinger = new Touch { fingerId = 0, position = new Vector2(900, 360) };
+			Touch moveFinger = new Touch { fingerId = 1, position = new Vector2(300, 200) };
+			UICamera.currentTouchID = 0;
+			Input.SetTouches(attackFinger);
+			pads.SendMessage("OnPress", true);
+			UICamera.currentTouchID = 1;
+			Input.SetTouches(attackFinger, moveFinger);
+			pads.SendMessage("OnPress", true);
+			moveFinger.position = new Vector2(300, 320);
+			Input.SetTouches(attackFinger, moveFinger);
+			pads.SendMessage("OnDrag", new Vector2(0, 120));
+			UICamera.currentTouchID = 0;
+			Input.SetTouches(moveFinger);
+			pads.SendMessage("OnPress", false);
+			EnterState(me, "idle");
+			from = me.transform.position;
+			RunSeconds(() => false, 0.1f, 10);
+			Console.WriteLine("Walked after the attack finger lifted: " + from + " -> " + me.transform.position);
+			Assert.True(me.transform.position.z > from.z + 1f && Mathf.Abs(me.transform.position.x - from.x) < 0.1f);
+			UICamera.currentTouchID = 1;
+			pads.SendMessage("OnPress", false);
+			Input.SetTouches();
+
 			// A tap on the attack pad (right half): the attack clip's events fire a bullet; the engine reports it touching the enemy.
 			enemy.SetPos(me.transform.position + Vector3.forward * 2f);
 			int hp = enemy.Hp;
@@ -319,6 +344,17 @@ namespace WELVIVIK.Tests
 			Assert.True(enemy.Hp < hp);
 			Console.WriteLine("Tap: enemy HP " + hp + " -> " + enemy.Hp);
 			EnterState(me, "idle");
+
+			// A tap with the enemy due east, level with the player: the shot is aimed at it (90 degrees).
+			Vector3 north = enemy.transform.position;
+			Assert.True(RunSeconds(() => me.statusEffectManager.AbleAttack(), 0.1f, 30));
+			enemy.SetPos(me.transform.position + Vector3.right * 2f);
+			Press(pads, new Vector2(900, 360), true);
+			Press(pads, new Vector2(900, 360), false);
+			Console.WriteLine("Tap at an enemy due east: facing " + me.CurrentRotation);
+			Assert.Equal(90f, me.CurrentRotation, 1);
+			EnterState(me, "idle");
+			enemy.SetPos(north);
 
 			// Held past the charge time, the release fires the charge ray; where it ends its blast takes off the ratio's damage.
 			Press(pads, new Vector2(900, 360), true);
