@@ -403,6 +403,8 @@ namespace WELVIVIK.Tests
 			foreach (LFPlayer bot in game.ActorManager.GetPlayerList().Where(p => p != me).ToList())
 				for (int life = 0; life < 3; life++)
 					KnockOut(bot, me);
+			// The last elimination ends the match at once: the clock and later deaths no longer count.
+			Assert.True(game.Rule.IsGameFinish);
 
 			// The server's end and gameover make the result data; the result scene shows the winner and the points won.
 			Assert.True(RunSeconds(() => SceneManager.GetActiveScene().name == "ResultScene", 10));
