@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>A battle as a matched player meets it (J20 loading, J21 survival, J23 squad, J28 result, J29 cheat panel):
+	/// <summary>A battle as a matched player meets it (loading, survival, squad, result, cheat panel):
 	/// logged in at home, the game's matchmaking joins the Photon game room, the loading scene loads the mode's scene, the
 	/// server plugin stand-in answers ready/start/end/gameover. The scenes' root objects and the prefabs the game instantiates are
 	/// built here with only what their scripts read (the engine stand-in loads no scene files).</summary>
@@ -290,7 +290,7 @@ namespace WELVIVIK.Tests
 			data.players.Add(me);
 			data.matching.A.Add(me);
 			matching.curMatchingInfo = new LFMatchMakingResponse { data = data };
-			// What the matching room (J18) and the pre-match lobby room (J19) left on the player: its uuid, its REST token,
+			// What the matching room and the pre-match lobby room left on the player: its uuid, its REST token,
 			// and its side from the matching (A in a team mode).
 			PhotonNetwork.player.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "uuid", matching.UserName }, { "token", Singleton<LFUserData>.Instance.Token } });
 			PhotonNetwork.player.SetTeam(mode == LFGameManager.GameMode.Survival ? PunTeams.Team.none : PunTeams.Team.A);
@@ -323,7 +323,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J20_MatchedPlayerLoadsIntoTheSurvivalBattleAndTheServerStartsIt()
+		public void MatchedPlayerLoadsIntoTheSurvivalBattleAndTheServerStartsIt()
 		{
 			EnterMatchedGame(LFGameManager.GameMode.Survival);
 			LFGameManager game = LFGameManager.Instance;
@@ -338,7 +338,7 @@ namespace WELVIVIK.Tests
 		}
 	
 		[Fact]
-		public void J21_SurvivalCountsLivesClosesTheBlocksAndRanksTheEliminated()
+		public void SurvivalCountsLivesClosesTheBlocksAndRanksTheEliminated()
 		{
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
 			LFSurvivalRule rule = (LFSurvivalRule)game.Rule;
@@ -368,7 +368,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J23_SquadKillsScoreForTheKillersTeamAndTheTimeOverGivesItTheWin()
+		public void SquadKillsScoreForTheKillersTeamAndTheTimeOverGivesItTheWin()
 		{
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Squad, "SquadScene01");
 			LFSquadRule rule = (LFSquadRule)game.Rule;
@@ -392,7 +392,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J28_TheLastEliminationShowsTheResultWithItsRewardsAndTheTapGoesHome()
+		public void TheLastEliminationShowsTheResultWithItsRewardsAndTheTapGoesHome()
 		{
 			// Four games won before, as the battle server records them with the player's token: one more win crosses a tier.
 			for (int i = 0; i < 4; i++)
@@ -440,7 +440,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J28_APlayerKnockedOutByBotsSeesTheirRank()
+		public void APlayerKnockedOutByBotsSeesTheirRank()
 		{
 			LFGameManager game = StartedBattle(LFGameManager.GameMode.Survival, "SurvivalScene01");
 			LFPlayer me = game.ActorManager.GetMyPlayer();
@@ -476,7 +476,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J29_AFourFingerHoldInBattleOpensTheCheatPanelWhoseCheatAddsBadges()
+		public void AFourFingerHoldInBattleOpensTheCheatPanelWhoseCheatAddsBadges()
 		{
 			// The cheat panel prefab (Prefabs/UI/CheatSetting): the panel script with its close button, toggles and input.
 			GameObject prefab = new GameObject("CheatSetting");

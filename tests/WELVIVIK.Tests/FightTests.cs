@@ -12,7 +12,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>Battle play (J22 team battle flag, J26 AI bots and NPCs, J27 fighting): a battle scene opened directly, as
+	/// <summary>Battle play (team battle flag, AI bots and NPCs, fighting): a battle scene opened directly, as
 	/// the game's manager starts it offline (InitGameMode, PostInit), with the map markers, the player prefabs and the
 	/// flag prefab a scene and its prefabs hold, built here (the engine stand-in does not load scene files); the bots
 	/// and NPCs in a story episode matched from home, with the story scenes StoryTests builds.</summary>
@@ -241,7 +241,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J22_CarryingTheFlagIntoTheOwnBaseScoresUntilTheTeamWins()
+		public void CarryingTheFlagIntoTheOwnBaseScoresUntilTheTeamWins()
 		{
 			LFPlayer me = OpenBattle(TeamBattleScene);
 			Assert.Equal(PunTeams.Team.A, me.team);
@@ -282,7 +282,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J27_ThePadsMoveAndFireAndAFullChargeAndTheSkillHurtByTheMasterDataRatios()
+		public void ThePadsMoveAndFireAndAFullChargeAndTheSkillHurtByTheMasterDataRatios()
 		{
 			// The offline test character (the costume a battle opened directly spawns): LIU, whose charge attack is the ray.
 			LFGameManager.testCharName = "lu_train";
@@ -384,7 +384,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J26_BotsFillTheMatchedStoryAndTheEpisodesNpcsGoForThePlayers()
+		public void BotsFillTheMatchedStoryAndTheEpisodesNpcsGoForThePlayers()
 		{
 			GameServer server = TestWorld.StartServer();
 			try

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>The lobby's menus (J9, J11, J12, J14, J15, J17): the home screen after login, with the menus, panels and map
+	/// <summary>The lobby's menus: the home screen after login, with the menus, panels and map
 	/// buildings of MainUIScene that the host does not build made here (only the fields their scripts read).</summary>
 	public class LobbyMenuTests : IDisposable
 	{
@@ -156,7 +156,7 @@ namespace WELVIVIK.Tests
 		private static int MyIdx { get { return LFUserData.Instance.UserInfoV2.UserIdx; } }
 		private static string MyToken { get { return LFUserData.Instance.Token; } }
 
-		// ---- J11 missions ----
+		// ---- missions ----
 
 		private LFPanelMission MissionPanel()
 		{
@@ -185,7 +185,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J11_MissionPanelListsTheChainsAndPaysAFinishedMission()
+		public void MissionPanelListsTheChainsAndPaysAFinishedMission()
 		{
 			Home();
 			LFMainUISystemMenu menu = SystemMenu();
@@ -213,7 +213,7 @@ namespace WELVIVIK.Tests
 			Assert.True(Run(() => main.panelWallet.labelCountMaterion.text == (materion + 100).ToString()));
 		}
 
-		// ---- J12 ranking ----
+		// ---- ranking ----
 
 		private static LFItemRank RankRow(Transform parent)
 		{
@@ -287,7 +287,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J12_RankingShowsTheCurrentAndThePreviousSeason()
+		public void RankingShowsTheCurrentAndThePreviousSeason()
 		{
 			int rival;
 			string rivalToken = server.SeedUser("rival-device", "Rival", out rival);
@@ -316,7 +316,7 @@ namespace WELVIVIK.Tests
 			Assert.Equal("0", prev.myScore.text);
 		}
 
-		// ---- J9 friends ----
+		// ---- friends ----
 
 		private static void UserRow(Transform view)
 		{
@@ -408,7 +408,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J9_FriendsSearchRequestAcceptRejectAndDelete()
+		public void FriendsSearchRequestAcceptRejectAndDelete()
 		{
 			int alice, bob, dave, carol;
 			server.SeedUser("alice-device", "Alice", out alice);
@@ -470,7 +470,7 @@ namespace WELVIVIK.Tests
 			Assert.Empty(MyFriends()["friends"]);
 		}
 
-		// ---- J15 settings and language ----
+		// ---- settings and language ----
 
 		private static LFUIMotionToggle MotionToggle(Transform parent, string name)
 		{
@@ -521,7 +521,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J15_SettingsAndLanguageAreSavedForTheNextStartAndWithdrawalSignsOut()
+		public void SettingsAndLanguageAreSavedForTheNextStartAndWithdrawalSignsOut()
 		{
 			Home();
 			LFMainUISystemMenu menu = SystemMenu();
@@ -560,7 +560,7 @@ namespace WELVIVIK.Tests
 			Assert.False(LFUserData.Instance.DidLogin);
 		}
 
-		// ---- J14 buildings and soul tree ----
+		// ---- buildings and soul tree ----
 
 		/// <summary>The level meshes a building swaps between, the template that holds them, and the popup of a building's cost.</summary>
 		private static void BuildingPrefabs()
@@ -667,7 +667,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J14_SoulTreeLevelsUpAndIsFinishedOnceTheServerTimeHasPassed()
+		public void SoulTreeLevelsUpAndIsFinishedOnceTheServerTimeHasPassed()
 		{
 			Home(prefabs: BuildingPrefabs);
 			LFBuilding tree = SoulTree();
@@ -755,7 +755,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J14_BuildingIsBuiltWithBadgesThenProducesAnItemThatIsCollectedLater()
+		public void BuildingIsBuiltWithBadgesThenProducesAnItemThatIsCollectedLater()
 		{
 			// Miyo's room stands unbuilt; a tap asks for its badges, and yes builds it.
 			Home(prefabs: BuildingPrefabs);
@@ -802,7 +802,7 @@ namespace WELVIVIK.Tests
 			Assert.Equal(1, (int)OnServer("building_my")["slot"][0]["item_count"]);
 		}
 
-		// ---- J17 menu tutorial ----
+		// ---- menu tutorial ----
 
 		/// <summary>The tutorial's dialogue panel, the costume present and the guide.</summary>
 		internal static void TutorialPrefabs()
@@ -830,7 +830,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J17_MenuTutorialStepsAreSavedAndResumed()
+		public void MenuTutorialStepsAreSavedAndResumed()
 		{
 			Home(prefabs: TutorialPrefabs);
 			LFTutorialScriptPanel intro = null;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>The lobby (J6, J7, J8, J10, J13): the home screen after login and the panels it opens. The home scene
+	/// <summary>The lobby: the home screen after login and the panels it opens. The home scene
 	/// gets the objects the example host leaves out (menus, popups, the panels under "popup") as the scene file holds
 	/// them: added when the scene loads, before its Start, and its panel list taken again as its Awake takes it.</summary>
 	public class LobbyTests : IDisposable
@@ -58,7 +58,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J6_HomeScreenShowsProfileWalletTicketsAndBadges()
+		public void HomeScreenShowsProfileWalletTicketsAndBadges()
 		{
 			Home();
 			Assert.Equal("Lobby", main.userProfile.transform.Find("user_name").GetComponent<UILabel>().text);
@@ -75,7 +75,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J6_SeasonTierRewardPopsUpOnTheNextHomeScreen()
+		public void SeasonTierRewardPopsUpOnTheNextHomeScreen()
 		{
 			Home();
 			// A won game, as the battle server records it with the player's token, puts the player in the season; the season ends.
@@ -99,7 +99,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J7_CharacterPanelListsTheRaceCostumesAndEquipsOne()
+		public void CharacterPanelListsTheRaceCostumesAndEquipsOne()
 		{
 			Home();
 			Tap(mainMenu.btnCharacter);
@@ -169,7 +169,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J8_ShopGachaPurchaseShowsTheDrawnCostumeAndRefreshesTheWallet()
+		public void ShopGachaPurchaseShowsTheDrawnCostumeAndRefreshesTheWallet()
 		{
 			Home();
 			LFPanelShop shop = OpenShop();
@@ -198,7 +198,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J10_OwnProfileChangesTheUserIcon()
+		public void OwnProfileChangesTheUserIcon()
 		{
 			Home();
 			// The party bar's own slot opens the tooltip; "my info" opens the profile.
@@ -230,7 +230,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J13_GiftBoxClaimsAGiftAndRefreshes()
+		public void GiftBoxClaimsAGiftAndRefreshes()
 		{
 			Home();
 			Tap(systemMenu.btnGift);
@@ -246,7 +246,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J13_ClaimAllEmptiesTheBoxAndRefreshesTheWallet()
+		public void ClaimAllEmptiesTheBoxAndRefreshesTheWallet()
 		{
 			Home();
 			Tap(systemMenu.btnGift);
@@ -258,7 +258,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J13_ClaimAllWithAnEmptyBoxIsRefused()
+		public void ClaimAllWithAnEmptyBoxIsRefused()
 		{
 			Home();
 			Tap(systemMenu.btnGift);

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>Party and chat (J16), matchmaking (J18) and the pre-match lobby room (J19), from the
+	/// <summary>Party and chat, matchmaking and the pre-match lobby room, from the
 	/// home screen after login. The MainUIScene panels beyond the host's, and the loading and lobby scenes, are built here
 	/// with only the objects and fields their scripts read.</summary>
 	public class PartyMatchTests : IDisposable
@@ -146,7 +146,7 @@ namespace WELVIVIK.Tests
 				EngineLoop.RunFrame();
 		}
 
-		// ---- J16 party and chat ----
+		// ---- party and chat ----
 
 		/// <summary>The player has done the tutorials that lock the party (the mask the server would load).</summary>
 		private static void PastTutorials()
@@ -247,7 +247,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J16_AFriendInvitedFromThePartyBarJoinsThePartyAndChatShowsTheLines()
+		public void AFriendInvitedFromThePartyBarJoinsThePartyAndChatShowsTheLines()
 		{
 			LFMainUIScene main = Home();
 			PastTutorials();
@@ -294,7 +294,7 @@ namespace WELVIVIK.Tests
 			Assert.Equal("hello", chat.table.GetComponentInChildren<LFChatItem>().chatLabel.text);
 		}
 
-		// ---- J18 matchmaking ----
+		// ---- matchmaking ----
 
 		/// <summary>The battle menu of MainUI: the main menu's battle button, the battle panel, the start-battle popup,
 		/// the matching popup and the party tooltip.</summary>
@@ -357,7 +357,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J18_SurvivalMatchingJoinsTheMatchedLobbyRoomAndLoadsTheLoadingScene()
+		public void SurvivalMatchingJoinsTheMatchedLobbyRoomAndLoadsTheLoadingScene()
 		{
 			LFMainUIScene main = Home();
 			PastTutorials();
@@ -392,7 +392,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J18_StoryChapterSelectMatchesIntoTheStoryLobbyRoom()
+		public void StoryChapterSelectMatchesIntoTheStoryLobbyRoom()
 		{
 			LFMainUIScene main = Home();
 			PastTutorials();
@@ -449,7 +449,7 @@ namespace WELVIVIK.Tests
 			}
 		}
 
-		// ---- J19 pre-match lobby room ----
+		// ---- pre-match lobby room ----
 
 		/// <summary>The characters the room spawns: the actor with its view, agent and hit box, each costume's model, the name tag.</summary>
 		private static void RegisterCharacters()
@@ -622,7 +622,7 @@ namespace WELVIVIK.Tests
 			PastTutorials();
 			LFMainUIMainMenu menu = BattleMenu(main);
 			RegisterCharacters();
-			// The second loading scene is the battle's (J20): here it only marks the hand-over.
+			// The second loading scene is the battle's: here it only marks the hand-over.
 			EngineLoop.RegisterScene("LoadingScene", () =>
 			{
 				if (++loadings == 1)
@@ -655,7 +655,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J19_TheMatchedPlayersPickTheirCharactersInTheLobbyRoomAndStartGameHandsOverToTheBattle()
+		public void TheMatchedPlayersPickTheirCharactersInTheLobbyRoomAndStartGameHandsOverToTheBattle()
 		{
 			PhotonPlayer other;
 			LFLobbyScene lobby = EnterLobby(true, out other);
@@ -705,7 +705,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J19_TheLobbyStartsTheGameByItselfWhenItsMinuteRunsOutWithoutReady()
+		public void TheLobbyStartsTheGameByItselfWhenItsMinuteRunsOutWithoutReady()
 		{
 			PhotonPlayer other;
 			LFLobbyScene lobby = EnterLobby(false, out other);

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>The start road (J1-J5) as the example host drives it: its scene builders, the stand-in server on the
+	/// <summary>The start road as the example host drives it: its scene builders, the stand-in server on the
 	/// port of the shipped server.json, the game's own code from the splash on.</summary>
 	public class StartRoadTests : IDisposable
 	{
@@ -42,7 +42,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J1_SplashShowsBothLogosThenLoadsTheStartScene()
+		public void SplashShowsBothLogosThenLoadsTheStartScene()
 		{
 			LFLogoScene logo = Find<LFLogoScene>();
 			EngineLoop.RunFrame();
@@ -56,7 +56,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J2_PatchCompletesWithTheShippedFilesInPlace()
+		public void PatchCompletesWithTheShippedFilesInPlace()
 		{
 			Assert.True(Program.RunUntil(() => Find<LFNxPatcher>() != null && Find<LFNxPatcher>().step == LFNxPatcher.PatchStep.PatchComplete, 600));
 
@@ -69,7 +69,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J3_ServerListAndMasterDataTablesAreLoadedWithTheShippedRows()
+		public void ServerListAndMasterDataTablesAreLoadedWithTheShippedRows()
 		{
 			Assert.True(Program.RunUntil(() => LFMasterData.Instance.isLoaded, 900));
 
@@ -94,7 +94,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J4_AReturningUserReachesTheHomeScreenWithTheServersWallet()
+		public void AReturningUserReachesTheHomeScreenWithTheServersWallet()
 		{
 			Assert.True(Program.Run("Returner"));
 
@@ -107,7 +107,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J5_ANewUsersNicknameIsRegisteredAndAnEmptyOrTakenOneIsRefused()
+		public void ANewUsersNicknameIsRegisteredAndAnEmptyOrTakenOneIsRefused()
 		{
 			server.SeedUser("other-device", "Taken", out _);
 			Assert.True(Program.RunUntil(() => Find<LFNicknamePanel>() != null && Find<LFNicknamePanel>().okBtn.onClick.Count > 0, 900));

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace WELVIVIK.Tests
 {
-	/// <summary>The offline battle scenes and the tools (J24, J25, J30, J31): each scene is opened as the game opens it
+	/// <summary>The offline battle scenes and the tools: each scene is opened as the game opens it
 	/// directly (the combat tutorial from a new account's home screen), with only the scene objects and prefabs its
 	/// scripts read built here.</summary>
 	public class StoryTests : IDisposable
@@ -187,7 +187,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J30_TestbedSpawnsTheBossAndAnNpcOffline()
+		public void TestbedSpawnsTheBossAndAnNpcOffline()
 		{
 			PatchedData();
 			BattlePrefabs();
@@ -297,7 +297,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J24_StoryEpisodeClearsTheEnemiesThenBeatsTheBossToTheWin()
+		public void StoryEpisodeClearsTheEnemiesThenBeatsTheBossToTheWin()
 		{
 			PatchedData();
 			BattlePrefabs();
@@ -393,7 +393,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J25_CombatTutorialRunsMoveAttackChargeSkillThenGoesHome()
+		public void CombatTutorialRunsMoveAttackChargeSkillThenGoesHome()
 		{
 			GameServer server = TestWorld.StartServer();
 			try
@@ -588,7 +588,7 @@ namespace WELVIVIK.Tests
 		}
 
 		[Fact]
-		public void J31_CaptureToolShowsTheCharacterAndRecordsItsFrames()
+		public void CaptureToolShowsTheCharacterAndRecordsItsFrames()
 		{
 			GameObject model = new GameObject("lu_origin");
 			model.SetActive(false);
