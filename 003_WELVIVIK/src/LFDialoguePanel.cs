@@ -128,8 +128,7 @@ public class LFDialoguePanel : MonoBehaviour {
 		curDialog = dialogData;
 		writerEnd = false;
 
-		// Same value as AUTO_SKIP_TIME; the two must be kept in step by hand.
-		autoSkipRemaintime = 3f;
+		autoSkipRemaintime = AUTO_SKIP_TIME;
 
 		this.gameObject.SetActive( true );
 		rightNextObject.SetActive( true );

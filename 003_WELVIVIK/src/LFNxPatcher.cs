@@ -19,17 +19,17 @@ public class LFNxPatcher : MonoBehaviour, ICheckVersionResultHandler, IDownloadR
 	}
 
 	/// <summary>
-	/// Status codes kept as casts to the plugin enums, so they must follow the plugin's numbering.
+	/// Status codes of the plugin enums that the patch flow checks.
 	/// </summary>
-	private const Status.Build BuildUpToDate = (Status.Build)0;
+	private const Status.Build BuildUpToDate = Status.Build.UP_TO_DATE;
 
-	private const Status.Build BuildOptionalUpdate = (Status.Build)2;
+	private const Status.Build BuildOptionalUpdate = Status.Build.OPTIONAL_UPDATE;
 
-	private const Status.Patch PatchUpToDate = (Status.Patch)0;
+	private const Status.Patch PatchUpToDate = Status.Patch.UP_TO_DATE;
 
-	private const Status.Patch PatchSkipped = (Status.Patch)2;
+	private const Status.Patch PatchSkipped = Status.Patch.SKIPPED;
 
-	private const Status.Patch PatchPaused = (Status.Patch)3;
+	private const Status.Patch PatchPaused = Status.Patch.PAUSED;
 
 	public PatchStep step;
 

@@ -231,9 +231,8 @@ public class LFPanelBuilding : LFPanelBase
 
         List <BuildingListV3DataSlot> slots = buildingInfo.Slot;
 
-        // Uses the literal 6, which must match itemSlotCount because itemSlots holds exactly that
-        // many.
-        for (int idx = 0; idx < 6; idx++)
+        // itemSlots holds exactly itemSlotCount slots.
+        for (int idx = 0; idx < itemSlotCount; idx++)
         {
             var itemSlot                = itemSlots[idx];
             // Every slot is first reset to the empty state, so slots that are skipped below stay

@@ -40,7 +40,7 @@ public class LFWideAttackZoneMIYOSkill : LFWideAttackZone
 	{
         float fRemainTime = LFMasterData.Instance.GetConfigDataToFloat("BF_HACK_REMAIN_TIME");
 
-		actor.OnHit(mOwner, (int)0, (PlayerStatus)7, 0.5f);
+		actor.OnHit(mOwner, 0, PlayerStatus.Stiffening, 0.5f);
 		actor.SetPlayerEffect(mOwner, PlayerEffect.Hacking, LFMasterData.Instance.GetConfigDataToFloat("BF_HACK_REMAIN_TIME"));
 	}
 }

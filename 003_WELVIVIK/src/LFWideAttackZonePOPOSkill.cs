@@ -55,7 +55,7 @@ public class LFWideAttackZonePOPOSkill : LFWideAttackZone
 			dmg = 30;
 		}
 
-		actor.OnHit(mOwner, dmg, (PlayerStatus)10, LFMasterData.Instance.GetConfigDataToFloat("CON_FIRE_REMAIN_TIME"), "all_debuff", false, false);
+		actor.OnHit(mOwner, dmg, PlayerStatus.FireMove, LFMasterData.Instance.GetConfigDataToFloat("CON_FIRE_REMAIN_TIME"), "all_debuff", false, false);
 	}
 
 	protected override void OnTriggerStay(Collider other)
