@@ -1460,14 +1460,13 @@ public class LFGameManager : MonoBehaviour {
     {
         List<LFNpc> list = new List<LFNpc>();
 
-		// Despite its name, this is the full box width, not half of it; the box centre uses
-		// halfWidth / 2.
-		float halfWidth = (max.x - min.x) * 0.2f; //0.2배로 조준
-		Vector2 sizeVec = new Vector2(halfWidth, max.y - min.y);
+		// The full box width; the box centre uses boxWidth / 2.
+		float boxWidth = (max.x - min.x) * 0.2f; //0.2배로 조준
+		Vector2 sizeVec = new Vector2(boxWidth, max.y - min.y);
 
 		// Box width is 20% of the span, swept right over the rest of it. Example: min.x=0,
 		// max.x=10 gives a 2-wide box centred at x=1, swept 9 units, so it reaches x=10.
-		RaycastHit2D[] hits = Physics2D.BoxCastAll(new Vector2(min.x + halfWidth / 2f, min.y + (sizeVec.y / 2f)), sizeVec, 0, Vector2.right, max.x - min.x - halfWidth / 2f);
+		RaycastHit2D[] hits = Physics2D.BoxCastAll(new Vector2(min.x + boxWidth / 2f, min.y + (sizeVec.y / 2f)), sizeVec, 0, Vector2.right, max.x - min.x - boxWidth / 2f);
         if (hits == null)
         {
             return list;
@@ -1494,12 +1493,12 @@ public class LFGameManager : MonoBehaviour {
     {
         List<LFActor> list = new List<LFActor>();
 
-		float halfWidth = (max.x - min.x) * 0.2f; //0.2배로 조준
-		Vector2 sizeVec = new Vector2(halfWidth, max.y - min.y);
+		float boxWidth = (max.x - min.x) * 0.2f; //0.2배로 조준
+		Vector2 sizeVec = new Vector2(boxWidth, max.y - min.y);
 
 		// Same sweep as GetCollisionMonsters, but each hit is also filtered through the rule's
 		// attackable-target check against the caller.
-		RaycastHit2D[] hits = Physics2D.BoxCastAll(new Vector2(min.x + halfWidth / 2f, min.y + (sizeVec.y / 2f)), sizeVec, 0, Vector2.right, max.x - min.x - halfWidth / 2f);
+		RaycastHit2D[] hits = Physics2D.BoxCastAll(new Vector2(min.x + boxWidth / 2f, min.y + (sizeVec.y / 2f)), sizeVec, 0, Vector2.right, max.x - min.x - boxWidth / 2f);
         if (hits == null)
         {
             return list;

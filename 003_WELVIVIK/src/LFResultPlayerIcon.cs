@@ -28,31 +28,30 @@ public class LFResultPlayerIcon : MonoBehaviour {
 		// A costume code of "gi_train" gives the sprite "battle_profile_gi".
 		iconSprite.spriteName = string.Format("battle_profile_{0}",userInfo.costumeCode.Split('_')[0]);
 
-		// Despite the name, true means the add-friend button is shown: only for other real players
-		// who are not already friends.
-		bool isFriend = false;
+		// The add-friend button is shown only for other real players who are not already friends.
+		bool showAddFriend = false;
 		
 		if (userInfo.isMine == true)
 		{
-			isFriend = false;
+			showAddFriend = false;
 		}
 		else if (Singleton<LFUserData>.Instance.IsFriend(userInfo.userIdx.ToString()))
 		{
-			isFriend = false;
+			showAddFriend = false;
 		}
 		else
 		{
-			isFriend = userInfo.isPlayer;
+			showAddFriend = userInfo.isPlayer;
 		}
 		
 		if (addBtn)
 		{
-			addBtn.gameObject.SetActive(isFriend);
+			addBtn.gameObject.SetActive(showAddFriend);
 		}
 
 		if (attBtnEffect)
 		{
-			attBtnEffect.SetActive(isFriend);
+			attBtnEffect.SetActive(showAddFriend);
 		}
 	}
 

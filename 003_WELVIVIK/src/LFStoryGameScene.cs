@@ -159,14 +159,14 @@ public partial class LFStoryGameScene : LFGameScene
         if (isFinishAnimation) return;
 
         // Example: a RemainTime of 75.37 gives minute 1 and second 15. In the boss chapter the
-        // extra field shows hundredths (37), not milliseconds, despite its name.
+        // extra field shows hundredths (37).
         float RemainTime = LFGameManager.Instance.Rule.GetRemainTime();
         int minute = (int)RemainTime / 60;
         int second = ((int)RemainTime - minute * 60) % 60;
         if (rule.isBossChapter == true)
         {
-            int milisecond = (int)((RemainTime - System.Math.Truncate(RemainTime)) * 100);
-            bossRemainTimeLabel.text = string.Format("{0:00}:{1:00}:{2:00}", minute, second, milisecond);
+            int hundredths = (int)((RemainTime - System.Math.Truncate(RemainTime)) * 100);
+            bossRemainTimeLabel.text = string.Format("{0:00}:{1:00}:{2:00}", minute, second, hundredths);
         }
         else
         {
