@@ -9,12 +9,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	public int                           myNetworkSlotIndex = 0;
 	public int                           networkPlayerCount = 0;
 	public void                          SendStartGame(int    mode)    {
-		LFLobby_StartGame a = LFLobby_StartGame.Create(mode);
-		RaiseEventOptions b = new RaiseEventOptions()
+		LFLobby_StartGame packet = LFLobby_StartGame.Create(mode);
+		RaiseEventOptions options = new RaiseEventOptions()
 		                      {
 			                      Receivers = ReceiverGroup.All
 		                      };
-		PhotonNetwork.RaiseEvent(1, a.SerializeToStr(), true, b);
+		PhotonNetwork.RaiseEvent(1, packet.SerializeToStr(), true, options);
 	}
 
 	public void SendReadyLobby()                                                {
@@ -28,21 +28,21 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendLobbyUserStatus(int     playerid, int status)               {
-		RaiseEventOptions a = new RaiseEventOptions()
+		RaiseEventOptions options = new RaiseEventOptions()
 		                      {
 			                      Receivers = ReceiverGroup.All
 		                      };
 		SendRaiseEvent(LFGAMEPROTOCOLID.LOBBY_USER_STATUS, LFLobby_UserStatus.Create(playerid, status).SerializeToStr(),
-		               true, a);
+		               true, options);
 	}
 
 	public void SendLobbyUserChangeCharacter(int playerid, string raceCode)    {
-		RaiseEventOptions a = new RaiseEventOptions()
+		RaiseEventOptions options = new RaiseEventOptions()
 		                      {
 			                      Receivers = ReceiverGroup.All
 		                      };
 		SendRaiseEvent(LFGAMEPROTOCOLID.LOBBY_USER_CHAR_CHANGE,
-		               LFLobby_UserCharacterChange.Create(playerid, raceCode).SerializeToStr(), true, a);
+		               LFLobby_UserCharacterChange.Create(playerid, raceCode).SerializeToStr(), true, options);
 	}
 
 	public void           OnEnterLobby(GameObject eventreceiver)                {  }
@@ -57,15 +57,15 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			return;
 		}
 
-		string a = (string) content;
-		LFGameManager.Instance.OnGameNetworkEvent((LFGAMEPROTOCOLID) eventcode, a, senderid);
+		string packetJson = (string) content;
+		LFGameManager.Instance.OnGameNetworkEvent((LFGAMEPROTOCOLID) eventcode, packetJson, senderid);
 	}
 
 	public void OnPhotonJoinRoomFailed(object[] codeAndMsg) {
 		Debug.LogWarning("OnPhotonJoinRoomFailed PhotonServer : " + codeAndMsg);
 		LFGameManager.Instance.pauseGame = true;
-		string str = LFMasterData.Format("Alertpopup_bt_ng6");
-		LFCommonPopup.MessageBox(str, LFCommonPopup.TYPE.OK,
+		string message = LFMasterData.Format("Alertpopup_bt_ng6");
+		LFCommonPopup.MessageBox(message, LFCommonPopup.TYPE.OK,
 		                         delegate(LFCommonPopup.RESULT              result)
 		                         {
 			                         UnityEngine.SceneManagement.SceneManager.LoadScene("StartScene");
@@ -77,8 +77,8 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	public void OnConnectionFail(DisconnectCause         cause) {
 		Debug.LogWarning("OnConnectionFail PhotonServer : " + cause);
 		LFGameManager.Instance.pauseGame = true;
-		string str = LFMasterData.Format("Alertpopup_neterror1");
-		LFCommonPopup.MessageBox(str, LFCommonPopup.TYPE.OK,
+		string message = LFMasterData.Format("Alertpopup_neterror1");
+		LFCommonPopup.MessageBox(message, LFCommonPopup.TYPE.OK,
 		                         delegate(LFCommonPopup.RESULT    result)
 		                         {
 			                         UnityEngine.SceneManagement.SceneManager.LoadScene("StartScene");
@@ -104,170 +104,170 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		{
 			case LFGAMEPROTOCOLID.DIE:
 			{
-				int a = (int) content;
-				LFPlayer b = LFGameManager.Instance.ActorManager.GetPlayer(a);
-				if (b != null)
+				int viewId = (int) content;
+				LFPlayer player = LFGameManager.Instance.ActorManager.GetPlayer(viewId);
+				if (player != null)
 				{
-					b.OnDie();
+					player.OnDie();
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.REVIVE:
 			{
-				int c = (int) content;
-				LFPlayer d = LFGameManager.Instance.ActorManager.GetPlayer(c);
-				if (d != null)
+				int viewId = (int) content;
+				LFPlayer player = LFGameManager.Instance.ActorManager.GetPlayer(viewId);
+				if (player != null)
 				{
-					d.OnRevive();
+					player.OnRevive();
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.GOT_ITEM:
 			{
-				LFGame_GotItem c = Util.DeserializeFromStr<LFGame_GotItem>(content.ToString());
-				LFPlayer       g = LFGameManager.Instance.ActorManager.GetPlayer(c.playerid);
-				if (g != null)
+				LFGame_GotItem packet = Util.DeserializeFromStr<LFGame_GotItem>(content.ToString());
+				LFPlayer       player = LFGameManager.Instance.ActorManager.GetPlayer(packet.playerid);
+				if (player != null)
 				{
-					g.OnGetItem(c.itemViewId, (LFMapItem.TYPE) c.itemType);
+					player.OnGetItem(packet.itemViewId, (LFMapItem.TYPE) packet.itemType);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.ATTACK_PLAYER_ANGLE:
 			{
-				LFGame_AttackPlayer c = Util.DeserializeFromStr<LFGame_AttackPlayer>(content.ToString());
-				LFActor             h = LFGameManager.Instance.ActorManager.GetPlayer(c.viewId);
-				if (h != null)
+				LFGame_AttackPlayer packet = Util.DeserializeFromStr<LFGame_AttackPlayer>(content.ToString());
+				LFActor             attacker = LFGameManager.Instance.ActorManager.GetPlayer(packet.viewId);
+				if (attacker != null)
 				{
-					h.OnComboFire(c.combo, c.angle);
-					h.View.OnAttack();
+					attacker.OnComboFire(packet.combo, packet.angle);
+					attacker.View.OnAttack();
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.CHANGED_PLAYER_HP:
 			{
-				LFGame_ChangedPlayerHp c = Util.DeserializeFromStr<LFGame_ChangedPlayerHp>(content.ToString());
-				LFActor                i = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if (i != null)
+				LFGame_ChangedPlayerHp packet = Util.DeserializeFromStr<LFGame_ChangedPlayerHp>(content.ToString());
+				LFActor                actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if (actor != null)
 				{
-					i.SetHp(c.hp);
+					actor.SetHp(packet.hp);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_DAMAGE:
 			{
-				LFGame_PlayerDamage c = Util.DeserializeFromStr<LFGame_PlayerDamage>(content.ToString());
-				LFActor             j = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				LFActor             k = LFGameManager.Instance.ActorManager.GetActor(c.attackerId);
-				if ((bool) j && (bool) k)
+				LFGame_PlayerDamage packet = Util.DeserializeFromStr<LFGame_PlayerDamage>(content.ToString());
+				LFActor             target = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				LFActor             attacker = LFGameManager.Instance.ActorManager.GetActor(packet.attackerId);
+				if ((bool) target && (bool) attacker)
 				{
-					j.OnDamage(k, c.damage, c.cri, c.avo, c.dash);
+					target.OnDamage(attacker, packet.damage, packet.cri, packet.avo, packet.dash);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_HEAL:
 			{
-				LFGame_PlayerHeal c = Util.DeserializeFromStr<LFGame_PlayerHeal>(content.ToString());
-				LFActor           l = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				LFActor           m = LFGameManager.Instance.ActorManager.GetActor(c.attackerId);
-				if ((bool) l)
+				LFGame_PlayerHeal packet = Util.DeserializeFromStr<LFGame_PlayerHeal>(content.ToString());
+				LFActor           target = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				LFActor           healer = LFGameManager.Instance.ActorManager.GetActor(packet.attackerId);
+				if ((bool) target)
 				{
-					l.OnHealing(c.damage, m);
+					target.OnHealing(packet.damage, healer);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.NONPLAYER_DAMAGE:
 			{
-				LFGame_NonPlayerDamage c = Util.DeserializeFromStr<LFGame_NonPlayerDamage>(content.ToString());
-				LFActor                n = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if ((bool) n)
+				LFGame_NonPlayerDamage packet = Util.DeserializeFromStr<LFGame_NonPlayerDamage>(content.ToString());
+				LFActor                target = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if ((bool) target)
 				{
-					n.OnDamageNonPlayer((NONPLAYERDAMAGETYPE) c.type, c.damage);
+					target.OnDamageNonPlayer((NONPLAYERDAMAGETYPE) packet.type, packet.damage);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_CHANGE_STATUS:
 			{
-				LFGame_PlayerChangeStatus c = Util.DeserializeFromStr<LFGame_PlayerChangeStatus>(content.ToString());
-				LFActor                   o = LFGameManager.Instance.ActorManager.GetActor(c.viewid);
-				if (o != null)
+				LFGame_PlayerChangeStatus packet = Util.DeserializeFromStr<LFGame_PlayerChangeStatus>(content.ToString());
+				LFActor                   actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewid);
+				if (actor != null)
 				{
-					Debug.Log("PLAYER_CHANGE_STATUS :" + (PlayerStatus) c.changestatus + ":" + o.name);
-					o.statusEffectManager.SetPlayerStatus((PlayerStatus) c.changestatus, 1f);
+					Debug.Log("PLAYER_CHANGE_STATUS :" + (PlayerStatus) packet.changestatus + ":" + actor.name);
+					actor.statusEffectManager.SetPlayerStatus((PlayerStatus) packet.changestatus, 1f);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.EFFECT_FINISH:
 			{
-				LFGame_EffectFinish c = Util.DeserializeFromStr<LFGame_EffectFinish>(content.ToString());
-				PhotonView          p = PhotonView.Find(c.viewId);
-				if (!p)
+				LFGame_EffectFinish packet = Util.DeserializeFromStr<LFGame_EffectFinish>(content.ToString());
+				PhotonView          effectView = PhotonView.Find(packet.viewId);
+				if (!effectView)
 				{
 					break;
 				}
 
-				LFBulletDestorier q = p.GetComponent<LFBulletDestorier>();
-				if ((bool) q)
+				LFBulletDestorier bulletDestroyer = effectView.GetComponent<LFBulletDestorier>();
+				if ((bool) bulletDestroyer)
 				{
-					q.BulletFinish();
+					bulletDestroyer.BulletFinish();
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_CC:
 			{
-				LFGame_PlayerCC c = Util.DeserializeFromStr<LFGame_PlayerCC>(content.ToString());
-				LFActor         r = LFGameManager.Instance.ActorManager.GetActor(c.targetViewId);
-				if (r != null)
+				LFGame_PlayerCC packet = Util.DeserializeFromStr<LFGame_PlayerCC>(content.ToString());
+				LFActor         target = LFGameManager.Instance.ActorManager.GetActor(packet.targetViewId);
+				if (target != null)
 				{
-					r.OnProcessCC((PlayerStatus) Enum.Parse(typeof(PlayerStatus), c.cc), c.param1);
+					target.OnProcessCC((PlayerStatus) Enum.Parse(typeof(PlayerStatus), packet.cc), packet.param1);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_OPT:
 			{
-				LFGame_PlayerOPT c = Util.DeserializeFromStr<LFGame_PlayerOPT>(content.ToString());
-				LFActor          s = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if (s != null)
+				LFGame_PlayerOPT packet = Util.DeserializeFromStr<LFGame_PlayerOPT>(content.ToString());
+				LFActor          actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if (actor != null)
 				{
-					s.OnProcessOpt(c.opt);
+					actor.OnProcessOpt(packet.opt);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_ROT:
 			{
-				LFGame_PlayerRot c = Util.DeserializeFromStr<LFGame_PlayerRot>(content.ToString());
-				LFActor          u = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if (u != null)
+				LFGame_PlayerRot packet = Util.DeserializeFromStr<LFGame_PlayerRot>(content.ToString());
+				LFActor          actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if (actor != null)
 				{
-					u.OnFireWeapon(c.combo, c.angle);
+					actor.OnFireWeapon(packet.combo, packet.angle);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_EFFECT:
 			{
-				LFGame_PlayerEffect c = Util.DeserializeFromStr<LFGame_PlayerEffect>(content.ToString());
-				LFActor             v = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if ((bool) v)
+				LFGame_PlayerEffect packet = Util.DeserializeFromStr<LFGame_PlayerEffect>(content.ToString());
+				LFActor             actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if ((bool) actor)
 				{
-					if (c.isAdd)
+					if (packet.isAdd)
 					{
-						v.statusEffectManager.GetEffect((PlayerEffect) c.effectType, c.duration);
+						actor.statusEffectManager.GetEffect((PlayerEffect) packet.effectType, packet.duration);
 					}
 					else
 					{
-						v.statusEffectManager.RemoveEffect((PlayerEffect) c.effectType);
+						actor.statusEffectManager.RemoveEffect((PlayerEffect) packet.effectType);
 					}
 				}
 
@@ -275,73 +275,73 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			}
 			case LFGAMEPROTOCOLID.PLAYER_SETEFFECT:
 			{
-				LFGame_SetPlayerEffect c = Util.DeserializeFromStr<LFGame_SetPlayerEffect>(content.ToString());
-				LFActor                x = LFGameManager.Instance.ActorManager.GetActor(c.targetId);
-				if ((bool) x)
+				LFGame_SetPlayerEffect packet = Util.DeserializeFromStr<LFGame_SetPlayerEffect>(content.ToString());
+				LFActor                target = LFGameManager.Instance.ActorManager.GetActor(packet.targetId);
+				if ((bool) target)
 				{
-					x.statusEffectManager.GetEffect((PlayerEffect) c.effectType, 2f);
+					target.statusEffectManager.GetEffect((PlayerEffect) packet.effectType, 2f);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_ON_USE_SKILL:
 			{
-				LFGame_OnUseSkill c = Util.DeserializeFromStr<LFGame_OnUseSkill>(content.ToString());
-				LFPlayer          y = LFGameManager.Instance.ActorManager.GetPlayer(c.viewId);
-				LFActor           z = LFGameManager.Instance.ActorManager.GetPlayer(c.targetviewId);
-				if (y != null)
+				LFGame_OnUseSkill packet = Util.DeserializeFromStr<LFGame_OnUseSkill>(content.ToString());
+				LFPlayer          player = LFGameManager.Instance.ActorManager.GetPlayer(packet.viewId);
+				LFActor           target = LFGameManager.Instance.ActorManager.GetPlayer(packet.targetviewId);
+				if (player != null)
 				{
-					y.View.OnSkillUse(0);
-					y.skill.OnUseSkill(z);
+					player.View.OnSkillUse(0);
+					player.skill.OnUseSkill(target);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_PUSH:
 			{
-				LFGame_PlayerPush c  = Util.DeserializeFromStr<LFGame_PlayerPush>(content.ToString());
-				LFPlayer          aa = LFGameManager.Instance.ActorManager.GetPlayer(c.viewId);
-				LFPlayer          ab = LFGameManager.Instance.ActorManager.GetPlayer(c.targetviewId);
-				if (ab != null)
+				LFGame_PlayerPush packet  = Util.DeserializeFromStr<LFGame_PlayerPush>(content.ToString());
+				LFPlayer          pusher = LFGameManager.Instance.ActorManager.GetPlayer(packet.viewId);
+				LFPlayer          target = LFGameManager.Instance.ActorManager.GetPlayer(packet.targetviewId);
+				if (target != null)
 				{
-					ab.OnPlayerPush(aa, c.pushangle);
+					target.OnPlayerPush(pusher, packet.pushangle);
 				}
 
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_FORCEIDLE:
 			{
-				LFGame_PlayerForceIdle c  = Util.DeserializeFromStr<LFGame_PlayerForceIdle>(content.ToString());
-				LFActor                ac = LFGameManager.Instance.ActorManager.GetActor(c.viewId);
-				if (ac != null)
+				LFGame_PlayerForceIdle packet  = Util.DeserializeFromStr<LFGame_PlayerForceIdle>(content.ToString());
+				LFActor                actor = LFGameManager.Instance.ActorManager.GetActor(packet.viewId);
+				if (actor != null)
 				{
-					ac.GetView<LFActor3DView>().RealForceIdle();
+					actor.GetView<LFActor3DView>().RealForceIdle();
 				}
-				Debug.Log(ac);
+				Debug.Log(actor);
 				break;
 			}
 			case LFGAMEPROTOCOLID.CREATE_TRAP:
 			{
-				LFGame_CreateTrap c = Util.DeserializeFromStr<LFGame_CreateTrap>(content.ToString());
-				LFTrapManager.instance.OnCreateTrap(c.ownerviewid, c.createCount);
+				LFGame_CreateTrap packet = Util.DeserializeFromStr<LFGame_CreateTrap>(content.ToString());
+				LFTrapManager.instance.OnCreateTrap(packet.ownerviewid, packet.createCount);
 				break;
 			}
 			case LFGAMEPROTOCOLID.REMOVE_TRAP:
 			{
-				LFGame_RemoveTrap c = Util.DeserializeFromStr<LFGame_RemoveTrap>(content.ToString());
-				LFTrapManager.instance.OnRemoveTrap(c.trapViewId);
+				LFGame_RemoveTrap packet = Util.DeserializeFromStr<LFGame_RemoveTrap>(content.ToString());
+				LFTrapManager.instance.OnRemoveTrap(packet.trapViewId);
 				break;
 			}
 			case LFGAMEPROTOCOLID.PLAYER_KILL_BONUS:
 			{
-				LFGame_PlayerKillBonus c  = Util.DeserializeFromStr<LFGame_PlayerKillBonus>(content.ToString());
-				LFPlayer               ad = LFGameManager.Instance.ActorManager.GetPlayer(c.KillerViewId);
-				LFPlayer               ae = LFGameManager.Instance.ActorManager.GetPlayer(c.killedViewId);
-				if (ad != null)
+				LFGame_PlayerKillBonus packet  = Util.DeserializeFromStr<LFGame_PlayerKillBonus>(content.ToString());
+				LFPlayer               killer = LFGameManager.Instance.ActorManager.GetPlayer(packet.KillerViewId);
+				LFPlayer               killedPlayer = LFGameManager.Instance.ActorManager.GetPlayer(packet.killedViewId);
+				if (killer != null)
 				{
-					ad.GetView<LFActor3DView>().ShowKill();
-					ad.IncreaseHp((int) (ad.MaxHp * LFGameManager.Instance.Rule.killBonusRate));
-					ad.AddKillCount();
+					killer.GetView<LFActor3DView>().ShowKill();
+					killer.IncreaseHp((int) (killer.MaxHp * LFGameManager.Instance.Rule.killBonusRate));
+					killer.AddKillCount();
 				}
 
 				break;
@@ -370,8 +370,8 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendRule_GameTimeEvent(int value) {
-		LFGame_Rule_GameTimeEvent a = new LFGame_Rule_GameTimeEvent() {timeevent = value};
-		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_GAMETIMEEVENT, a.SerializeToStr(), true, null);
+		LFGame_Rule_GameTimeEvent packet = new LFGame_Rule_GameTimeEvent() {timeevent = value};
+		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_GAMETIMEEVENT, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendDieMessage(int          viewId)           {
@@ -383,120 +383,120 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendGotItem(int                         targetid, int itemViewId, LFMapItem.TYPE type)   {
-		LFGame_GotItem a =
+		LFGame_GotItem packet =
 			new LFGame_GotItem() {playerid = targetid, itemViewId = itemViewId, itemType = (int) type};
-		SendRaiseEvent(LFGAMEPROTOCOLID.GOT_ITEM, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.GOT_ITEM, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendGainTeamBattleFlagPlayer(int        gainplayerid, bool isgain)                       {
-		LFGame_TeamBattleGainFlagPlayer a = new LFGame_TeamBattleGainFlagPlayer()
+		LFGame_TeamBattleGainFlagPlayer packet = new LFGame_TeamBattleGainFlagPlayer()
 			                                    {GainPlayerID = gainplayerid, isGain = isgain};
 		if (PhotonNetwork.isMasterClient)
 		{
-			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, a.SerializeToStr(), true,
+			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, packet.SerializeToStr(), true,
 			               (RaiseEventOptions) null);
 		}
 		else
 		{
-			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, a.SerializeToStr(), true,
+			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, packet.SerializeToStr(), true,
 			                       (RaiseEventOptions) null);
 		}
 	}
 
 	public void               SendGetTeamBattleFlag(int         getplayerid) {
-		LFGame_TeamBattleGetFlag a = new LFGame_TeamBattleGetFlag() {GetPlayerID = getplayerid};
+		LFGame_TeamBattleGetFlag packet = new LFGame_TeamBattleGetFlag() {GetPlayerID = getplayerid};
 		if (PhotonNetwork.isMasterClient)
 		{
-			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, a.SerializeToStr(), true,
+			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, packet.SerializeToStr(), true,
 			               (RaiseEventOptions) null);
 		}
 		else
 		{
-			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, a.SerializeToStr(), true,
+			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, packet.SerializeToStr(), true,
 			                       (RaiseEventOptions) null);
 		}
 	}
 
 	public void SendDropTeamBattleFlag(int dropplayerid, Vector3           droppos) {
-		LFGame_TeamBattleDropFlag a = new LFGame_TeamBattleDropFlag()
+		LFGame_TeamBattleDropFlag packet = new LFGame_TeamBattleDropFlag()
 			                              {DropPlayerID = dropplayerid, DropPosition = droppos};
 		if (PhotonNetwork.isMasterClient)
 		{
-			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, a.SerializeToStr(), true,
+			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, packet.SerializeToStr(), true,
 			               (RaiseEventOptions) null);
 		}
 		else
 		{
-			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, a.SerializeToStr(), true,
+			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, packet.SerializeToStr(), true,
 			                       (RaiseEventOptions) null);
 		}
 	}
 
 	public void SendGainTeamBattlePoint(int playerid, PunTeams.Team team, float gain, float total) {
-		LFGame_TeamBattleGainPoint a =
+		LFGame_TeamBattleGainPoint packet =
 			new LFGame_TeamBattleGainPoint()
 				{gainPlayerID = playerid, gainTeam = team, gainPoint = gain, totalPoint = total};
-		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINPOINT, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINPOINT, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerAttackAngle(int playerViewId, float attackAngle, int attackCombo, int attackDamage)  {
-		LFGame_AttackPlayer a = new LFGame_AttackPlayer()
+		LFGame_AttackPlayer packet = new LFGame_AttackPlayer()
 		                        {
 			                        viewId = playerViewId, angle = attackAngle, combo = attackCombo,
 			                        damage = attackDamage
 		                        };
-		SendRaiseEvent(LFGAMEPROTOCOLID.ATTACK_PLAYER_ANGLE, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.ATTACK_PLAYER_ANGLE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendChangedPlayerHp(int playerViewId, int changedHp, int                changedshieldhp) {
-		LFGame_ChangedPlayerHp a = new LFGame_ChangedPlayerHp()
+		LFGame_ChangedPlayerHp packet = new LFGame_ChangedPlayerHp()
 		                           {viewId = playerViewId, hp = changedHp, shieldhp = changedshieldhp};
-		SendRaiseEvent(LFGAMEPROTOCOLID.CHANGED_PLAYER_HP, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.CHANGED_PLAYER_HP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendNonPlayerDamage(int damageType, int  playerViewId, int playerDamage) {
-		LFGame_NonPlayerDamage a = new LFGame_NonPlayerDamage()
+		LFGame_NonPlayerDamage packet = new LFGame_NonPlayerDamage()
 		                           {type = damageType, viewId = playerViewId, damage = playerDamage};
-		SendRaiseEvent(LFGAMEPROTOCOLID.NONPLAYER_DAMAGE, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.NONPLAYER_DAMAGE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerDamage(int    playerViewId, int attackerViewId, int  playerDamage, bool isCritical, bool isAvoid,         bool isDashAttack) {
-		LFGame_PlayerDamage a = new LFGame_PlayerDamage()
+		LFGame_PlayerDamage packet = new LFGame_PlayerDamage()
 		                        {
 			                        viewId = playerViewId, damage = playerDamage, cri = isCritical,
 			                        attackerId = attackerViewId, avo = isAvoid, dash = isDashAttack
 		                        };
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_DAMAGE, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_DAMAGE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerHeal(int      playerViewId, int healerViewId, int  healValue) {
-		LFGame_PlayerHeal a = new LFGame_PlayerHeal()
+		LFGame_PlayerHeal packet = new LFGame_PlayerHeal()
 		                      {viewId = playerViewId, damage = healValue, attackerId = healerViewId};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_HEAL, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_HEAL, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerChangeStatus(int                       playerViewId, PlayerStatus status) {
-		LFGame_PlayerChangeStatus a = new LFGame_PlayerChangeStatus()
+		LFGame_PlayerChangeStatus packet = new LFGame_PlayerChangeStatus()
 		                              {
 			                              viewid = playerViewId, changestatus = (byte) status
 		                              };
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CHANGE_STATUS, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CHANGE_STATUS, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendEffectFinish(int     effectViewId) {
-		LFGame_EffectFinish a = new LFGame_EffectFinish() {viewId = effectViewId};
-		SendRaiseEvent(LFGAMEPROTOCOLID.EFFECT_FINISH, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		LFGame_EffectFinish packet = new LFGame_EffectFinish() {viewId = effectViewId};
+		SendRaiseEvent(LFGAMEPROTOCOLID.EFFECT_FINISH, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerCC(int playerViewId, int destViewId, string ccName, float param) {
-		LFGame_PlayerCC a = new LFGame_PlayerCC()
+		LFGame_PlayerCC packet = new LFGame_PlayerCC()
 		                    {viewId = playerViewId, targetViewId = destViewId, cc = ccName, param1 = param};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CC, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CC, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendPlayerOPT(int playerViewId, string destopt) {
-		LFGame_PlayerOPT a = new LFGame_PlayerOPT() {viewId = playerViewId, opt = destopt};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_OPT, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		LFGame_PlayerOPT packet = new LFGame_PlayerOPT() {viewId = playerViewId, opt = destopt};
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_OPT, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendChangeBlockHP(int   blockid, int hp, int   damage = 1) {
@@ -538,10 +538,10 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendPlayerPush(int      playerViewId,     int targetViewId, float angle) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_PUSH, LFGame_PlayerPush.Create(playerViewId, targetViewId, angle).SerializeToStr(),
-		               true, a);
+		               true, options);
 	}
 
 	public void SendPlayerforceIdle(int playerViewId) {
@@ -551,13 +551,13 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendCreateTrap(int                      count, int    ownerid) {
-		LFGame_CreateTrap a = new LFGame_CreateTrap() {ownerviewid = ownerid, createCount = count};
-		SendRaiseEventToMaster(LFGAMEPROTOCOLID.CREATE_TRAP, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		LFGame_CreateTrap packet = new LFGame_CreateTrap() {ownerviewid = ownerid, createCount = count};
+		SendRaiseEventToMaster(LFGAMEPROTOCOLID.CREATE_TRAP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendRemoveTrap(int                      viewid) {
-		LFGame_RemoveTrap a = new LFGame_RemoveTrap() {trapViewId = viewid};
-		SendRaiseEventToMaster(LFGAMEPROTOCOLID.REMOVE_TRAP, a.SerializeToStr(), true, (RaiseEventOptions) null);
+		LFGame_RemoveTrap packet = new LFGame_RemoveTrap() {trapViewId = viewid};
+		SendRaiseEventToMaster(LFGAMEPROTOCOLID.REMOVE_TRAP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
 	}
 
 	public void SendGameFinish(PunTeams.Team winTeam) {
@@ -566,11 +566,11 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendKillBonus(int                       killerViewId, int    targetViewId) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_KILL_BONUS,
 		               new LFGame_PlayerKillBonus() {KillerViewId = killerViewId, killedViewId = targetViewId}
-		                     .SerializeToStr(), true, a);
+		                     .SerializeToStr(), true, options);
 	}
 
 	public void SendBossChangePhase(string phase) {
@@ -587,43 +587,43 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendMovieSkip(int                            photonplayerid) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.MOVIE_SKIP, new LFGame_MovieSkip() {playerID = photonplayerid}.SerializeToStr(),
-		               true, a);
+		               true, options);
 	}
 
 	public void SendTriggerEvent(
 		int            eventid,     string triggerkey, int    targetviewid,         string param1 = "",
 		string param2 = "") {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.TRIGGER_EVENT,
 		               LFGame_TriggerEvent.Create(eventid, triggerkey, targetviewid, param1, param2).SerializeToStr(),
-		               true, a);
+		               true, options);
 	}
 
 	public void SendDirectEndReady(int    photonplayerid) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.DIRECTEND_READY,
-		               new LFGame_Story_DirectEndReady() {playerID = photonplayerid}.SerializeToStr(), true, a);
+		               new LFGame_Story_DirectEndReady() {playerID = photonplayerid}.SerializeToStr(), true, options);
 	}
 
 	public void SendPortalIn(int  photonplayerid, int portalID, int chapterID) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.PORTAL_IN,
 		               new LFGame_Story_Portal() {playerID = photonplayerid, portalID = portalID, chapterID = chapterID}
-		                     .SerializeToStr(), true, a);
+		                     .SerializeToStr(), true, options);
 	}
 	
 	public void SendPortalOut(int photonplayerid, int portalID, int chapterID) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.PORTAL_OUT,
 		               new LFGame_Story_Portal() {playerID = photonplayerid, portalID = portalID, chapterID = chapterID}
-		                     .SerializeToStr(), true, a);
+		                     .SerializeToStr(), true, options);
 	}
 
 	public void SendNetworkTest(string msg) {
@@ -631,12 +631,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendSleepModeActive(int photonplayerid, int playerviewid, bool isactive) {
-		RaiseEventOptions a = new RaiseEventOptions();
-		a.Receivers = ReceiverGroup.All;
+		RaiseEventOptions options = new RaiseEventOptions();
+		options.Receivers = ReceiverGroup.All;
 		SendRaiseEvent(LFGAMEPROTOCOLID.SLEEPMODE_ACTIVE,
 		               new LFGame_SleepModeActive()
 			               {playerID = photonplayerid, playerViewID = playerviewid, isActive = isactive}.SerializeToStr(),
-		               true, a);
+		               true, options);
 	}
 
 	public void RequestChangeMaster() {
@@ -657,8 +657,8 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public T DeserializeToPluginData<T>(string str) where T : LFServerPluginResDataBase, new() {
-		LFServerPluginResHeader<T> a = DeserializeToPluginHeader<T>(str);
-		return a.data;
+		LFServerPluginResHeader<T> header = DeserializeToPluginHeader<T>(str);
+		return header.data;
 	}
 
 	public string SerializeFromPluginData<T>(LFServerPluginResHeader<T> obj) where T : LFServerPluginResDataBase, new() {
@@ -671,12 +671,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			return;
 		}
 
-		string str = (string) content;
-		LFServerPluginResHeader<LFServerPluginResDataBase> a = DeserializeToPluginHeader<LFServerPluginResDataBase>(str);
-		Debug.LogWarning("Get ServerPlugin Event : " + a.command + ":" + content);
-		LFGameScene a2 = LFGameManager.Instance.uiScene as LFGameScene;
+		string contentJson = (string) content;
+		LFServerPluginResHeader<LFServerPluginResDataBase> header = DeserializeToPluginHeader<LFServerPluginResDataBase>(contentJson);
+		Debug.LogWarning("Get ServerPlugin Event : " + header.command + ":" + content);
+		LFGameScene gameScene = LFGameManager.Instance.uiScene as LFGameScene;
 		var gameRule = LFGameManager.Instance.Rule;
-		string handledCommand = a.command;
+		string handledCommand = header.command;
 
 		if (handledCommand == "ready")
 		{
@@ -718,21 +718,21 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 				                                                 serverPluginResKillData.data.killinfo.B);
 			}
 
-			if (a2 != null)
+			if (gameScene != null)
 			{
-				var lfplayer = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResKillData.data.fight.killer);
-				var lfplayer2 = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResKillData.data.fight.dead);
-				if (lfplayer != null && lfplayer2 != null)
+				var killer = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResKillData.data.fight.killer);
+				var deadPlayer = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResKillData.data.fight.dead);
+				if (killer != null && deadPlayer != null)
 				{
-					LFGameManager.Instance.Rule.SetKillBonus(lfplayer, lfplayer2);
+					LFGameManager.Instance.Rule.SetKillBonus(killer, deadPlayer);
 				}
 
-				var team = lfplayer != null ? lfplayer.team : PunTeams.Team.none;
-				var team2 = lfplayer2 != null ? lfplayer2.team : PunTeams.Team.none;
-				var userName = lfplayer != null ? lfplayer.userName : string.Empty;
-				var userName2 = lfplayer2 != null ? lfplayer2.userName : string.Empty;
-				var racecode = lfplayer != null ? lfplayer.raceData.racecode : string.Empty;
-				var racecode2 = lfplayer2 != null ? lfplayer2.raceData.racecode : string.Empty;
+				var killerTeam = killer != null ? killer.team : PunTeams.Team.none;
+				var deadTeam = deadPlayer != null ? deadPlayer.team : PunTeams.Team.none;
+				var killerUserName = killer != null ? killer.userName : string.Empty;
+				var deadUserName = deadPlayer != null ? deadPlayer.userName : string.Empty;
+				var killerRacecode = killer != null ? killer.raceData.racecode : string.Empty;
+				var deadRacecode = deadPlayer != null ? deadPlayer.raceData.racecode : string.Empty;
 
 				var killerSplit = serverPluginResKillData.data.fight.killer.Split(new char[]
 				{
@@ -742,15 +742,15 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 				switch (killerSplit[0])
 				{
 					case "boss":
-						a2.ShowKillUI(team, LFMasterData.GetString(killerSplit[1]), killerSplit[2], team2, userName2,
-						              racecode2);
+						gameScene.ShowKillUI(killerTeam, LFMasterData.GetString(killerSplit[1]), killerSplit[2], deadTeam, deadUserName,
+						              deadRacecode);
 						break;
 					case "wall":
 					case "bomb":
-						a2.ShowKillUI(team, userName, racecode, team2, userName2, racecode2);
+						gameScene.ShowKillUI(killerTeam, killerUserName, killerRacecode, deadTeam, deadUserName, deadRacecode);
 						break;
 					default:
-						a2.ShowKillUI(team, userName, racecode, team2, userName2, racecode2);
+						gameScene.ShowKillUI(killerTeam, killerUserName, killerRacecode, deadTeam, deadUserName, deadRacecode);
 						break;
 				}
 			}
@@ -787,19 +787,19 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 				return;
 			}
 
-			LFPlayer lfplayer3 = null;
+			LFPlayer pickPlayer = null;
 			if (serverPluginResPickItem.data.item.pickType == 0)
 			{
-				lfplayer3 = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResPickItem.data.item
+				pickPlayer = LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResPickItem.data.item
 				                                                                                        .playerUuid);
 			}
 			else
 			{
-				lfplayer3 = LFGameManager.Instance.ActorManager.GetPlayer(int.Parse(serverPluginResPickItem.data.item
+				pickPlayer = LFGameManager.Instance.ActorManager.GetPlayer(int.Parse(serverPluginResPickItem.data.item
 				                                                                                           .playerUuid));
 			}
 
-			if (!lfplayer3)
+			if (!pickPlayer)
 			{
 				Debug.Log("LFGAMEPLUGINCOMMAND.PICK No Player :" + (string) content);
 				LFMapItemManager.instance.RemoveItemByServerUniqueId(serverPluginResPickItem.data.item.currentItemId);
@@ -818,10 +818,10 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 				return;
 			}
 
-			lfplayer3.OnGetItemByServerUinqueId(serverPluginResPickItem.data.item.currentItemId, lfMapItem.itemType);
-			if (lfplayer3.IsProcessIsMine())
+			pickPlayer.OnGetItemByServerUinqueId(serverPluginResPickItem.data.item.currentItemId, lfMapItem.itemType);
+			if (pickPlayer.IsProcessIsMine())
 			{
-				lfplayer3.OnGetItemOnlyMe(lfMapItem.itemType);
+				pickPlayer.OnGetItemOnlyMe(lfMapItem.itemType);
 			}
 
 			LFMapItemManager.instance.RemoveItemByServerUniqueId(serverPluginResPickItem.data.item.currentItemId);
@@ -848,7 +848,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		if (handledCommand == "chapter_start")
 		{
 			var serverPluginResChapterStart = JsonReader.Deserialize<LFServerPluginResChapterStart>((string) content);
-			var storyGameScene = a2 as LFStoryGameScene;
+			var storyGameScene = gameScene as LFStoryGameScene;
 			if (storyGameScene != null)
 			{
 				storyGameScene.StartCoroutine(storyGameScene.ChapterStart(serverPluginResChapterStart.data.chapterID));
@@ -859,10 +859,10 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		if (handledCommand == "direct_end")
 		{
 			var serverPluginResDirectEnd = JsonReader.Deserialize<LFServerPluginResDirectEnd>((string) content);
-			var storyGameScene2 = a2 as LFStoryGameScene;
-			if (storyGameScene2 != null)
+			var storyGameScene = gameScene as LFStoryGameScene;
+			if (storyGameScene != null)
 			{
-				storyGameScene2.StartCoroutine(storyGameScene2.EndDirect(serverPluginResDirectEnd.data.chapterID));
+				storyGameScene.StartCoroutine(storyGameScene.EndDirect(serverPluginResDirectEnd.data.chapterID));
 			}
 
 			return;
@@ -872,16 +872,16 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		{
 			var serverPluginResChapterMissionComplete =
 				JsonReader.Deserialize<LFServerPluginResChapterMissionComplete>((string) content);
-			var lfstoryRule = gameRule as LFStoryRule;
-			lfstoryRule.ChapterComplete();
+			var storyRule = gameRule as LFStoryRule;
+			storyRule.ChapterComplete();
 			return;
 		}
 
 		if (handledCommand == "chapter_end")
 		{
 			var serverPluginResChapterEnd = JsonReader.Deserialize<LFServerPluginResChapterEnd>((string) content);
-			var lfstoryRule2 = gameRule as LFStoryRule;
-			lfstoryRule2.ChapterEnd();
+			var storyRule = gameRule as LFStoryRule;
+			storyRule.ChapterEnd();
 			return;
 		}
 
@@ -889,8 +889,8 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		{
 			var serverPluginResTriggerEvent =
 				JsonReader.Deserialize<LFServerPluginResTriggerEvent>((string) content);
-			var lfstoryRule3 = gameRule as LFStoryRule;
-			lfstoryRule3.OnReceiveTriggerEvent(serverPluginResTriggerEvent.data);
+			var storyRule = gameRule as LFStoryRule;
+			storyRule.OnReceiveTriggerEvent(serverPluginResTriggerEvent.data);
 			return;
 		}
 
@@ -965,69 +965,69 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 						var serverPluginResFlagOnAction = JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
 						if (serverPluginResFlagOnAction != null && serverPluginResFlagOnAction.data != null)
 						{
-							var lfplayerByUuid =
+							var flagPlayer =
 								LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction.data
 								                                                                               .playerUuid);
-							if (!lfplayerByUuid)
+							if (!flagPlayer)
 							{
 								Debug.LogError($"DROPFLAG Not Find User :{serverPluginResFlagOnAction.data.playerUuid}");
 							}
 
 							var droppos = new Vector3(serverPluginResFlagOnAction.data.positionX, 0f,
 							                           serverPluginResFlagOnAction.data.positionY);
-							LFGameManager.Instance.Rule.OnDropTeamBattleFlag(lfplayerByUuid, droppos);
+							LFGameManager.Instance.Rule.OnDropTeamBattleFlag(flagPlayer, droppos);
 						}
 					}
 				}
 				else
 				{
-					var serverPluginResFlagOnAction2 = JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
-					if (serverPluginResFlagOnAction2 != null && serverPluginResFlagOnAction2.data != null)
+					var serverPluginResFlagOnAction = JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
+					if (serverPluginResFlagOnAction != null && serverPluginResFlagOnAction.data != null)
 					{
-						var lfplayerByUuid2 =
-							LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction2.data
+						var flagPlayer =
+							LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction.data
 							                                                                                .playerUuid);
-						if (!lfplayerByUuid2)
+						if (!flagPlayer)
 						{
-							Debug.LogError($"GETFLAG Not Find User :{serverPluginResFlagOnAction2.data.playerUuid}");
+							Debug.LogError($"GETFLAG Not Find User :{serverPluginResFlagOnAction.data.playerUuid}");
 						}
 
-						LFGameManager.Instance.Rule.OnGetTeamBattleFlag(lfplayerByUuid2);
+						LFGameManager.Instance.Rule.OnGetTeamBattleFlag(flagPlayer);
 					}
 				}
 			}
 			else
 			{
-				var serverPluginResFlagOnAction3 =
+				var serverPluginResFlagOnAction =
 					JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
-				if (serverPluginResFlagOnAction3 != null && serverPluginResFlagOnAction3.data != null)
+				if (serverPluginResFlagOnAction != null && serverPluginResFlagOnAction.data != null)
 				{
-					var lfplayerByUuid3 =
-						LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction3.data
+					var flagPlayer =
+						LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction.data
 						                                                                               .playerUuid);
-					if (!lfplayerByUuid3)
+					if (!flagPlayer)
 					{
-						Debug.LogError($"CANCELGETFLAG Not Find User :{serverPluginResFlagOnAction3.data.playerUuid}");
+						Debug.LogError($"CANCELGETFLAG Not Find User :{serverPluginResFlagOnAction.data.playerUuid}");
 					}
 
-					LFGameManager.Instance.Rule.OnCancelGainTeamBattleFlag(lfplayerByUuid3);
+					LFGameManager.Instance.Rule.OnCancelGainTeamBattleFlag(flagPlayer);
 				}
 			}
 		}
 		else
 		{
-			var serverPluginResFlagOnAction4 = JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
-			if (serverPluginResFlagOnAction4 != null && serverPluginResFlagOnAction4.data != null)
+			var serverPluginResFlagOnAction = JsonReader.Deserialize<LFServerPluginResFlagOnAction>((string) content);
+			if (serverPluginResFlagOnAction != null && serverPluginResFlagOnAction.data != null)
 			{
-				var lfplayerByUuid4 =
-					LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction4.data
+				var flagPlayer =
+					LFGameManager.Instance.ActorManager.GetPlayerByUuid(serverPluginResFlagOnAction.data
 					                                                                               .playerUuid);
-				if (!lfplayerByUuid4)
+				if (!flagPlayer)
 				{
-					Debug.LogError($"TRYGETFLAG Not Find User :{serverPluginResFlagOnAction4.data.playerUuid}");
+					Debug.LogError($"TRYGETFLAG Not Find User :{serverPluginResFlagOnAction.data.playerUuid}");
 				}
 
-				LFGameManager.Instance.Rule.OnGainTeamBattleFlag(lfplayerByUuid4);
+				LFGameManager.Instance.Rule.OnGainTeamBattleFlag(flagPlayer);
 			}
 		}
 	}
@@ -1038,58 +1038,58 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 	
 	public void SendServerPluginGameReady() {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		Debug.Log("Send GameReady");
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_READY, a.SerializeToStr());
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_READY, request.SerializeToStr());
 	}
 
 	public void SendServerPluginGameOver() {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		Debug.Log("Send GameOver");
 	}
 
 	public void SendServerPluginKill
 		(string killerTeam, string killerUuid, string deadUuid, int   deadType, string res) {
-		LFServerPluginReqData a   = new LFServerPluginReqData();
+		LFServerPluginReqData request   = new LFServerPluginReqData();
 		LFServerPluginKillData lfserverPluginKillData = new LFServerPluginKillData()
 		                                                {
 			                                                killerteam = killerTeam, killer = killerUuid,
 			                                                dead = deadUuid, type = deadType, resObj = res
 		                                                };
-		string                 a2 = JsonWriter.Serialize(lfserverPluginKillData);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_KILLREQUEST, a.options);
-		Debug.Log("kill : " + a2);
+		string                 requestJson = JsonWriter.Serialize(lfserverPluginKillData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_KILLREQUEST, request.options);
+		Debug.Log("kill : " + requestJson);
 	}
 
 	public void SendServerPluginReqSpawnItemAll(string itemType) {
-		LFServerPluginReqData    a = new LFServerPluginReqData();
+		LFServerPluginReqData    request = new LFServerPluginReqData();
 		LFServerPluginSpawnData lfserverPluginSpawnData = new LFServerPluginSpawnData()
 		                                         {
 			                                         type = itemType,
 			                                         itemIdx = -1
 		                                         };
-		string                a2 = JsonWriter.Serialize(lfserverPluginSpawnData);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_SPAWN, a.options);
-		Debug.Log("spawnAll : " + a2);
+		string                requestJson = JsonWriter.Serialize(lfserverPluginSpawnData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_SPAWN, request.options);
+		Debug.Log("spawnAll : " + requestJson);
 	}
 
 	public void SendServerPluginReqSpawnItem(string itemType, int idx) {
-		LFServerPluginReqData    a = new LFServerPluginReqData();
+		LFServerPluginReqData    request = new LFServerPluginReqData();
 		LFServerPluginSpawnData lfserverPluginSpawnData = new LFServerPluginSpawnData()
 		                                         {
 			                                         type = itemType,
 			                                         itemIdx = idx
 		                                         };
-		string                a2 = JsonWriter.Serialize(lfserverPluginSpawnData);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_SPAWN, a.options);
-		Debug.Log("spawn : " + a2);
+		string                requestJson = JsonWriter.Serialize(lfserverPluginSpawnData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_SPAWN, request.options);
+		Debug.Log("spawn : " + requestJson);
 	}
 
 	public void SendServerPluginPickItem(int          pickplayerid, string pickItemId, int playertype) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		string str = pickplayerid.ToString();
 		LFServerPluginPickData lfserverPluginPickData = new LFServerPluginPickData()
 		                                       {
@@ -1097,26 +1097,26 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			                                       pickplayer = str,
 			                                       picktype = playertype
 		                                       };
-		string a2 = JsonWriter.Serialize(lfserverPluginPickData);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_PICK, a.options);
-		Debug.Log("pick : " + a2);
+		string requestJson = JsonWriter.Serialize(lfserverPluginPickData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_PICK, request.options);
+		Debug.Log("pick : " + requestJson);
 	}
 
 	public void SendServerPluginSurvivalGameEnd(int endtype = 0) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginSurvivalGameEnd lfserverPluginSurvivalGameEnd = new LFServerPluginSurvivalGameEnd()
 		                                                              {
 			                                                              endType = endtype
 		                                                              };
-		string                  a2 = JsonWriter.Serialize(lfserverPluginSurvivalGameEnd);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, a.options);
-		Debug.LogWarning("SendServerPluginSurvivalGameEnd : " + a2);
+		string                  requestJson = JsonWriter.Serialize(lfserverPluginSurvivalGameEnd);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, request.options);
+		Debug.LogWarning("SendServerPluginSurvivalGameEnd : " + requestJson);
 	}
 
 	public void SendServerPluginTeamBattleEnd(PunTeams.Team team) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginGameEnd lfserverPluginGameEnd = new LFServerPluginGameEnd();
 		if (team == PunTeams.Team.none)
 		{
@@ -1131,14 +1131,14 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			lfserverPluginGameEnd.winner = "B";
 		}
 
-		string a2 = JsonWriter.Serialize(lfserverPluginGameEnd);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, a.options);
-		Debug.LogWarning("SendServerPluginTeamBattleEnd : " + a2);
+		string requestJson = JsonWriter.Serialize(lfserverPluginGameEnd);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, request.options);
+		Debug.LogWarning("SendServerPluginTeamBattleEnd : " + requestJson);
 	}
 
 	public void SendServerPluginSquadEnd(PunTeams.Team team, int endtype = 0) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginGameEnd lfserverPluginGameEnd = new LFServerPluginGameEnd();
 		lfserverPluginGameEnd.endType = 0;
 		if (team == PunTeams.Team.none)
@@ -1155,10 +1155,10 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		}
 
 		lfserverPluginGameEnd.endType = endtype;
-		string a2 = JsonWriter.Serialize(lfserverPluginGameEnd);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, a.options);
-		Debug.LogWarning("SendServerPluginSquadEnd : " + a2);
+		string requestJson = JsonWriter.Serialize(lfserverPluginGameEnd);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, request.options);
+		Debug.LogWarning("SendServerPluginSquadEnd : " + requestJson);
 	}
 
 	public void SendServerPluginStoryGameEnd(LFGameRule.RESULT result) {
@@ -1178,23 +1178,23 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			winner = "B";
 		}
 
-		LFServerPluginReqData a  = new LFServerPluginReqData();
-		var                   a2 = new LFServerPluginGameEnd()
+		LFServerPluginReqData request  = new LFServerPluginReqData();
+		var                   gameEndData = new LFServerPluginGameEnd()
 		                           {
 			                           endType = endType,
 			                           winner = winner,
 			                           EpisodeCode = Singleton<LFMatchMakingManager>.Instance.episodeCode,
 			                           Difficulty = Singleton<LFMatchMakingManager>.Instance.episodeDifficulty.ToString()
 		                           };
-		string                a3 = JsonWriter.Serialize(a2);
-		a.options.Add("data", a3);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, a.options);
-		Debug.LogWarning("SendServerPluginStoryGameEnd : " + a3);
+		string                requestJson = JsonWriter.Serialize(gameEndData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEEND, request.options);
+		Debug.LogWarning("SendServerPluginStoryGameEnd : " + requestJson);
 	}
 
 	public void SendServerPluginRuleTimeEvent(int   eventId, object[] parameters) {
 		Debug.Log("SendServerPluginRuleTimeEvent : " + eventId);
-		LFServerPluginReqData a2 = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqTimeEvent lfserverPluginReqTimeEvent = new LFServerPluginReqTimeEvent();
 		lfserverPluginReqTimeEvent.eventId = eventId;
 		if (parameters.Length > 0)
@@ -1211,144 +1211,144 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		}
 
 		lfserverPluginReqTimeEvent.servertime = 0L;
-		string a3 = JsonWriter.Serialize(lfserverPluginReqTimeEvent);
-		a2.options.Add("data", a3);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RULE_TIMEEVENT, a2.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqTimeEvent);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RULE_TIMEEVENT, request.options);
 	}
 
 	public void SendServerPluginActionOnFlag(string aplayeruuid, int actiontype, float posx, float posy) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginActionOnFlagData lfserverPluginActionOnFlagData = new LFServerPluginActionOnFlagData()
 		                                                       {
 			                                                       playerId = aplayeruuid, action = actiontype,
 			                                                       positionX = posx, positionY = posy
 		                                                       };
-		string a2 = JsonWriter.Serialize(lfserverPluginActionOnFlagData);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_ACTIONONFLAG, a.options);
-		Debug.LogWarning("actionOnFlag : " + a2);
+		string requestJson = JsonWriter.Serialize(lfserverPluginActionOnFlagData);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_ACTIONONFLAG, request.options);
+		Debug.LogWarning("actionOnFlag : " + requestJson);
 	}
 
 	public void SendServerPluginChapterReady(string uuid, int chapterID, string chapterCode) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqChapterReady lfserverPluginReqChapterReady = new LFServerPluginReqChapterReady()
 		                                                     {
 			                                                     playerUuid = uuid,
 			                                                     chapterID = chapterID,
 			                                                     chapterCode = chapterCode
 		                                                     };
-		string a2 = JsonWriter.Serialize(lfserverPluginReqChapterReady);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTERREADY, a.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqChapterReady);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTERREADY, request.options);
 		Debug.LogWarning("SendServerPluginChapterReady : " + chapterCode);
 	}
 
 	public void        SendServerPluginDirectEnd(
 		string uuid, int chapterID, string chapterCode, int   directID) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqDirectEnd lfserverPluginReqDirectEnd = new LFServerPluginReqDirectEnd()
 		                                                        {
 			                                                        playerUuid = uuid, chapterID = chapterID,
 			                                                        chapterCode = chapterCode, directID = directID
 		                                                        };
-		string a2 = JsonWriter.Serialize(lfserverPluginReqDirectEnd);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_DIRECTEND, a.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqDirectEnd);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_DIRECTEND, request.options);
 		Debug.LogWarning("SendServerPluginDirectEnd : " + chapterCode);
 	}
 
 	public void      SendServerPluginChapterMissionComplete(
 		string uuid, int chapterID, string chapterCode) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqChapterMissionComplete lfserverPluginReqChapterMissionComplete =
 			new LFServerPluginReqChapterMissionComplete()
 			{
 				playerUuid = uuid, chapterID = chapterID, chapterCode = chapterCode
 			};
-		string a2 = JsonWriter.Serialize(lfserverPluginReqChapterMissionComplete);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTERMISSIONCOMPLETE, a.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqChapterMissionComplete);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTERMISSIONCOMPLETE, request.options);
 		Debug.LogWarning("SendServerPluginChapterMissionComplete : " + chapterCode);
 	}
 
 	public void       SendServerPluginTriggerEvent(
 		string uuid, int chapterID, string chapterCode, string triggerKey, string eventParam1 = null,
 		string                                               eventParam2 = null) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqTriggerEvent lfserverPluginReqTriggerEvent = new LFServerPluginReqTriggerEvent()
 		                                                     {
 			                                                     playerUuid = uuid, chapterID = chapterID,
 			                                                     chapterCode = chapterCode, triggerKey = triggerKey,
 			                                                     eventParam1 = eventParam1, eventParam2 = eventParam2
 		                                                     };
-		string a2 = JsonWriter.Serialize(lfserverPluginReqTriggerEvent);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_TRIGGEREVENT, a.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqTriggerEvent);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_TRIGGEREVENT, request.options);
 		Debug.LogWarning("SendServerPluginTriggerEvent : " + chapterCode);
 	}
 
 	public void SendServerPluginChapterEnd(string uuid, int chapterID, string chapterCode) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqChapterEnd lfserverPluginReqChapterEnd = new LFServerPluginReqChapterEnd()
 		                                                 {
 			                                                 playerUuid = uuid,
 			                                                 chapterID = chapterID,
 			                                                 chapterCode = chapterCode
 		                                                 };
-		string a2 = JsonWriter.Serialize(lfserverPluginReqChapterEnd);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTEREND, a.options);
+		string requestJson = JsonWriter.Serialize(lfserverPluginReqChapterEnd);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_CHAPTEREND, request.options);
 		Debug.LogWarning("SendServerPluginChapterEnd : " + chapterCode);
 	}
 
 	public void SendServerPluginStoryGameOver(
 		string uuid, int chapterID, string chapterCode) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReqStoryGameOver      lfserverPluginReqStoryGameOver = new LFServerPluginReqStoryGameOver()
 		                                                                     {
 			                                                                     playerUuid = uuid,
 			                                                                     chapterID = chapterID,
 			                                                                     chapterCode = chapterCode
 		                                                                     };
-		string                              a2                             = JsonWriter.Serialize(lfserverPluginReqStoryGameOver);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEOVER, a.options);
+		string                              requestJson                             = JsonWriter.Serialize(lfserverPluginReqStoryGameOver);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_GAMEOVER, request.options);
 		Debug.LogWarning("SendServerPluginGameOver : " + chapterCode);
 	}
 
 	public void SendServerPluginRaiseTeamPoint(
 		string targetplayeruuid, int gamemode, int teampoint) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginTeamPoint             lfserverPluginTeamPoint = new LFServerPluginTeamPoint()
 		                                                              {
 			                                                              playerId = targetplayeruuid, mode = gamemode,
 			                                                              point = teampoint
 		                                                              };
-		string                              a2                      = JsonWriter.Serialize(lfserverPluginTeamPoint);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RAISE_TEAMPOINT, a.options);
-		Debug.LogWarning("RaiseTeamPoint : " + a2);
+		string                              requestJson                      = JsonWriter.Serialize(lfserverPluginTeamPoint);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RAISE_TEAMPOINT, request.options);
+		Debug.LogWarning("RaiseTeamPoint : " + requestJson);
 	}
 
 	public void SendServerPluginRaiseSuddenPoint(int    teampoint) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginSuddenTeamPoint suddenTeamPoint = new LFServerPluginSuddenTeamPoint()
 		                                             { mode = 2, point = teampoint };
-		string a2 = JsonWriter.Serialize(suddenTeamPoint);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RAISE_SUDDENPOINT, a.options);
-		Debug.LogWarning("RaiseSuddenPoint : " + a2);
+		string requestJson = JsonWriter.Serialize(suddenTeamPoint);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_RAISE_SUDDENPOINT, request.options);
+		Debug.LogWarning("RaiseSuddenPoint : " + requestJson);
 	}
 	
 	public void SendServerPluginRevive(string reviveUuid) {
-		LFServerPluginReqData a = new LFServerPluginReqData();
+		LFServerPluginReqData request = new LFServerPluginReqData();
 		LFServerPluginReviveReq reviveReq = new LFServerPluginReviveReq()
 		                                           {
 			                                           uuid = reviveUuid
 		                                           };
-		string a2 = JsonWriter.Serialize(reviveReq);
-		a.options.Add("data", a2);
-		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_REVIVE, a.options);
-		Debug.Log("revive : " + a2);
+		string requestJson = JsonWriter.Serialize(reviveReq);
+		request.options.Add("data", requestJson);
+		SendRaiseEventToServerPlugin(LFGAMEPROTOCOLID.SERVER_PLUGIN_REVIVE, request.options);
+		Debug.Log("revive : " + requestJson);
 	}
 }
