@@ -290,12 +290,12 @@ public class LFBossPlayer : LFActor {
         // updates.
         if (IsProcessIsMine())
         {
-            LFBossController controller = ((GameObject)gameObject).AddComponent<LFBossController>();
+            LFBossController controller = gameObject.AddComponent<LFBossController>();
             SetController(controller);
         }
         else
         {
-            LFNetworkPlayerController networkPlayerController = ((GameObject)gameObject).AddComponent<LFNetworkPlayerController>();
+            LFNetworkPlayerController networkPlayerController = gameObject.AddComponent<LFNetworkPlayerController>();
             SetController(networkPlayerController);
         }
     }

@@ -34,7 +34,7 @@ public class LFPlayerEffectFever : LFPlayerStatusEffectBase
         effectData.alwaysRun = true;
         // The config value is a float and is rounded to a whole percent, so 12.5 becomes 12
         // (banker's rounding) and 12.6 becomes 13.
-        effectData.attackIncreasingPercentage = (int)Mathf.RoundToInt(LFMasterData.Instance.GetConfigDataToFloat("BF_FEVER_ATKUPRATIOLAY_ATKRATIO_DMG"));
+        effectData.attackIncreasingPercentage = Mathf.RoundToInt(LFMasterData.Instance.GetConfigDataToFloat("BF_FEVER_ATKUPRATIOLAY_ATKRATIO_DMG"));
     }
 
     /// <summary>

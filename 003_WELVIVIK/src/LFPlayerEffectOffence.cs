@@ -39,7 +39,7 @@ public class LFPlayerEffectOffence : LFPlayerStatusEffectBase
         type = PlayerEffect.Offence;
 
         // 각종 효과
-        effectData.attackIncreasingPercentage = (int)Mathf.RoundToInt( LFMasterData.Instance.GetConfigDataToFloat("BF_ATKUP_ATKUPRATIO") );
+        effectData.attackIncreasingPercentage = Mathf.RoundToInt( LFMasterData.Instance.GetConfigDataToFloat("BF_ATKUP_ATKUPRATIO") );
     }
 
     /// <summary>

@@ -172,7 +172,7 @@ public class LFSkillControllUI : MonoBehaviour
         skillBack.enabled = true;
         // Capped at 99 so the label never shows 100%. For example, remain 0.004 gives 99 and
         // remain 0.25 gives 75. While ready, the label is hidden.
-        skillRemainLabel.text = Mathf.Min((int)99, (int)(100 * (1 - remain))).ToString() + "%";
+        skillRemainLabel.text = Mathf.Min(99, (int)(100 * (1 - remain))).ToString() + "%";
         skillBack.color = new Color(1f, 1f, 1f, backalpha);
 
         skillBtn.SetActiveSafe(true);

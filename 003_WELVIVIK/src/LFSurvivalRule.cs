@@ -38,7 +38,7 @@ public class LFSurvivalRule : LFGameRule
         // updating.
         if (GetRemainTime() <= 0)
         {
-            onGameFinish((int)1, PunTeams.Team.none);
+            onGameFinish(1, PunTeams.Team.none);
             IsGameFinish = true;
             return;
         }
