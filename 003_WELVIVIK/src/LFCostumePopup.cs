@@ -98,12 +98,12 @@ public class LFCostumePopup : MonoBehaviour
 		// y grow by 2.1667 / 1.7778 ≈ 1.22. Wider screens keep their scale, and z is never
 		// changed.
 		RDT = base.gameObject.transform.Find("Costume").Find("RDTPanel").Find("RDTChar");
-		float num = 1.77777779f;
-		float num2 = (float)Screen.height / (float)Screen.width;
-		float num3 = num2 / num;
-		if (num3 > 1f)
+		float baseAspectRatio = 1.77777779f;
+		float screenAspectRatio = (float)Screen.height / (float)Screen.width;
+		float aspectScale = screenAspectRatio / baseAspectRatio;
+		if (aspectScale > 1f)
 		{
-			RDT.localScale = new Vector3(RDT.localScale.x * num3, RDT.localScale.y * num3, RDT.localScale.z);
+			RDT.localScale = new Vector3(RDT.localScale.x * aspectScale, RDT.localScale.y * aspectScale, RDT.localScale.z);
 		}
 		lvLabel_head = base.gameObject.transform.Find("Costume_Detail").Find("Top").Find("Level")
 			.Find("Level")
@@ -111,27 +111,27 @@ public class LFCostumePopup : MonoBehaviour
 		lvLabel_tail = base.gameObject.transform.Find("Costume_Detail").Find("Top").Find("Level")
 			.Find("Num")
 			.GetComponent<UILabel>();
-		UIButton component = base.gameObject.transform.Find("Costume").Find("Btn_X").Find("icon")
+		UIButton closeButton = base.gameObject.transform.Find("Costume").Find("Btn_X").Find("icon")
 			.GetComponent<UIButton>();
-		component.onClick.Add(new EventDelegate(OnClickCloseBtn));
-		UIButton component2 = base.gameObject.transform.Find("Costume").Find("Indi_Arrow_L").Find("Icon")
+		closeButton.onClick.Add(new EventDelegate(OnClickCloseBtn));
+		UIButton prevArrowButton = base.gameObject.transform.Find("Costume").Find("Indi_Arrow_L").Find("Icon")
 			.GetComponent<UIButton>();
-		UIButton component3 = base.gameObject.transform.Find("Costume").Find("Indi_Arrow_R").Find("Icon")
+		UIButton nextArrowButton = base.gameObject.transform.Find("Costume").Find("Indi_Arrow_R").Find("Icon")
 			.GetComponent<UIButton>();
-		component2.onClick.Add(new EventDelegate(OnClickPrevBtn));
-		component3.onClick.Add(new EventDelegate(OnClickNextBtn));
-		Transform transform = base.gameObject.transform.Find("Costume_Detail").Find("Middle")
+		prevArrowButton.onClick.Add(new EventDelegate(OnClickPrevBtn));
+		nextArrowButton.onClick.Add(new EventDelegate(OnClickNextBtn));
+		Transform equipButtonIcon = base.gameObject.transform.Find("Costume_Detail").Find("Middle")
 			.Find("Btn")
 			.Find("Btn_Equip")
 			.Find("icon");
-		equipBtn = transform.GetComponent<UIButton>();
+		equipBtn = equipButtonIcon.GetComponent<UIButton>();
 		equipBtn.onClick.Add(new EventDelegate(OnClickEquipBtn));
-		equipLabel = transform.Find("Label").GetComponent<UILabel>();
-		equipDim = transform.Find("Sprite").GetComponent<UISprite>();
-		Transform transform2 = base.gameObject.transform.Find("Costume").Find("Indi_Page");
-		UISprite component4 = transform2.Find("Normal").GetComponent<UISprite>();
-		UISprite component5 = transform2.Find("Select").GetComponent<UISprite>();
-		UISprite component6 = transform2.Find("Focus").GetComponent<UISprite>();
+		equipLabel = equipButtonIcon.Find("Label").GetComponent<UILabel>();
+		equipDim = equipButtonIcon.Find("Sprite").GetComponent<UISprite>();
+		Transform pageIndicator = base.gameObject.transform.Find("Costume").Find("Indi_Page");
+		UISprite pageDotNormal = pageIndicator.Find("Normal").GetComponent<UISprite>();
+		UISprite pageDotSelect = pageIndicator.Find("Select").GetComponent<UISprite>();
+		UISprite pageDotFocus = pageIndicator.Find("Focus").GetComponent<UISprite>();
 		equipedMarker = base.gameObject.transform.Find("Costume").Find("EquipMarker").Find("UnEquiped")
 			.Find("Equiped")
 			.GetComponent<UISprite>();
@@ -142,15 +142,15 @@ public class LFCostumePopup : MonoBehaviour
 		{
 			name = "TableTmp"
 		}.AddComponent<UITable>();
-		m_Table.transform.parent = transform2;
+		m_Table.transform.parent = pageIndicator;
 		m_Table.transform.localScale = Vector3.one;
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject gameObject = Object.Instantiate(component4.gameObject);
-			gameObject.transform.parent = m_Table.transform;
-			gameObject.SetActive(true);
-			gameObject.transform.localScale = Vector3.one;
-			costumeScrolls.Add(gameObject.GetComponent<UISprite>());
+			GameObject pageDot = Object.Instantiate(pageDotNormal.gameObject);
+			pageDot.transform.parent = m_Table.transform;
+			pageDot.SetActive(true);
+			pageDot.transform.localScale = Vector3.one;
+			costumeScrolls.Add(pageDot.GetComponent<UISprite>());
 		}
 		// This is the horizontal gap between dots. It is set after the children are added, and
 		// UITable applies it on its next layout pass.
@@ -158,100 +158,100 @@ public class LFCostumePopup : MonoBehaviour
 		// This is a full-area collider with CharacterUIDragChecker, used to catch drags over the
 		// character. The UISprite at depth 13 lets NGUI order its collider against the other
 		// widgets.
-		GameObject gameObject3 = new GameObject();
-		gameObject3.name = "DragCheckerTmp";
-		gameObject3.transform.parent = base.transform;
-		gameObject3.transform.localPosition = new Vector3(-3f, 190f);
-		gameObject3.transform.localScale = Vector3.one;
-		BoxCollider boxCollider = gameObject3.AddComponent<BoxCollider>();
+		GameObject dragCheckerObject = new GameObject();
+		dragCheckerObject.name = "DragCheckerTmp";
+		dragCheckerObject.transform.parent = base.transform;
+		dragCheckerObject.transform.localPosition = new Vector3(-3f, 190f);
+		dragCheckerObject.transform.localScale = Vector3.one;
+		BoxCollider boxCollider = dragCheckerObject.AddComponent<BoxCollider>();
 		boxCollider.size = new Vector3(708f, 983f);
 		boxCollider.center = new Vector3(-1f, 31f);
-		dragChecker = gameObject3.AddComponent<CharacterUIDragChecker>();
-		UISprite uISprite = gameObject3.AddComponent<UISprite>();
-		uISprite.depth = 13;
-		UIButton component7 = base.gameObject.transform.Find("Costume_Detail").Find("Btn_Up").GetComponent<UIButton>();
-		component7.onClick.Add(new EventDelegate(OnClickHiddenUpBtn));
+		dragChecker = dragCheckerObject.AddComponent<CharacterUIDragChecker>();
+		UISprite dragCheckerSprite = dragCheckerObject.AddComponent<UISprite>();
+		dragCheckerSprite.depth = 13;
+		UIButton hiddenMenuUpButton = base.gameObject.transform.Find("Costume_Detail").Find("Btn_Up").GetComponent<UIButton>();
+		hiddenMenuUpButton.onClick.Add(new EventDelegate(OnClickHiddenUpBtn));
 		showHiddenMenuAnim = base.gameObject.transform.Find("Costume_Detail").GetComponent<Animator>();
-		UIButton component8 = base.gameObject.transform.Find("Costume_Detail").Find("Middle")
+		UIButton levelUpButton = base.gameObject.transform.Find("Costume_Detail").Find("Middle")
 			.Find("Btn")
 			.Find("Btn_LevelUp")
 			.Find("icon")
 			.GetComponent<UIButton>();
-		component8.onClick.Add(new EventDelegate(OnClickLevelUpBtn));
+		levelUpButton.onClick.Add(new EventDelegate(OnClickLevelUpBtn));
 		// The level-up popup is a sibling of this screen, so the parent must contain
 		// "Popup_LevelUp". The component is added here, so this runs once per Awake.
 		mLevelUpPopup = base.transform.parent.Find("Popup_LevelUp").gameObject.AddComponent<LFPopupLevelUpCostume>();
-		Transform transform3 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
+		Transform attackLabelGaugeBg = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
 			.Find("Attack")
 			.Find("Guage_BG");
-		mAttackLabel = transform3.Find("Label").GetComponent<UILabel>();
-		Transform transform4 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
+		mAttackLabel = attackLabelGaugeBg.Find("Label").GetComponent<UILabel>();
+		Transform hpLabelGaugeBg = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
 			.Find("HP")
 			.Find("Guage_BG");
-		mHPLabel = transform4.Find("Label").GetComponent<UILabel>();
-		Transform transform5 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
+		mHPLabel = hpLabelGaugeBg.Find("Label").GetComponent<UILabel>();
+		Transform critLabelGaugeBg = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
 			.Find("Cri")
 			.Find("Guage_BG");
-		mCriticalDamageLabel = transform5.Find("Label").GetComponent<UILabel>();
-		Transform transform6 = transform3.Find("LabelChange");
-		mAttackGapLabel = transform6.GetComponent<UILabel>();
-		Transform transform7 = transform4.Find("LabelChange");
-		mHPGapLabel = transform7.GetComponent<UILabel>();
-		Transform transform8 = transform5.Find("LabelChange");
-		mCriticalGapDamageLabel = transform8.GetComponent<UILabel>();
-		Transform transform9 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State");
-		Transform transform10 = transform9.Find("Attack").Find("Guage_BG");
-		Transform transform11 = transform10.Find("Guage");
-		mAttackProg = transform11.GetComponent<UIProgressBar>();
-		mAttackProg.foregroundWidget = transform11.GetComponent<UISprite>();
-		Transform transform12 = transform10.Find("Guage_Up");
-		mAttackProgUp = transform12.GetComponent<UIProgressBar>();
-		mAttackProgUp.foregroundWidget = transform12.gameObject.GetComponent<UISprite>();
-		Transform transform13 = transform10.Find("Guage_Up").Find("Guage");
-		mAttackProgUpNormal = transform13.GetComponent<UIProgressBar>();
-		mAttackProgUpNormal.foregroundWidget = transform13.GetComponent<UISprite>();
-		Transform transform14 = transform10.Find("Guage_Down");
-		mAttackProgDown = transform14.GetComponent<UIProgressBar>();
-		mAttackProgDown.foregroundWidget = transform14.GetComponent<UISprite>();
-		Transform transform15 = transform10.Find("Guage_Down").Find("Guage");
-		mAttackProgDownNormal = transform15.GetComponent<UIProgressBar>();
-		mAttackProgDownNormal.foregroundWidget = transform15.GetComponent<UISprite>();
-		Transform transform16 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
+		mCriticalDamageLabel = critLabelGaugeBg.Find("Label").GetComponent<UILabel>();
+		Transform attackLabelChange = attackLabelGaugeBg.Find("LabelChange");
+		mAttackGapLabel = attackLabelChange.GetComponent<UILabel>();
+		Transform hpLabelChange = hpLabelGaugeBg.Find("LabelChange");
+		mHPGapLabel = hpLabelChange.GetComponent<UILabel>();
+		Transform critLabelChange = critLabelGaugeBg.Find("LabelChange");
+		mCriticalGapDamageLabel = critLabelChange.GetComponent<UILabel>();
+		Transform stateRoot = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State");
+		Transform attackBarGaugeBg = stateRoot.Find("Attack").Find("Guage_BG");
+		Transform attackGauge = attackBarGaugeBg.Find("Guage");
+		mAttackProg = attackGauge.GetComponent<UIProgressBar>();
+		mAttackProg.foregroundWidget = attackGauge.GetComponent<UISprite>();
+		Transform attackGaugeUp = attackBarGaugeBg.Find("Guage_Up");
+		mAttackProgUp = attackGaugeUp.GetComponent<UIProgressBar>();
+		mAttackProgUp.foregroundWidget = attackGaugeUp.gameObject.GetComponent<UISprite>();
+		Transform attackGaugeUpGauge = attackBarGaugeBg.Find("Guage_Up").Find("Guage");
+		mAttackProgUpNormal = attackGaugeUpGauge.GetComponent<UIProgressBar>();
+		mAttackProgUpNormal.foregroundWidget = attackGaugeUpGauge.GetComponent<UISprite>();
+		Transform attackGaugeDown = attackBarGaugeBg.Find("Guage_Down");
+		mAttackProgDown = attackGaugeDown.GetComponent<UIProgressBar>();
+		mAttackProgDown.foregroundWidget = attackGaugeDown.GetComponent<UISprite>();
+		Transform attackGaugeDownGauge = attackBarGaugeBg.Find("Guage_Down").Find("Guage");
+		mAttackProgDownNormal = attackGaugeDownGauge.GetComponent<UIProgressBar>();
+		mAttackProgDownNormal.foregroundWidget = attackGaugeDownGauge.GetComponent<UISprite>();
+		Transform hpBarGaugeBg = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
 			.Find("HP")
 			.Find("Guage_BG");
-		Transform transform17 = transform16.Find("Guage");
-		mHPProg = transform17.GetComponent<UIProgressBar>();
-		mHPProg.foregroundWidget = transform17.GetComponent<UISprite>();
-		Transform transform18 = transform16.Find("Guage_Up");
-		mHPProgUp = transform18.GetComponent<UIProgressBar>();
-		mHPProgUp.foregroundWidget = transform18.gameObject.GetComponent<UISprite>();
-		Transform transform19 = transform16.Find("Guage_Up").Find("Guage");
-		mHPProgUpNormal = transform19.GetComponent<UIProgressBar>();
-		mHPProgUpNormal.foregroundWidget = transform19.GetComponent<UISprite>();
-		Transform transform20 = transform16.Find("Guage_Down");
-		mHPProgDown = transform20.GetComponent<UIProgressBar>();
-		mHPProgDown.foregroundWidget = transform20.GetComponent<UISprite>();
-		Transform transform21 = transform16.Find("Guage_Down").Find("Guage");
-		mHPProgDownNormal = transform21.GetComponent<UIProgressBar>();
-		mHPProgDownNormal.foregroundWidget = transform21.GetComponent<UISprite>();
-		Transform transform22 = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
+		Transform hpGauge = hpBarGaugeBg.Find("Guage");
+		mHPProg = hpGauge.GetComponent<UIProgressBar>();
+		mHPProg.foregroundWidget = hpGauge.GetComponent<UISprite>();
+		Transform hpGaugeUp = hpBarGaugeBg.Find("Guage_Up");
+		mHPProgUp = hpGaugeUp.GetComponent<UIProgressBar>();
+		mHPProgUp.foregroundWidget = hpGaugeUp.gameObject.GetComponent<UISprite>();
+		Transform hpGaugeUpGauge = hpBarGaugeBg.Find("Guage_Up").Find("Guage");
+		mHPProgUpNormal = hpGaugeUpGauge.GetComponent<UIProgressBar>();
+		mHPProgUpNormal.foregroundWidget = hpGaugeUpGauge.GetComponent<UISprite>();
+		Transform hpGaugeDown = hpBarGaugeBg.Find("Guage_Down");
+		mHPProgDown = hpGaugeDown.GetComponent<UIProgressBar>();
+		mHPProgDown.foregroundWidget = hpGaugeDown.GetComponent<UISprite>();
+		Transform hpGaugeDownGauge = hpBarGaugeBg.Find("Guage_Down").Find("Guage");
+		mHPProgDownNormal = hpGaugeDownGauge.GetComponent<UIProgressBar>();
+		mHPProgDownNormal.foregroundWidget = hpGaugeDownGauge.GetComponent<UISprite>();
+		Transform critBarGaugeBg = base.gameObject.transform.Find("Costume_Detail").Find("Middle").Find("State")
 			.Find("Cri")
 			.Find("Guage_BG");
-		Transform transform23 = transform22.Find("Guage");
-		mCriticalProg = transform23.GetComponent<UIProgressBar>();
-		mCriticalProg.foregroundWidget = transform23.GetComponent<UISprite>();
-		Transform transform24 = transform22.Find("Guage_Up");
-		mCriticalProgUp = transform24.GetComponent<UIProgressBar>();
-		mCriticalProgUp.foregroundWidget = transform24.gameObject.GetComponent<UISprite>();
-		Transform transform25 = transform22.Find("Guage_Up").Find("Guage");
-		mCriticalProgUpNormal = transform25.GetComponent<UIProgressBar>();
-		mCriticalProgUpNormal.foregroundWidget = transform25.GetComponent<UISprite>();
-		Transform transform26 = transform22.Find("Guage_Down");
-		mCriticalProgDown = transform26.GetComponent<UIProgressBar>();
-		mCriticalProgDown.foregroundWidget = transform26.GetComponent<UISprite>();
-		Transform transform27 = transform22.Find("Guage_Down").Find("Guage");
-		mCriticalProgDownNormal = transform27.GetComponent<UIProgressBar>();
-		mCriticalProgDownNormal.foregroundWidget = transform27.GetComponent<UISprite>();
+		Transform critGauge = critBarGaugeBg.Find("Guage");
+		mCriticalProg = critGauge.GetComponent<UIProgressBar>();
+		mCriticalProg.foregroundWidget = critGauge.GetComponent<UISprite>();
+		Transform critGaugeUp = critBarGaugeBg.Find("Guage_Up");
+		mCriticalProgUp = critGaugeUp.GetComponent<UIProgressBar>();
+		mCriticalProgUp.foregroundWidget = critGaugeUp.gameObject.GetComponent<UISprite>();
+		Transform critGaugeUpGauge = critBarGaugeBg.Find("Guage_Up").Find("Guage");
+		mCriticalProgUpNormal = critGaugeUpGauge.GetComponent<UIProgressBar>();
+		mCriticalProgUpNormal.foregroundWidget = critGaugeUpGauge.GetComponent<UISprite>();
+		Transform critGaugeDown = critBarGaugeBg.Find("Guage_Down");
+		mCriticalProgDown = critGaugeDown.GetComponent<UIProgressBar>();
+		mCriticalProgDown.foregroundWidget = critGaugeDown.GetComponent<UISprite>();
+		Transform critGaugeDownGauge = critBarGaugeBg.Find("Guage_Down").Find("Guage");
+		mCriticalProgDownNormal = critGaugeDownGauge.GetComponent<UIProgressBar>();
+		mCriticalProgDownNormal.foregroundWidget = critGaugeDownGauge.GetComponent<UISprite>();
 		// These six tweens pulse the gain and loss overlays forever: alpha goes from 1 to 0.37 and
 		// back (Yoyo, -1 loops). Gains take 0.45 s with InSine and losses take 0.55 s with
 		// OutCubic. Hiding an overlay does not stop its tween.
@@ -374,41 +374,41 @@ public class LFCostumePopup : MonoBehaviour
 		mHPLabel.text = hp.ToString();
 		// Critical damage is held scaled up. It is turned into a percent with one decimal place:
 		// 250000 × 0.01 = 2500, which rounds to 2500, and × 0.1 gives 250.0%.
-		float num = (float)costumeCriDamage * 0.01f;
-		num = Mathf.Round(num);
-		num *= 0.1f;
-		mCriticalDamageLabel.text = string.Format("{0}%", num.ToString());
+		float critPercent = (float)costumeCriDamage * 0.01f;
+		critPercent = Mathf.Round(critPercent);
+		critPercent *= 0.1f;
+		mCriticalDamageLabel.text = string.Format("{0}%", critPercent.ToString());
 		// After the label is written, only the part above 100% is kept for the bar. For example,
 		// 250% becomes 150.
-		num -= 100f;
+		critPercent -= 100f;
 		int maxLevel = LFMasterData.Instance.GetMaxLevel();
 		int maxLv = LFMasterData.Instance.GetMaxLevelCostume(mSelectedRace.EquipedCostume.Code);
 		// These are the bar maxima: attack 2000, HP 18000, and 150 points of critical damage above
 		// 100%. So attack 1000 fills 0.5 of the bar and HP 9000 fills 0.5.
-		float num2 = 2000f;
-		float num3 = 18000f;
-		float num4 = 150f;
-		int attackVal2 = LFMasterData.Instance.GetAttackVal(mRaceCode, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Grade, mSelectedRace.EquipedCostume.Lv);
-		int hp2 = LFMasterData.Instance.GetHp(mRaceCode, mSelectedRace.Level, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Lv, mSelectedRace.EquipedCostume.Grade);
-		int costumeCriDamage2 = LFMasterData.Instance.GetCriDamage(mRaceCode, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Grade, mSelectedRace.EquipedCostume.Lv);
-		float num5 = (float)attackVal2 / num2;
-		float num6 = (float)hp2 / num3;
+		float attackBarMax = 2000f;
+		float hpBarMax = 18000f;
+		float critBarMax = 150f;
+		int equippedAttackVal = LFMasterData.Instance.GetAttackVal(mRaceCode, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Grade, mSelectedRace.EquipedCostume.Lv);
+		int equippedHp = LFMasterData.Instance.GetHp(mRaceCode, mSelectedRace.Level, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Lv, mSelectedRace.EquipedCostume.Grade);
+		int equippedCriDamage = LFMasterData.Instance.GetCriDamage(mRaceCode, mSelectedRace.EquipedCostume.Code, mSelectedRace.EquipedCostume.Grade, mSelectedRace.EquipedCostume.Lv);
+		float equippedAttackRate = (float)equippedAttackVal / attackBarMax;
+		float equippedHpRate = (float)equippedHp / hpBarMax;
 		// The equipped critical value uses the same scale without rounding: 250000 × 0.001 − 100 =
 		// 150, and 150 / 150 = 1.0 bar.
-		float num7 = (float)costumeCriDamage2 * 0.001f - 100f;
-		num7 /= num4;
-		float num8 = (float)costumeCriDamage2 * 0.01f;
-		float num9 = Mathf.Round(num8);
-		float num10 = num9 * 0.1f;
-		float num11 = (float)attackVal / num2;
-		float num12 = (float)hp / num3;
-		float num13 = num / num4;
-		Debug.Log("perAttackVal:" + num11);
-		Debug.Log("perHP:" + num12);
-		Debug.Log("perCriticalDamage:" + num13);
-		Debug.Log("criticalDamageEquiped:" + costumeCriDamage2);
-		Debug.Log("criticalDamageMax:" + num4);
-		Debug.Log("equipedRateCri:" + num7);
+		float equippedCritRate = (float)equippedCriDamage * 0.001f - 100f;
+		equippedCritRate /= critBarMax;
+		float equippedCritScaled = (float)equippedCriDamage * 0.01f;
+		float equippedCritRounded = Mathf.Round(equippedCritScaled);
+		float equippedCritPercent = equippedCritRounded * 0.1f;
+		float perAttackVal = (float)attackVal / attackBarMax;
+		float perHp = (float)hp / hpBarMax;
+		float perCriticalDamage = critPercent / critBarMax;
+		Debug.Log("perAttackVal:" + perAttackVal);
+		Debug.Log("perHP:" + perHp);
+		Debug.Log("perCriticalDamage:" + perCriticalDamage);
+		Debug.Log("criticalDamageEquiped:" + equippedCriDamage);
+		Debug.Log("criticalDamageMax:" + critBarMax);
+		Debug.Log("equipedRateCri:" + equippedCritRate);
 		// Every gain and loss overlay is hidden first, so at most one of up or down per stat is
 		// visible after this call.
 		mAttackProgUp.gameObject.SetActive(false);
@@ -426,103 +426,103 @@ public class LFCostumePopup : MonoBehaviour
 		// With a gain, the base bar shows the equipped value and the up overlay shows the new,
 		// larger one. With a loss, the down overlay shows the equipped value and the base bar
 		// shows the new, smaller one. Either way the base bar shows the lower of the two.
-		int num14 = attackVal - attackVal2;
-		if (num14 == 0)
+		int attackGap = attackVal - equippedAttackVal;
+		if (attackGap == 0)
 		{
 			mAttackLabel.color = Color.white;
-			mAttackProg.value = num5;
+			mAttackProg.value = equippedAttackRate;
 			mAttackGapLabel.color = Color.white;
 			mAttackGapLabel.text = "-";
 		}
-		else if (0 < num14)
+		else if (0 < attackGap)
 		{
 			mAttackLabel.color = Color.green;
 			mAttackProgUp.gameObject.SetActive(true);
 			mAttackProgUpNormal.gameObject.SetActive(true);
-			mAttackProgUp.value = num11;
-			mAttackProgUpNormal.value = num11;
-			mAttackProg.value = num5;
+			mAttackProgUp.value = perAttackVal;
+			mAttackProgUpNormal.value = perAttackVal;
+			mAttackProg.value = equippedAttackRate;
 			mAttackGapLabel.color = Color.green;
 			// A positive gap gets an explicit "+". A negative gap already carries its own minus
 			// sign in the DOWN text.
-			mAttackGapLabel.text = string.Format("+{0} UP", num14.ToString());
+			mAttackGapLabel.text = string.Format("+{0} UP", attackGap.ToString());
 		}
 		else
 		{
 			mAttackLabel.color = Color.red;
 			mAttackProgDown.gameObject.SetActive(true);
 			mAttackProgDownNormal.gameObject.SetActive(true);
-			mAttackProgDown.value = num5;
-			mAttackProgDownNormal.value = num5;
-			mAttackProg.value = num11;
+			mAttackProgDown.value = equippedAttackRate;
+			mAttackProgDownNormal.value = equippedAttackRate;
+			mAttackProg.value = perAttackVal;
 			mAttackGapLabel.color = Color.red;
-			mAttackGapLabel.text = string.Format("{0} DOWN", num14.ToString());
+			mAttackGapLabel.text = string.Format("{0} DOWN", attackGap.ToString());
 		}
-		int num15 = hp - hp2;
-		if (num15 == 0)
+		int hpGap = hp - equippedHp;
+		if (hpGap == 0)
 		{
 			mHPLabel.color = Color.white;
-			mHPProg.value = num6;
+			mHPProg.value = equippedHpRate;
 			mHPGapLabel.color = Color.white;
 			mHPGapLabel.text = "-";
 		}
-		else if (0 < num15)
+		else if (0 < hpGap)
 		{
 			mHPLabel.color = Color.green;
 			mHPProgUp.gameObject.SetActive(true);
 			mHPProgUpNormal.gameObject.SetActive(true);
-			mHPProgUp.value = num12;
-			mHPProgUpNormal.value = num12;
-			mHPProg.value = num6;
+			mHPProgUp.value = perHp;
+			mHPProgUpNormal.value = perHp;
+			mHPProg.value = equippedHpRate;
 			mHPGapLabel.color = Color.green;
-			mHPGapLabel.text = string.Format("+{0} UP", num15.ToString());
+			mHPGapLabel.text = string.Format("+{0} UP", hpGap.ToString());
 		}
 		else
 		{
 			mHPLabel.color = Color.red;
 			mHPProgDown.gameObject.SetActive(true);
 			mHPProgDownNormal.gameObject.SetActive(true);
-			mHPProgDown.value = num6;
-			mHPProgDownNormal.value = num6;
-			mHPProg.value = num12;
+			mHPProgDown.value = equippedHpRate;
+			mHPProgDownNormal.value = equippedHpRate;
+			mHPProg.value = perHp;
 			mHPGapLabel.color = Color.red;
-			mHPGapLabel.text = string.Format("{0} DOWN", num15.ToString());
+			mHPGapLabel.text = string.Format("{0} DOWN", hpGap.ToString());
 		}
 		// The critical gap is rounded to 0.1% in the same way as the label. A difference that
 		// rounds to 0.0% counts as no change and shows "-".
-		float num16 = costumeCriDamage - costumeCriDamage2;
-		num16 *= 0.01f;
-		num16 = Mathf.Round(num16);
-		num16 *= 0.1f;
-		float num17 = num16;
-		if (num17 == 0f)
+		float critGapPercent = costumeCriDamage - equippedCriDamage;
+		critGapPercent *= 0.01f;
+		critGapPercent = Mathf.Round(critGapPercent);
+		critGapPercent *= 0.1f;
+		float critGap = critGapPercent;
+		if (critGap == 0f)
 		{
 			mCriticalDamageLabel.color = Color.white;
-			mCriticalProg.value = num7;
+			mCriticalProg.value = equippedCritRate;
 			mCriticalGapDamageLabel.color = Color.white;
 			mCriticalGapDamageLabel.text = "-";
 		}
-		else if (0f < num17)
+		else if (0f < critGap)
 		{
 			mCriticalDamageLabel.color = Color.green;
 			mCriticalProgUp.gameObject.SetActive(true);
 			mCriticalProgUpNormal.gameObject.SetActive(true);
-			mCriticalProgUp.value = num13;
-			mCriticalProgUpNormal.value = num13;
-			mCriticalProg.value = num7;
+			mCriticalProgUp.value = perCriticalDamage;
+			mCriticalProgUpNormal.value = perCriticalDamage;
+			mCriticalProg.value = equippedCritRate;
 			mCriticalGapDamageLabel.color = Color.green;
-			mCriticalGapDamageLabel.text = string.Format("+{0}% UP", num17);
+			mCriticalGapDamageLabel.text = string.Format("+{0}% UP", critGap);
 		}
 		else
 		{
 			mCriticalDamageLabel.color = Color.red;
 			mCriticalProgDown.gameObject.SetActive(true);
 			mCriticalProgDownNormal.gameObject.SetActive(true);
-			mCriticalProgDown.value = num7;
-			mCriticalProgDownNormal.value = num7;
-			mCriticalProg.value = num13;
+			mCriticalProgDown.value = equippedCritRate;
+			mCriticalProgDownNormal.value = equippedCritRate;
+			mCriticalProg.value = perCriticalDamage;
 			mCriticalGapDamageLabel.color = Color.red;
-			mCriticalGapDamageLabel.text = string.Format("{0}% DOWN", num17);
+			mCriticalGapDamageLabel.text = string.Format("{0}% DOWN", critGap);
 		}
 	}
 
