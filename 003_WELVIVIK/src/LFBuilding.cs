@@ -191,15 +191,15 @@ public class LFBuilding : MonoBehaviour
 	{
 		// Level 0 or missing info falls back to level 1 data, so an unbuilt building shows its
 		// first-level mesh.
-		int num = 1;
+		int buildingLevel = 1;
 		if (buildingInfo != null && buildingInfo.BuildingLevel != 0)
 		{
-			num = buildingInfo.BuildingLevel;
+			buildingLevel = buildingInfo.BuildingLevel;
 		}
-		LFDBbuilding_level buildingLevelData = LFMasterData.Instance.GetBuildingLevelData(buildingData.building_code, num);
+		LFDBbuilding_level buildingLevelData = LFMasterData.Instance.GetBuildingLevelData(buildingData.building_code, buildingLevel);
 		if (buildingLevelData == null)
 		{
-			Debug.LogError("level data not exist. building code : " + buildingData.building_code + " level : " + num);
+			Debug.LogError("level data not exist. building code : " + buildingData.building_code + " level : " + buildingLevel);
 			return null;
 		}
 		BuildingContext buildingContext = new BuildingContext();
@@ -211,8 +211,8 @@ public class LFBuilding : MonoBehaviour
 			buildingContext.root.ResetTransformation();
 			// The bundle name is the level code up to its last underscore. For a code of "x_y_3",
 			// the bundle is "x_y" and the asset is "x_y_3".
-			int num2 = buildingLevelData.building_level_code.LastIndexOf('_');
-			assetbundle = buildingLevelData.building_level_code.Substring(0, num2);
+			int lastUnderscoreIndex = buildingLevelData.building_level_code.LastIndexOf('_');
+			assetbundle = buildingLevelData.building_level_code.Substring(0, lastUnderscoreIndex);
 			buildingContext.buildingMesh = LFGameManager.Resource.GetAssetPreLoad<GameObject>(assetbundle.ToLower(), buildingLevelData.building_level_code.ToLower());
 		}
 		else
@@ -220,25 +220,25 @@ public class LFBuilding : MonoBehaviour
 			GameObject original = Resources.Load<GameObject>("AssetBundle/Building/BuildingTemplate");
 			buildingContext.root = UnityEngine.Object.Instantiate(original, buildingParent);
 			string path = string.Format("AssetBundle/Building/{0}", buildingLevelData.building_level_code);
-			GameObject gameObject = Resources.Load<GameObject>(path);
-			if (gameObject == null)
+			GameObject meshPrefab = Resources.Load<GameObject>(path);
+			if (meshPrefab == null)
 			{
 				Debug.LogError("building prefab not exist. prefab : " + path);
 				return null;
 			}
-			buildingContext.buildingMesh = UnityEngine.Object.Instantiate(gameObject);
+			buildingContext.buildingMesh = UnityEngine.Object.Instantiate(meshPrefab);
 		}
-		Transform transform = buildingContext.root.transform.Find("BuildingRoot");
+		Transform buildingRoot = buildingContext.root.transform.Find("BuildingRoot");
 		// worldPositionStays false keeps the prefab's local placement under BuildingRoot instead
 		// of its world position.
-		buildingContext.buildingMesh.transform.SetParent(transform, worldPositionStays: false);
+		buildingContext.buildingMesh.transform.SetParent(buildingRoot, worldPositionStays: false);
 		buildingContext.root.GetComponent<LFBuildingAnimationEvent>().animationAction = onLevelupAnimationEvent;
 		buildingContext.buildingMesh.name = "building_mesh";
 		setupMaterials(buildingContext);
 		buildingContext.anim = buildingContext.buildingMesh.GetComponent<Animator>();
 		if (buildingContext.anim == null)
 		{
-			Debug.LogWarning("animator is not exist. building code : " + buildingData.building_code + " level : " + num);
+			Debug.LogWarning("animator is not exist. building code : " + buildingData.building_code + " level : " + buildingLevel);
 		}
 		if (prevBuilding != null)
 		{
@@ -250,18 +250,18 @@ public class LFBuilding : MonoBehaviour
 
 	private void setupMaterials(BuildingContext buildingContext)
 	{
-		Renderer component = buildingContext.buildingMesh.GetComponent<Renderer>();
-		if (component == null)
+		Renderer meshRenderer = buildingContext.buildingMesh.GetComponent<Renderer>();
+		if (meshRenderer == null)
 		{
-			component = buildingContext.buildingMesh.GetComponentInChildren<Renderer>();
-			if (component == null)
+			meshRenderer = buildingContext.buildingMesh.GetComponentInChildren<Renderer>();
+			if (meshRenderer == null)
 			{
-				int num = 1;
+				int buildingLevel = 1;
 				if (buildingInfo != null)
 				{
-					num = buildingInfo.BuildingLevel;
+					buildingLevel = buildingInfo.BuildingLevel;
 				}
-				Debug.LogError("renderer is not exist. building code : " + buildingData.building_code + " level " + num);
+				Debug.LogError("renderer is not exist. building code : " + buildingData.building_code + " level " + buildingLevel);
 				return;
 			}
 		}
@@ -270,10 +270,10 @@ public class LFBuilding : MonoBehaviour
 		// original material.
 		Material original = Resources.Load<Material>("BuildingMesh");
 		buildingContext.buildingMat = UnityEngine.Object.Instantiate(original);
-		Material material = component.material;
+		Material material = meshRenderer.material;
 		buildingContext.buildingMat.mainTexture = material.mainTexture;
-		component.material = buildingContext.buildingMat;
-		component.name = "mesh";
+		meshRenderer.material = buildingContext.buildingMat;
+		meshRenderer.name = "mesh";
 		// Evaluates isLock before reading BuildingLevel, so a null buildingInfo never reaches the
 		// level check.
 		if (isLock || buildingInfo.BuildingLevel == 0)
@@ -327,12 +327,12 @@ public class LFBuilding : MonoBehaviour
 	{
 		// A level-up whose end time has passed counts as one extra pending notification alongside
 		// the finished product slots.
-		int num = getCompleteItemCount();
+		int notiCount = getCompleteItemCount();
 		if (G.LFGUtil.isTimeReached(buildingInfo.LevelupEndDate))
 		{
-			num++;
+			notiCount++;
 		}
-		notifyPanel.gameObject.SetActive(num != 0);
+		notifyPanel.gameObject.SetActive(notiCount != 0);
 	}
 
 	private void setupFacePanel()
@@ -428,26 +428,26 @@ public class LFBuilding : MonoBehaviour
 			// max-level product table. A slot with no product entry aborts with no status shown.
 			if (buildingInfo.Slot != null && buildingInfo.Slot.Count != 0)
 			{
-				bool flag = false;
+				bool canProduce = false;
 				int lv_max = buildingData.lv_max;
 				LFDBbuilding_level buildingLevelData = LFMasterData.Instance.GetBuildingLevelData(buildingInfo.BuildingCode, lv_max);
 				List<LFDBbuilding_product> productData = LFMasterData.Instance.GetProductData(buildingLevelData.building_level_code);
 				foreach (BuildingListV3DataSlot slot in buildingInfo.Slot)
 				{
-					LFDBbuilding_product lFDBbuilding_product = productData.Find((LFDBbuilding_product obj) => obj.product_itemcode == slot.ProductItemcode);
-					if (lFDBbuilding_product == null)
+					LFDBbuilding_product slotProduct = productData.Find((LFDBbuilding_product obj) => obj.product_itemcode == slot.ProductItemcode);
+					if (slotProduct == null)
 					{
 						Debug.LogError("product data is not exist. itemcode : " + slot.ProductItemcode);
 						return;
 					}
-					if (slot.ItemCount >= lFDBbuilding_product.savecount)
+					if (slot.ItemCount >= slotProduct.savecount)
 					{
 						continue;
 					}
-					flag = true;
+					canProduce = true;
 					break;
 				}
-				if (flag)
+				if (canProduce)
 				{
 					statusPanel.SetActive(value: true);
 					status.text = LFMasterData.GetString("Building_SpeechBubble_Common_State_production_Ready");
@@ -493,15 +493,15 @@ public class LFBuilding : MonoBehaviour
 
 	public int getProductingCount()
 	{
-		int num = 0;
+		int productingCount = 0;
 		foreach (BuildingListV3DataSlot item in buildingInfo.Slot)
 		{
 			if (!string.IsNullOrEmpty(item.ProductStartDate) && !G.LFGUtil.isTimeReached(item.ProductEndDate))
 			{
-				num++;
+				productingCount++;
 			}
 		}
-		return num;
+		return productingCount;
 	}
 
 	public BuildingListV3DataSlot getFastestProductingItem()
@@ -527,15 +527,15 @@ public class LFBuilding : MonoBehaviour
 
 	public int getCompleteItemCount()
 	{
-		int num = 0;
+		int completeItemCount = 0;
 		foreach (BuildingListV3DataSlot item in buildingInfo.Slot)
 		{
 			if (!string.IsNullOrEmpty(item.ProductStartDate) && G.LFGUtil.isTimeReached(item.ProductEndDate))
 			{
-				num++;
+				completeItemCount++;
 			}
 		}
-		return num;
+		return completeItemCount;
 	}
 
 	public void onClick()
@@ -751,58 +751,58 @@ public class LFBuilding : MonoBehaviour
 
 	private void setupLockImgLocalPosition()
 	{
-		BoxCollider component = GetComponent<BoxCollider>();
+		BoxCollider buildingCollider = GetComponent<BoxCollider>();
 		switch (buildingType)
 		{
 		case BuildingType.building_gi:
 			lockPanel.transform.localPosition = new Vector3(133.1f, 109.94f);
-			component.center = lockPanel.transform.localPosition;
+			buildingCollider.center = lockPanel.transform.localPosition;
 			break;
 		case BuildingType.building_lu:
 			lockPanel.transform.localPosition = new Vector3(-66.49f, -204.11f);
-			component.center = lockPanel.transform.localPosition;
+			buildingCollider.center = lockPanel.transform.localPosition;
 			break;
 		case BuildingType.building_my:
 			lockPanel.transform.localPosition = new Vector3(-28.84f, -166.31f);
-			component.center = lockPanel.transform.localPosition;
+			buildingCollider.center = lockPanel.transform.localPosition;
 			break;
 		case BuildingType.building_pl:
 			lockPanel.transform.localPosition = new Vector3(18.93f, -131.48f);
-			component.center = lockPanel.transform.localPosition;
+			buildingCollider.center = lockPanel.transform.localPosition;
 			break;
 		case BuildingType.building_pp:
 			lockPanel.transform.localPosition = new Vector3(-12.5f, -187.11f);
-			component.center = lockPanel.transform.localPosition;
+			buildingCollider.center = lockPanel.transform.localPosition;
 			break;
 		case BuildingType.building_ab:
-			component.center = new Vector3(0f, 143.25f, 0f);
+			buildingCollider.center = new Vector3(0f, 143.25f, 0f);
 			break;
 		}
 	}
 
 	private string makeLevelStr()
 	{
-		string text;
+		string colorTag;
 		if (buildingInfo.BuildingLevel == 0)
 		{
-			text = "[bababa]";
+			colorTag = "[bababa]";
 		}
 		else if (buildingType == BuildingType.building_ab)
 		{
-			text = "[01d290]";
+			colorTag = "[01d290]";
 		}
 		else
 		{
-			text = "[ffda00]";
+			colorTag = "[ffda00]";
 		}
 		// Two-digit level: 7 becomes "07". Level 0 shows "--" instead. The color tags are NGUI
 		// markup, closed by [-].
-		string text2 = $"{buildingInfo.BuildingLevel:00}";
+		string levelText = $"{buildingInfo.BuildingLevel:00}";
 		if (buildingInfo.BuildingLevel == 0)
 		{
-			text2 = "--";
+			levelText = "--";
 		}
-		return $"{text}Lv.{text2:00}[-]";
+		return $"{colorTag}Lv.{levelText:00}[-]";
 	}
 
 	/// <summary>
@@ -813,10 +813,10 @@ public class LFBuilding : MonoBehaviour
 	public void playLevelup()
 	{
 		G.LFGUtil.SetLayerRecursive(currentBuilding.root, LFLayerDefine.NoRendering);
-		Animator component = prevBuilding.root.GetComponent<Animator>();
-		Animator component2 = currentBuilding.root.GetComponent<Animator>();
-		component.SetBool(LFAnimatorHash.levelup, value: true);
-		component2.SetBool(LFAnimatorHash.levelup, value: true);
+		Animator prevAnimator = prevBuilding.root.GetComponent<Animator>();
+		Animator currentAnimator = currentBuilding.root.GetComponent<Animator>();
+		prevAnimator.SetBool(LFAnimatorHash.levelup, value: true);
+		currentAnimator.SetBool(LFAnimatorHash.levelup, value: true);
 		setOverlapFactor(currentBuilding.buildingMat, 1f);
 		DOSetter<float> setter = delegate(float x)
 		{
@@ -824,20 +824,20 @@ public class LFBuilding : MonoBehaviour
 		};
 		float from = 0f;
 		float to = 1f;
-		float num = 1f;
-		Tweener t = DOTween.To(setter, from, to, num);
+		float duration = 1f;
+		Tweener prevFadeTween = DOTween.To(setter, from, to, duration);
 		DOSetter<float> setter2 = delegate(float x)
 		{
 			currentBuildingOverlapFactor = x;
 		};
 		from = 1f;
 		to = 0f;
-		num = 1f;
-		Tweener t2 = DOTween.To(setter2, from, to, num);
-		float to2 = 0.5f;
-		t.SetDelay(to2);
-		float to3 = 2f;
-		t2.SetDelay(to3);
+		duration = 1f;
+		Tweener currentFadeTween = DOTween.To(setter2, from, to, duration);
+		float prevFadeDelay = 0.5f;
+		prevFadeTween.SetDelay(prevFadeDelay);
+		float currentFadeDelay = 2f;
+		currentFadeTween.SetDelay(currentFadeDelay);
 	}
 
 	/// <summary>
@@ -846,8 +846,8 @@ public class LFBuilding : MonoBehaviour
 	/// </summary>
 	public void onLevelupAnimationEvent()
 	{
-		Animator component = currentBuilding.root.GetComponent<Animator>();
-		component.SetBool(LFAnimatorHash.levelup, value: false);
+		Animator currentAnimator = currentBuilding.root.GetComponent<Animator>();
+		currentAnimator.SetBool(LFAnimatorHash.levelup, value: false);
 		if (prevBuilding != null)
 		{
 			Debug.Log("delete!!!!!!!!!!!!!!");
@@ -940,14 +940,14 @@ public class LFBuilding : MonoBehaviour
 		{
 			return LevelupFailReason.alreadyMaxlevel;
 		}
-		int num = 1;
+		int buildingLevel = 1;
 		if (buildingListV3Data != null && buildingListV3Data.BuildingLevel != 0)
 		{
-			num = buildingListV3Data.BuildingLevel;
+			buildingLevel = buildingListV3Data.BuildingLevel;
 		}
 		// Unlike the level fallback above, this dereferences buildingListV3Data directly, so
 		// callers pass a building that already has an entry.
-		LFDBbuilding_level buildingLevelData = LFMasterData.Instance.GetBuildingLevelData(buildingListV3Data.BuildingCode, num);
+		LFDBbuilding_level buildingLevelData = LFMasterData.Instance.GetBuildingLevelData(buildingListV3Data.BuildingCode, buildingLevel);
 		if (buildingLevelData == null)
 		{
 			return LevelupFailReason.levelDataNotexist;
