@@ -36,13 +36,13 @@ public class LFBulletChargeGAI : LFBullet
             effect.ChangeAngle(angle);
             mDirection = Util.DegreeToVector2(angle).normalized;
 
-            var num = (int)networkParam;
+            var lane = (int)networkParam;
             if(mOwner.IsProcessIsMine())
                 effect.AddCapsuleCollider(0.5f);
             
             // Lane 0 is offset 1 unit at minus 90 degrees, lane 2 at plus 90, lane 1 unshifted;
             // any other value puts the effect at the origin.
-            switch (num)
+            switch (lane)
             {
                 case 0:
                     angle -= 90;

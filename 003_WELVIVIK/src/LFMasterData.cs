@@ -1077,8 +1077,8 @@ public class LFMasterData
                 var ptierLastKeyWord = tier.LastIndexOf("_");
                 if (ptierLastKeyWord >= 0)
                 {
-                    string num = tier.Substring(ptierLastKeyWord + 1,tier.Length - ptierLastKeyWord - 1);
-                    return int.Parse(num);
+                    string tierDigits = tier.Substring(ptierLastKeyWord + 1,tier.Length - ptierLastKeyWord - 1);
+                    return int.Parse(tierDigits);
                 }  
             }
 

@@ -32,11 +32,11 @@ public class LFPlayerStatusEffectStun : LFPlayerStatusEffectBase
 			return;
 		}
 		base.ActiveStatusEffect(duration);
-		float configDataToFloat = LFMasterData.Instance.GetConfigDataToFloat("CON_STUN_REMAIN_MIN_TIME");
-		float num = LFMasterData.Instance.GetConfigDataToFloat("CON_STUN_REMAIN_MAX_TIME");
+		float minTime = LFMasterData.Instance.GetConfigDataToFloat("CON_STUN_REMAIN_MIN_TIME");
+		float maxTime = LFMasterData.Instance.GetConfigDataToFloat("CON_STUN_REMAIN_MAX_TIME");
 		// This overwrites the duration the base just stored. The caller's value is ignored and a
 		// random length between the configured min and max is used instead.
-		this.mStatusEffectDuration = UnityEngine.Random.Range(configDataToFloat, num);
+		this.mStatusEffectDuration = UnityEngine.Random.Range(minTime, maxTime);
 		string path = "COMMON/eft_character_common_stun";
 		if (this.mOwner.isBoss)
 		{

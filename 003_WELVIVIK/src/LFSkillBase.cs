@@ -156,8 +156,8 @@ public class LFSkillBase : MonoBehaviour
 
         // One step is added for each full 100 damage taken. The result is truncated, so 250 damage
         // gives 2 steps and 99 gives none.
-        int num = (int)(damage / 100);
-        mCurrentSkillValue += mIncSkillByBehit * num;
+        int damageSteps = (int)(damage / 100);
+        mCurrentSkillValue += mIncSkillByBehit * damageSteps;
     }
 
 	public virtual void OnClearSkill()

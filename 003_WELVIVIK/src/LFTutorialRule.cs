@@ -156,17 +156,17 @@ public class LFTutorialRule : LFGameRule {
         this.ourTeamActorList.Clear();
         this.otherTeamActorList.Clear();
 
-        LFPlayer material = LFGameManager.Instance.ActorManager.GetMyPlayer();
-        var list = LFGameManager.Instance.ActorManager.GetPlayerList();
-        for (int i = 0; i < list.Count; i++)
+        LFPlayer myPlayer = LFGameManager.Instance.ActorManager.GetMyPlayer();
+        var playerList = LFGameManager.Instance.ActorManager.GetPlayerList();
+        for (int i = 0; i < playerList.Count; i++)
         {
-            this.ourTeamActorList.Add(list[i]);
+            this.ourTeamActorList.Add(playerList[i]);
         }
 
-        var list2 = LFGameManager.Instance.ActorManager.GetNpcList();
-        for (int i = 0; i < list2.Count; i++)
+        var npcList = LFGameManager.Instance.ActorManager.GetNpcList();
+        for (int i = 0; i < npcList.Count; i++)
         {
-            this.otherTeamActorList.Add(list2[i]);
+            this.otherTeamActorList.Add(npcList[i]);
         }
     }
 

@@ -38,12 +38,12 @@ public class LFUserNameCard : UnityEngine.MonoBehaviour {
 
         int iconIdx = info.Icon;
         string ThumbnailName;
-        // C# % keeps the sign of the dividend, so a negative Icon gives a negative num. The range
+        // C# % keeps the sign of the dividend, so a negative Icon gives a negative iconListIndex. The range
         // check sends that to index 0.
-        int num = iconIdx % 5;
-        if (0 <= num && num < 5)
+        int iconListIndex = iconIdx % 5;
+        if (0 <= iconListIndex && iconListIndex < 5)
         {
-            ThumbnailName = iconFileNameList[num];
+            ThumbnailName = iconFileNameList[iconListIndex];
         }
         else
         {

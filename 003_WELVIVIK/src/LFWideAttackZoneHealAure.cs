@@ -69,19 +69,19 @@ public class LFWideAttackZoneHealAure : LFWideAttackZone
 		{
 			return;
 		}
-		LFActor component = other.GetComponent<LFActor>();
-		if (component)
+		LFActor otherActor = other.GetComponent<LFActor>();
+		if (otherActor)
 		{
 			if (this.bSelfTest)
 			{
-				this.OnAttackActor(component);
+				this.OnAttackActor(otherActor);
 				return;
 			}
 			// Targets must pass the healable rule; bSelfTest skips that check.
-			bool flag = LFGameManager.Instance.Rule.IsHealableTarget(this.mOwner, component);
-			if (flag)
+			bool isHealable = LFGameManager.Instance.Rule.IsHealableTarget(this.mOwner, otherActor);
+			if (isHealable)
 			{
-				this.OnAttackActor(component);
+				this.OnAttackActor(otherActor);
 			}
 		}
 	}
@@ -92,18 +92,18 @@ public class LFWideAttackZoneHealAure : LFWideAttackZone
 		{
 			return;
 		}
-		LFActor component = other.GetComponent<LFActor>();
-		if (component)
+		LFActor otherActor = other.GetComponent<LFActor>();
+		if (otherActor)
 		{
 			if (this.bSelfTest)
 			{
-				this.OnAttackActor(component);
+				this.OnAttackActor(otherActor);
 				return;
 			}
-			bool flag = LFGameManager.Instance.Rule.IsHealableTarget(this.mOwner, component);
-			if (flag)
+			bool isHealable = LFGameManager.Instance.Rule.IsHealableTarget(this.mOwner, otherActor);
+			if (isHealable)
 			{
-				this.OnAttackActor(component);
+				this.OnAttackActor(otherActor);
 			}
 		}
 	}
