@@ -136,15 +136,15 @@ public class LFCostumePopup : MonoBehaviour
 			.Find("Equiped")
 			.GetComponent<UISprite>();
 		// The page dots are clones of the "Normal" sprite laid out by a runtime UITable under
-		// Indi_Page. Exactly 8 are made, matching max_table_dot, so any index into costumeScrolls
-		// (such as equipedCostumeIndex) must stay in 0..7.
+		// Indi_Page. Exactly max_table_dot are made, so any index into costumeScrolls (such as
+		// equipedCostumeIndex) must stay in 0..7.
 		m_Table = new GameObject
 		{
 			name = "TableTmp"
 		}.AddComponent<UITable>();
 		m_Table.transform.parent = pageIndicator;
 		m_Table.transform.localScale = Vector3.one;
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < max_table_dot; i++)
 		{
 			GameObject pageDot = Object.Instantiate(pageDotNormal.gameObject);
 			pageDot.transform.parent = m_Table.transform;
@@ -494,15 +494,14 @@ public class LFCostumePopup : MonoBehaviour
 		critGapPercent *= 0.01f;
 		critGapPercent = Mathf.Round(critGapPercent);
 		critGapPercent *= 0.1f;
-		float critGap = critGapPercent;
-		if (critGap == 0f)
+		if (critGapPercent == 0f)
 		{
 			mCriticalDamageLabel.color = Color.white;
 			mCriticalProg.value = equippedCritRate;
 			mCriticalGapDamageLabel.color = Color.white;
 			mCriticalGapDamageLabel.text = "-";
 		}
-		else if (0f < critGap)
+		else if (0f < critGapPercent)
 		{
 			mCriticalDamageLabel.color = Color.green;
 			mCriticalProgUp.gameObject.SetActive(true);
@@ -511,7 +510,7 @@ public class LFCostumePopup : MonoBehaviour
 			mCriticalProgUpNormal.value = perCriticalDamage;
 			mCriticalProg.value = equippedCritRate;
 			mCriticalGapDamageLabel.color = Color.green;
-			mCriticalGapDamageLabel.text = string.Format("+{0}% UP", critGap);
+			mCriticalGapDamageLabel.text = string.Format("+{0}% UP", critGapPercent);
 		}
 		else
 		{
@@ -522,7 +521,7 @@ public class LFCostumePopup : MonoBehaviour
 			mCriticalProgDownNormal.value = equippedCritRate;
 			mCriticalProg.value = perCriticalDamage;
 			mCriticalGapDamageLabel.color = Color.red;
-			mCriticalGapDamageLabel.text = string.Format("{0}% DOWN", critGap);
+			mCriticalGapDamageLabel.text = string.Format("{0}% DOWN", critGapPercent);
 		}
 	}
 
