@@ -375,17 +375,17 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendDieMessage(int          viewId)           {
-		SendRaiseEvent(LFGAMEPROTOCOLID.DIE, viewId, true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.DIE, viewId, true, null);
 	}
 
 	public void SendReviveMessage(int                   viewId)                                          {
-		SendRaiseEvent(LFGAMEPROTOCOLID.REVIVE, viewId, true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.REVIVE, viewId, true, null);
 	}
 
 	public void SendGotItem(int                         targetid, int itemViewId, LFMapItem.TYPE type)   {
 		LFGame_GotItem packet =
 			new LFGame_GotItem() {playerid = targetid, itemViewId = itemViewId, itemType = (int) type};
-		SendRaiseEvent(LFGAMEPROTOCOLID.GOT_ITEM, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.GOT_ITEM, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendGainTeamBattleFlagPlayer(int        gainplayerid, bool isgain)                       {
@@ -394,12 +394,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		if (PhotonNetwork.isMasterClient)
 		{
 			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, packet.SerializeToStr(), true,
-			               (RaiseEventOptions) null);
+			               null);
 		}
 		else
 		{
 			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINFLAGPLAYER, packet.SerializeToStr(), true,
-			                       (RaiseEventOptions) null);
+			                       null);
 		}
 	}
 
@@ -408,12 +408,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		if (PhotonNetwork.isMasterClient)
 		{
 			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, packet.SerializeToStr(), true,
-			               (RaiseEventOptions) null);
+			               null);
 		}
 		else
 		{
 			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GETFLAG, packet.SerializeToStr(), true,
-			                       (RaiseEventOptions) null);
+			                       null);
 		}
 	}
 
@@ -423,12 +423,12 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		if (PhotonNetwork.isMasterClient)
 		{
 			SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, packet.SerializeToStr(), true,
-			               (RaiseEventOptions) null);
+			               null);
 		}
 		else
 		{
 			SendRaiseEventToMaster(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_DROPFLAG, packet.SerializeToStr(), true,
-			                       (RaiseEventOptions) null);
+			                       null);
 		}
 	}
 
@@ -436,7 +436,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		LFGame_TeamBattleGainPoint packet =
 			new LFGame_TeamBattleGainPoint()
 				{gainPlayerID = playerid, gainTeam = team, gainPoint = gain, totalPoint = total};
-		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINPOINT, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.RULE_TEAMBATTLE_GAINPOINT, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerAttackAngle(int playerViewId, float attackAngle, int attackCombo, int attackDamage)  {
@@ -445,19 +445,19 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			                        viewId = playerViewId, angle = attackAngle, combo = attackCombo,
 			                        damage = attackDamage
 		                        };
-		SendRaiseEvent(LFGAMEPROTOCOLID.ATTACK_PLAYER_ANGLE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.ATTACK_PLAYER_ANGLE, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendChangedPlayerHp(int playerViewId, int changedHp, int                changedshieldhp) {
 		LFGame_ChangedPlayerHp packet = new LFGame_ChangedPlayerHp()
 		                           {viewId = playerViewId, hp = changedHp, shieldhp = changedshieldhp};
-		SendRaiseEvent(LFGAMEPROTOCOLID.CHANGED_PLAYER_HP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.CHANGED_PLAYER_HP, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendNonPlayerDamage(int damageType, int  playerViewId, int playerDamage) {
 		LFGame_NonPlayerDamage packet = new LFGame_NonPlayerDamage()
 		                           {type = damageType, viewId = playerViewId, damage = playerDamage};
-		SendRaiseEvent(LFGAMEPROTOCOLID.NONPLAYER_DAMAGE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.NONPLAYER_DAMAGE, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerDamage(int    playerViewId, int attackerViewId, int  playerDamage, bool isCritical, bool isAvoid,         bool isDashAttack) {
@@ -466,13 +466,13 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 			                        viewId = playerViewId, damage = playerDamage, cri = isCritical,
 			                        attackerId = attackerViewId, avo = isAvoid, dash = isDashAttack
 		                        };
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_DAMAGE, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_DAMAGE, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerHeal(int      playerViewId, int healerViewId, int  healValue) {
 		LFGame_PlayerHeal packet = new LFGame_PlayerHeal()
 		                      {viewId = playerViewId, damage = healValue, attackerId = healerViewId};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_HEAL, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_HEAL, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerChangeStatus(int                       playerViewId, PlayerStatus status) {
@@ -480,61 +480,61 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 		                              {
 			                              viewid = playerViewId, changestatus = (byte) status
 		                              };
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CHANGE_STATUS, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CHANGE_STATUS, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendEffectFinish(int     effectViewId) {
 		LFGame_EffectFinish packet = new LFGame_EffectFinish() {viewId = effectViewId};
-		SendRaiseEvent(LFGAMEPROTOCOLID.EFFECT_FINISH, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.EFFECT_FINISH, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerCC(int playerViewId, int destViewId, string ccName, float param) {
 		LFGame_PlayerCC packet = new LFGame_PlayerCC()
 		                    {viewId = playerViewId, targetViewId = destViewId, cc = ccName, param1 = param};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CC, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_CC, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerOPT(int playerViewId, string destopt) {
 		LFGame_PlayerOPT packet = new LFGame_PlayerOPT() {viewId = playerViewId, opt = destopt};
-		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_OPT, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_OPT, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendChangeBlockHP(int   blockid, int hp, int   damage = 1) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.CHANGE_BLOCK_HP, LFGame_ChangeBlockHP.Create(blockid, hp, damage).SerializeToStr(),
-		               true, (RaiseEventOptions) null);
+		               true, null);
 	}
 
 	public void SendReviveBlock(int     blockid) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.REVIVE_BLOCK, LFGame_ReviveBlock.Create(blockid).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendDisableBlock(int    blockid) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.DISABLE_BLOCK, LFGame_DisableBlock.Create(blockid).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendPlayerShootRotation(int                playerViewId, int    combo, float angle) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_ROT, LFGame_PlayerRot.Create(playerViewId, combo, angle).SerializeToStr(),
-		               true, (RaiseEventOptions) null);
+		               true, null);
 	}
 
 	public void SendPlayerEffectChanged(int                       playerViewId, PlayerEffect effect, bool isAdd, float duration) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_EFFECT,
 		               LFGame_PlayerEffect.Create(playerViewId, (byte) effect, isAdd, duration).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendSetPlayerEffect(int                 playerViewId, int    targetViewId, PlayerEffect effect, float duration) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_SETEFFECT,
 		               LFGame_SetPlayerEffect.Create(playerViewId, targetViewId, (byte) effect, duration)
-		                                     .SerializeToStr(), true, (RaiseEventOptions) null);
+		                                     .SerializeToStr(), true, null);
 	}
 
 	public void SendPlayerOnUseSkill(int playerViewId,     int targetViewId = -1) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_ON_USE_SKILL,
 		               LFGame_OnUseSkill.Create(playerViewId, targetViewId).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendPlayerPush(int      playerViewId,     int targetViewId, float angle) {
@@ -547,22 +547,22 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	public void SendPlayerforceIdle(int playerViewId) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.PLAYER_FORCEIDLE,
 		               new LFGame_PlayerForceIdle() {viewId = playerViewId}.SerializeToStr(), true,
-		               ((RaiseEventOptions) null));
+		               (null));
 	}
 
 	public void SendCreateTrap(int                      count, int    ownerid) {
 		LFGame_CreateTrap packet = new LFGame_CreateTrap() {ownerviewid = ownerid, createCount = count};
-		SendRaiseEventToMaster(LFGAMEPROTOCOLID.CREATE_TRAP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEventToMaster(LFGAMEPROTOCOLID.CREATE_TRAP, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendRemoveTrap(int                      viewid) {
 		LFGame_RemoveTrap packet = new LFGame_RemoveTrap() {trapViewId = viewid};
-		SendRaiseEventToMaster(LFGAMEPROTOCOLID.REMOVE_TRAP, packet.SerializeToStr(), true, (RaiseEventOptions) null);
+		SendRaiseEventToMaster(LFGAMEPROTOCOLID.REMOVE_TRAP, packet.SerializeToStr(), true, null);
 	}
 
 	public void SendGameFinish(PunTeams.Team winTeam) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.GAME_FINISH, LFGame_Finish.Create((byte) winTeam).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendKillBonus(int                       killerViewId, int    targetViewId) {
@@ -575,7 +575,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 
 	public void SendBossChangePhase(string phase) {
 		SendRaiseEvent(LFGAMEPROTOCOLID.BOSS_CHANGEPHASE, LFGame_BossChangePhase.Create(phase).SerializeToStr(), true,
-		               (RaiseEventOptions) null);
+		               null);
 	}
 
 	public void SendTeamBattleGameEnd(PunTeams.Team winteam) {
@@ -627,7 +627,7 @@ public class LFNetworkManager : Singleton<LFNetworkManager> {
 	}
 
 	public void SendNetworkTest(string msg) {
-		SendRaiseEvent(LFGAMEPROTOCOLID.NETWORK_TEST, msg, true, (RaiseEventOptions) null);
+		SendRaiseEvent(LFGAMEPROTOCOLID.NETWORK_TEST, msg, true, null);
 	}
 
 	public void SendSleepModeActive(int photonplayerid, int playerviewid, bool isactive) {
