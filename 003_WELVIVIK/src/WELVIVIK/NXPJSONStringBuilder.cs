@@ -45,7 +45,7 @@ namespace WELVIVIK
 
             this.appendCommmaIfNotFirstElement();
             this.appendKey(key);
-            builder.Append("\"").Append(this.escapeString(value)).Append("\"");
+            builder.Append(Newtonsoft.Json.JsonConvert.ToString(value));
 
             return this;
         }
@@ -191,33 +191,6 @@ namespace WELVIVIK
         private void appendKey(string key)
         {
             builder.Append("\"").Append(key).Append("\":");
-        }
-
-        private string escapeString(string str)
-        {
-            StringBuilder escaped = new StringBuilder(str.Length);
-            foreach (char c in str)
-            {
-                switch (c)
-                {
-                    case '"': escaped.Append("\\\""); break;
-                    case '\\': escaped.Append("\\\\"); break;
-                    case '\n': escaped.Append("\\n"); break;
-                    case '\r': escaped.Append("\\r"); break;
-                    case '\t': escaped.Append("\\t"); break;
-                    default:
-                        if (c < ' ')
-                        {
-                            escaped.Append("\\u").Append(((int)c).ToString("x4"));
-                        }
-                        else
-                        {
-                            escaped.Append(c);
-                        }
-                        break;
-                }
-            }
-            return escaped.ToString();
         }
 
         /// <summary>
