@@ -282,10 +282,10 @@ public class LFActor : PunBehaviour
         // each hit is tallied once across clients.
         if (!PhotonNetwork.inRoom || IsProcessIsMine())
         {
-            AddTotalValue(TOTALVALUETYPE.DAMAGE, this.damage);
+            AddTotalValue(TOTALVALUETYPE.DAMAGE, value);
 
             if (skill != null)
-                skill.SkillIncByDamage(this.damage);
+                skill.SkillIncByDamage(value);
         }
     }
 
@@ -306,6 +306,7 @@ public class LFActor : PunBehaviour
         if (value <= 0)
             return;
 
+        int prevHp = Hp;
         AddHp(value);
 
         //어그로 계산
@@ -330,7 +331,7 @@ public class LFActor : PunBehaviour
                 {
                     // Aggro is only the hp actually restored, capped by missing health. Example:
                     // Hp 90, MaxHp 100, heal 30 adds 10 aggro. A heal onto full health adds none.
-                    int toHealVal = MaxHp < Hp + value ? MaxHp - Hp : value;
+                    int toHealVal = MaxHp < prevHp + value ? MaxHp - prevHp : value;
                     if (toHealVal > 0)
                         npc.aggroManager.AddAggro(other, toHealVal);
                 }
