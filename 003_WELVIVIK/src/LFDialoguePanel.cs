@@ -224,9 +224,8 @@ public class LFDialoguePanel : MonoBehaviour {
 			charImage = string.Format( "charimg_{0}_origin", rac );
 		}
 
-		// Writes back into the shared master-data record, so a later showing of the same dialogue
-		// sees the already narrowed key.
-		dialogData.StringKey = stringKey.Replace( "\\n", "\n" );
+		// The narrowed key stays local, so the shared master-data record keeps every race's token.
+		stringKey = stringKey.Replace( "\\n", "\n" );
 		// Keys of one character or less are treated as no sound.
 		if( soundKey.Length > 1 )
 		{
@@ -272,7 +271,7 @@ public class LFDialoguePanel : MonoBehaviour {
 
 			G.LFGUtil.PlayTweenAnimation( rightSpeakerRoot, true );
 
-			rightTextLabel.text = LFMasterData.GetString( dialogData.StringKey );
+			rightTextLabel.text = LFMasterData.GetString( stringKey );
 			rightTextwiteEffect.enabled = true;
 			rightTextwiteEffect.ResetToBeginning();
 
@@ -298,7 +297,7 @@ public class LFDialoguePanel : MonoBehaviour {
 
 			G.LFGUtil.PlayTweenAnimation( leftSpeakerRoot, true );
 
-			leftTextLabel.text = LFMasterData.GetString( dialogData.StringKey );
+			leftTextLabel.text = LFMasterData.GetString( stringKey );
 			leftTextwiteEffect.enabled = true;
 			leftTextwiteEffect.ResetToBeginning();
 
