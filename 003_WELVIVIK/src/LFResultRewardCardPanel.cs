@@ -70,6 +70,19 @@ public class LFResultRewardCardPanel : MonoBehaviour
                     break;
             }
         }
+        // 생존전인 경우
+        else if (resultData.mBattleType == LFResultData.BattleType.Survival)
+        {
+            // 1등인지 체크.
+            if (resultData.mMyRank == 1)
+            {
+                victorySign.SetActive(true);
+            }
+            else
+            {
+                survivalOverSign.SetActive(true);
+            }
+        }
 
         signRoot.SetActive(false);
 
