@@ -227,7 +227,7 @@ public class LFSkillLIU : LFSkillBase
     }
 
     /// <summary>
-    /// If the goal has navmesh within 1 unit, the original position is returned; otherwise the goal
+    /// If the goal has navmesh within 1 unit, the goal is returned; otherwise the original position
     /// is returned.
     /// </summary>
     Vector3 CheckValidGoalPosition(Vector3 orgpos, Vector3 goalpos)
@@ -239,9 +239,9 @@ public class LFSkillLIU : LFSkillBase
         NavMeshHit hit;
         if(NavMesh.SamplePosition(goalpos, out hit, 1.0f, NavMesh.AllAreas))
         {
-            return orgpos;
+            return goalpos;
         }
-        return goalpos;
+        return orgpos;
     }
 
     LFWideAttackZoneLIUSkill CreateWideZone(Vector3 pos)
