@@ -34,8 +34,8 @@ public class LFTeamBattleNotifyPanel : MonoBehaviour {
 		// wait for the next Hide.
 		for (int i = 0; i < reserveShowAlert.Length; ++i) {
 			if (reserveShowAlert [i]) {
-				ShowAlertText ((AlertTextType)i);
 				reserveShowAlert [i] = false;
+				ShowAlertText ((AlertTextType)i);
 				break;
 			}
 		}
