@@ -14,8 +14,8 @@ public class LFWideAttackZonePOPOSkill : LFWideAttackZone
 		logicDuration = 1f;
 
 		// damage is scaled by 0.00001, so owner damage 200 and damage 50000 give 100. This runs
-		// before base setup, so mOwner must already be set.
-		skillDamage = Mathf.RoundToInt(mOwner.GetDamage() * damage * 0.001f * 0.01f);
+		// before base setup sets mOwner, so the passed actor is read.
+		skillDamage = Mathf.RoundToInt(actor.GetDamage() * damage * 0.001f * 0.01f);
 
 		base.StartEffect (actor, pos, selfdelete, PlayerStatus.None, 0f, 0);
     }
