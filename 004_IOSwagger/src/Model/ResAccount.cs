@@ -27,9 +27,24 @@ namespace IO.Swagger.Model
         /// <param name="Data">Data.</param>
         public ResAccount(int Status = 200, int Code = 10000, string Message = null, ResAccountData Data = null)
         {
-            // Unlike DefaultResponse, -1 is not mapped to a default; it is stored as given.
-            this.Status = Status;
-            this.Code = Code;
+            // use default value if no "Status" provided
+            if (Status == -1)
+            {
+                this.Status = 200;
+            }
+            else
+            {
+                this.Status = Status;
+            }
+            // use default value if no "Code" provided
+            if (Code == -1)
+            {
+                this.Code = 10000;
+            }
+            else
+            {
+                this.Code = Code;
+            }
             this.Message = Message;
             // Data is typed as ResAccountData, so token and account_idx deserialise into fields
             // instead of a generic object.
