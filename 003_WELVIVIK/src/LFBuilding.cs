@@ -1017,7 +1017,7 @@ public class LFBuilding : MonoBehaviour
 		}
 		else if (reason == LevelupFailReason.notEnoughSoulTreeLevel)
 		{
-			string message2 = LFMasterData.GetString("NotificationPopup_Levelup_MaxLevel_Text_Title");
+			string message2 = LFMasterData.GetString("NotificationPopup_Levelup_SoulTree_Text_Title");
 			SingletonMonoBehaviour<LFPopupManager>.Instance.Popup(message2, Popup.Type_Popup.Confirm, Popup.Type_Select.OK_Popup);
 		}
 		else if (reason == LevelupFailReason.notEnoughBadge)

@@ -186,6 +186,7 @@ INSERT INTO LFDBstringdatanew SELECT column1, column2, column2, column2, column2
 ('NotificationPopup_Levelup_Badge_Text_Title', 'Notificationpopup levelup badge text title.'),
 ('NotificationPopup_Levelup_Immediate_Text_Title', 'Notificationpopup levelup immediate text title.'),
 ('NotificationPopup_Levelup_MaxLevel_Text_Title', 'Notificationpopup levelup maxlevel text title.'),
+('NotificationPopup_Levelup_SoulTree_Text_Title', 'Notificationpopup levelup soultree text title.'),
 ('NotificationPopup_Mactching_Cancel', 'Notificationpopup mactching cancel.'),
 ('NotificationPopup_WillbeUpdate', 'Coming soon.'),
 ('Option_Popup_InputWithdraw_Description', 'Option popup inputwithdraw description.'),
