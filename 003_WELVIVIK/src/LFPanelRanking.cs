@@ -236,14 +236,14 @@ public class LFPanelRanking:LFPanelBase {
     }
 
     /// <summary>
-    /// Ranks under 1000 show as numbers; from 1000 up they show the rank divided by the total
-    /// player count followed by "%", e.g. 1500 of 3000 gives "0.5%", with no scaling by 100.
+    /// Ranks under 1000 show as numbers; from 1000 up they show the rank as a percentage of the
+    /// total player count, e.g. 1500 of 3000 gives "50%".
     /// </summary>
     public static string getRankText (int rank, int totalRank) {
         if (rank < 1000) {
             return rank.ToString ();
         } else {
-            float nRank = rank / (float)totalRank;
+            float nRank = rank * 100 / (float)totalRank;
             return string.Format ("{0}%", nRank);
         }
     }
