@@ -373,7 +373,7 @@ public class SqliteHelper
     /// <summary>
     /// The table is named after type.Name and its columns come from public fields in GetFields
     /// order. InsertRow writes values positionally in the same order. forceCreate drops an existing
-    /// table with all its rows. int and long map to INTEGER, string to TEXT, float and double to
+    /// table with all its rows. int, long and bool map to INTEGER, string to TEXT, float and double to
     /// REAL.
     /// </summary>
     public static void CreateTable(Sqlite sqlite, Type type, bool forceCreate)
@@ -423,6 +423,10 @@ public class SqliteHelper
                 query += "REAL";
             }
             else if (fieldType == typeof(long))
+            {
+                query += "INTEGER";
+            }
+            else if (fieldType == typeof(bool))
             {
                 query += "INTEGER";
             }
