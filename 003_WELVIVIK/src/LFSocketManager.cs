@@ -35,18 +35,19 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
 
     public void Connect()
     {
-        if (IsConnected())
-            return;
-
         connectUrl = LFGameManager.ServerManager.GroupServerAddress;
-        Debug.Log("MatchServer connect!!!!!");
         // token, user_idx 전달.
         parameter = string.Format("?token={0}&user_id={1}", LFUserData.Instance.Token, LFUserData.Instance.GetUuid());
 
-        if (socket == null)
+        if (IsConnected() && socket.Url == connectUrl + parameter)
+            return;
+
+        Debug.Log("MatchServer connect!!!!!");
+        if (socket == null || socket.Url != connectUrl + parameter)
         {
-            // The socket is created only once; later calls reuse it even if the token or user id
-            // have changed since the first connect.
+            // A socket is kept while the token and user id stay the same; a new login replaces it.
+            Socket.Disconnect(socket);
+            eventsRegistered = false;
             socket = Socket.Connect(connectUrl + parameter);
 
             // 서버에 연결되었을 때.
