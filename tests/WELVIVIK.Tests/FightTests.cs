@@ -381,6 +381,10 @@ namespace WELVIVIK.Tests
 			Console.WriteLine("LIU skill: enemy HP " + hp + " -> " + enemy.Hp);
 			Assert.True(enemy.Hp < hp);
 			Assert.Contains(hp - enemy.Hp, new[] { Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", false), Loss(me, enemy, "ACTIVE_LU_ATKRATIO_DMG", true) });
+			// Then LIU steps back, away from the enemy's spot.
+			RunSeconds(() => false, 0.1f, 15);
+			Console.WriteLine("LIU after the skill: " + me.transform.position + ", enemy at " + enemy.transform.position);
+			Assert.True(me.transform.position.z > enemy.transform.position.z + 2.5f);
 		}
 
 		[Fact]
@@ -398,7 +402,17 @@ namespace WELVIVIK.Tests
 				foreach (string effect in new[] { "NPC/eft_character_ab_medium_attack_bullet", "BOSS/BlackHand/eft_boss_bh_idle" })
 					EngineLoop.RegisterResource("Effects/Characters/" + effect, Effect<LFEffectResourceRoot>(effect).gameObject);
 				EngineLoop.RegisterScene("LoadingScene", BattleModeTests.BuildLoadingScene);
-				EngineLoop.RegisterScene("StoryScene01", () => StoryTests.StoryScene().gameObject.SetActive(true));
+				// The story scene, with the skill gauge the player watches.
+				LFSkillControllUI skill = null;
+				EngineLoop.RegisterScene("StoryScene01", () =>
+				{
+					LFStoryGameScene scene = StoryTests.StoryScene();
+					skill = Prefab<LFSkillControllUI>("skill");
+					skill.skillBtn.AddComponent<UIButton>();
+					skill.transform.SetParent(scene.transform, false);
+					skill.gameObject.SetActive(true);
+					scene.gameObject.SetActive(true);
+				});
 				// The episode's first chapter: a spawner of a guard 8 from where the opening leaves the players, in its sight.
 				StoryTests.MapScene("ep1_ch1", () => StoryTests.Trigger(MapTriggerType.MONSTERSPAWN, new Vector3(1, 0, -4)).gameObject.AddComponent<LFMonsterSpawnTrigger>().enemyCode = "ab_medium_guard");
 
@@ -424,12 +438,16 @@ namespace WELVIVIK.Tests
 				Assert.True(Vector3.Distance(npc.transform.position, me.transform.position) < npc.GetAttackDistance());
 				Assert.True(EngineLoop.RunUntil(() => bots.Any(b => ((LFAIController)b.Controller).aiData.targetPlayer == npc && b.statusEffectManager.IsAttacking()), 300));
 
-				// The guard's blow (its clip fires the weapon) reaches the player it faces, and pushes him a step along its facing.
+				// The guard's blow (its clip fires the weapon) reaches the player it faces, and pushes him a step along its facing;
+				// the skill gauge gains by the damage taken.
 				npc.GetView<LFActor3DView>().animatorContoller.OnFireWeapon(1);
 				Vector3 before = me.transform.position;
+				int gauge = int.Parse(skill.skillRemainLabel.text.TrimEnd('%'));
 				UnityEngine.Object.FindObjectOfType<LFWideAttackZoneALM>().SendMessage("OnTriggerEnter", me.hitCollider);
 				Assert.True(me.Hp < me.MaxHp);
 				EngineLoop.RunFrame();
+				Console.WriteLine("Skill gauge on a blow of " + (me.MaxHp - me.Hp) + ": " + gauge + "% -> " + skill.skillRemainLabel.text);
+				Assert.True(int.Parse(skill.skillRemainLabel.text.TrimEnd('%')) >= gauge + 10);
 				Vector2 facing = Util.DegreeToVector2(npc.CurrentRotation);
 				Assert.True(Vector3.Distance(before + new Vector3(facing.y, 0f, facing.x), me.transform.position) < 0.01f);
 				Console.WriteLine("Pushed: " + before + " -> " + me.transform.position);
