@@ -558,6 +558,15 @@ namespace WELVIVIK.Tests
 			panel.transform.Find("popup_yes_no_unregist/frame/btn_yes").GetComponent<UIButton>().OnClick();
 			Assert.True(Run(() => SceneManager.GetActiveScene().name == Scenes.Start, 30));
 			Assert.False(LFUserData.Instance.DidLogin);
+
+			// Signed in again as a new account, the party link is the new account's: another player's invitation reaches it.
+			int first = LFUserData.Instance.UserInfoV2.UserIdx;
+			Assert.True(Program.Run("Newcomer"));
+			Assert.NotEqual(first, LFUserData.Instance.UserInfoV2.UserIdx);
+			socket.io.GroupSocketServer.RemoteUser other = socket.io.GroupSocketServer.ConnectUser("other");
+			string ack = other.Emit("invite", new JObject { { "req_id", 1 }, { "to_user_id", LFUserData.Instance.UserInfoV2.UserIdx.ToString() } }.ToString());
+			Console.WriteLine("Invitation to the new account: " + ack);
+			Assert.Equal("0", (string)JArray.Parse(ack)[0]["error"]);
 		}
 
 		// ---- buildings and soul tree ----
