@@ -36,17 +36,21 @@ public class LFSocketManager : MonoSingleton<LFSocketManager>
     public void Connect()
     {
         connectUrl = LFGameManager.ServerManager.GroupServerAddress;
+        Debug.Log("MatchServer connect!!!!!");
         // token, user_idx 전달.
         parameter = string.Format("?token={0}&user_id={1}", LFUserData.Instance.Token, LFUserData.Instance.GetUuid());
 
         if (IsConnected() && socket.Url == connectUrl + parameter)
             return;
 
-        Debug.Log("MatchServer connect!!!!!");
         if (socket == null || socket.Url != connectUrl + parameter)
         {
             // A socket is kept while the token and user id stay the same; a new login replaces it.
-            Socket.Disconnect(socket);
+            if (socket != null)
+            {
+                Socket.Disconnect(socket);
+                Destroy(socket.gameObject);
+            }
             eventsRegistered = false;
             socket = Socket.Connect(connectUrl + parameter);
 
